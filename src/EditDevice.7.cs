@@ -1,0 +1,1188 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using PCPM_Tool;
+
+namespace PCPM_Tool
+{
+    public partial class EditDevice : Form
+    {
+
+        #region [ TxSDO_Add ]
+        private void TxS_Btn_Mod_Click(object sender, EventArgs e)
+        {
+            Boolean ExistIdx = false;
+            Boolean ExistSIdx = false;
+
+            String inputlen;
+
+            // The loop bound is Total_TxSDO rather than the list's item count, so the counter has
+            // to stay equal to the number of rows.
+            for (int i = 0; i < Total_TxSDO; i++)
+            {
+                // The entry being modified is skipped, so keeping its own index and subindex
+                // unchanged never counts as a duplicate.
+                if (TxS_listView.SelectedItems[0].Index != i)
+                {
+                    // Comparison is exact and case sensitive, while saved rows are upper case; a
+                    // lower-case entry in the text box will not match an existing row.
+                    if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text)
+                    {
+                        ExistIdx = true;
+                        break;
+                    }
+                }
+            }
+
+            for (int i = 0; i < Total_TxSDO; i++)
+            {
+                if (TxS_listView.SelectedItems[0].Index != i)
+                {
+                    if (TxS_listView.Items[i].SubItems[2].Text == TxS_SIdx_TxtBox.Text)
+                    {
+                        ExistSIdx = true;
+                        break;
+                    }
+                }
+            }
+
+            // A clash is reported only when both the index and the subindex match some other
+            // entry, but the two loops can find them on different entries, so a pair that exists
+            // nowhere can still be rejected.
+            if (ExistIdx & ExistSIdx)
+            {
+                MessageBox.Show("The TxSDO is already exist", "Modify TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);
+            }
+            else
+            {
+                // Mode 1 passes the entry's current type string so the length check can account
+                // for the size being replaced rather than adding the new size on top of it.
+                if (CheckProfiInputLength(1, TxS_listView.Items[TxS_listView.SelectedItems[0].Index].SubItems[3].Text) == true)
+                {                   
+                    // Index and subindex are stored upper case so later duplicate checks and the
+                    // base 16 parse see a single spelling.
+                    TxS_listView.SelectedItems[0].SubItems[1].Text = TxS_Idx_TxtBox.Text.ToUpper();
+                    TxS_listView.SelectedItems[0].SubItems[2].Text = TxS_SIdx_TxtBox.Text.ToUpper();
+                    // Mode 1 selects the SDO naming scheme for the type string, the same scheme
+                    // SaveTxSDOSetting reads back with TransDataTypeStrtoNum mode 1.
+                    TxS_listView.SelectedItems[0].SubItems[3].Text = TransDataTypetoStr(1, TxS_Type_CBox.SelectedIndex);
+                }
+                else
+                {
+                    inputlen = "Total input length => " + mainform.module.USED_IN_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    inputlen += "Max. input length => " + mainform.module.MAX_IN_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    inputlen += "Can't modify this TxSDO !!" ;
+                    MessageBox.Show(inputlen, "Modify TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+
+            }
+        }
+
+        private void TxS_Btn_Del_Click(object sender, EventArgs e)
+        {
+            int deleteitem = 0;
+
+            if (TxS_listView.SelectedItems.Count > 0)
+            {
+                // The index is taken before removal so the selection can move to the row that
+                // slides into that slot.
+                deleteitem = TxS_listView.SelectedItems[0].Index;
+                // The counter is lowered together with the removal so the duplicate loops never
+                // index past the end of the list.
+                Total_TxSDO -= 1;
+                TxS_listView.SelectedItems[0].Remove();
+
+                if (TxS_listView.Items.Count > 0)
+                {
+                    // When the last row was deleted, the new last row is selected instead; for
+                    // example, deleting row 4 of 4 leaves 3 rows and selects index 2.
+                    if (TxS_listView.Items.Count - 1 < deleteitem)
+                    {
+                        TxS_listView.Items[TxS_listView.Items.Count - 1].Selected = true;
+                    }
+                    else
+                    {
+                        TxS_listView.Items[deleteitem].Selected = true;
+                    }
+                }
+            }
+        }
+
+        private void TxS_Btn_Up_Click(object sender, EventArgs e)
+        {
+            int selectitem;
+            String itemstr, backupitemstr;
+
+            if (TxS_listView.SelectedItems.Count > 0)
+            {
+                // The top row cannot move up; this check also keeps selectitem - 1 from going
+                // negative.
+                if (TxS_listView.SelectedItems[0].Index != 0)
+                {
+                    selectitem = TxS_listView.SelectedItems[0].Index;
+                    itemstr = "";
+
+                    // The number shown in column 0 is swapped between the two rows before the rows
+                    // move, so the numbering stays 1, 2, 3 from top to bottom after the move.
+                    itemstr = TxS_listView.Items[selectitem].SubItems[0].Text;
+                    backupitemstr = TxS_listView.Items[selectitem - 1].SubItems[0].Text;
+                    TxS_listView.Items[selectitem].SubItems[0].Text = backupitemstr;
+                    TxS_listView.Items[selectitem - 1].SubItems[0].Text = itemstr;
+
+                    ListViewMoveUp(ref TxS_listView);
+
+                    TxS_listView.SelectedItems[0].Selected = true;
+                }
+            }
+        }
+
+        private void TxS_Btn_Down_Click(object sender, EventArgs e)
+        {
+            int selectitem;
+            String itemstr, backupitemstr;
+
+            if (TxS_listView.SelectedItems.Count > 0)
+            {
+                // The bottom row cannot move down; this check also keeps selectitem + 1 inside the
+                // list.
+                if (TxS_listView.SelectedItems[0].Index != (TxS_listView.Items.Count - 1))
+                {
+                    selectitem = TxS_listView.SelectedItems[0].Index;
+                    itemstr = "";
+
+                    itemstr = TxS_listView.Items[selectitem].SubItems[0].Text;
+                    backupitemstr = TxS_listView.Items[selectitem + 1].SubItems[0].Text;
+                    TxS_listView.Items[selectitem].SubItems[0].Text = backupitemstr;
+                    TxS_listView.Items[selectitem + 1].SubItems[0].Text = itemstr;
+
+                    ListViewMoveDown(ref TxS_listView);
+
+                    TxS_listView.SelectedItems[0].Selected = true;
+                }
+            }
+        }
+
+        private void TxS_listView_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
+        {
+            if (TxS_listView.SelectedItems.Count > 0)
+            {
+                // Loading the selected row into the text boxes lets Modify start from its current
+                // values.
+                TxS_Idx_TxtBox.Text = TxS_listView.SelectedItems[0].SubItems[1].Text;
+                TxS_SIdx_TxtBox.Text = TxS_listView.SelectedItems[0].SubItems[2].Text;
+                ChangeDataType(0);
+            }
+        }
+
+        private void TxS_Idx_TxtBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Backspace and 0x0F pass through; only hexadecimal digits are accepted otherwise,
+            // since the text is later parsed with base 16 when saving.
+            if (e.KeyChar == 0x08 || e.KeyChar == 0x0F)
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= '0' && e.KeyChar <= '9')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'A' && e.KeyChar <= 'F')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'a' && e.KeyChar <= 'f')
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void TxS_SIdx_TxtBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == 0x08 || e.KeyChar == 0x0F)
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= '0' && e.KeyChar <= '9')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'A' && e.KeyChar <= 'F')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'a' && e.KeyChar <= 'f')
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void RxS_Btn_Add_Click(object sender, EventArgs e)
+        {
+            Boolean ExistIdx = false;
+            Boolean ExistSIdx = false;
+            
+            ListViewItem item;
+
+            String setting;
+
+            // With no selection to exclude, Add checks every existing row.
+            for (int i = 0; i < Total_RxSDO; i++)
+            {
+                if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text)
+                {
+                    ExistIdx = true;
+                    break;
+                }
+            }
+
+            for (int i = 0; i < Total_RxSDO; i++)
+            {
+                if (RxS_listView.Items[i].SubItems[2].Text == RxS_SIdx_TxtBox.Text)
+                {
+                    ExistSIdx = true;
+                    break;
+                }
+            }
+
+            if (ExistIdx & ExistSIdx)
+            {
+                MessageBox.Show("The RxSDO is already exist", "Add RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);
+            }
+            else
+            {
+                // Mode 0 with "0" checks whether one more entry fits within the output length,
+                // with no old size to subtract.
+                if (CheckProfiOutputLength(0, "0") == true)
+                {
+                    // This new item is replaced at once by the one that Items.Add returns.
+                    item = new ListViewItem();
+                    Total_RxSDO += 1;
+                    // Column 0 gets the running count, so the new row is numbered one past the
+                    // last.
+                    item = RxS_listView.Items.Add(Total_RxSDO.ToString());
+                    item.SubItems.Add(RxS_Idx_TxtBox.Text.ToUpper());
+                    item.SubItems.Add(RxS_SIdx_TxtBox.Text.ToUpper());
+                    item.SubItems.Add(TransDataTypetoStr(1, RxS_Type_CBox.SelectedIndex));
+                    // Total_RxSDO - 1 is the index of the row just appended, so the new row
+                    // becomes selected and its values appear in the text boxes.
+                    RxS_listView.Items[(Total_RxSDO - 1)].Selected = true;
+                }
+                else
+                {
+                    setting = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    setting += "Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    setting += "Can't add this RxSDO !!";
+                    MessageBox.Show(setting, "Add RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            }
+        }
+
+        private void RxS_Btn_Mod_Click(object sender, EventArgs e)
+        {
+            Boolean ExistIdx = false;
+            Boolean ExistSIdx = false;
+
+            String setting;
+
+            for (int i = 0; i < Total_RxSDO; i++)
+            {
+                if (RxS_listView.SelectedItems[0].Index != i)
+                {
+                    if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text)
+                    {
+                        ExistIdx = true;
+                        break;
+                    }
+                }
+            }
+
+            for (int i = 0; i < Total_RxSDO; i++)
+            {
+                if (RxS_listView.SelectedItems[0].Index != i)
+                {
+                    if (RxS_listView.Items[i].SubItems[2].Text == RxS_SIdx_TxtBox.Text)
+                    {
+                        ExistSIdx = true;
+                        break;
+                    }
+                }
+            }
+
+            if (ExistIdx & ExistSIdx)
+            {
+                MessageBox.Show("The RxSDO is already exist", "Modify RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);
+            }
+            else
+            {
+                // For Modify, the row's current type string goes to the output length check so its
+                // old size is counted as replaced.
+                if (CheckProfiOutputLength(1, RxS_listView.Items[RxS_listView.SelectedItems[0].Index].SubItems[3].Text) == true)
+                {
+                    RxS_listView.SelectedItems[0].SubItems[1].Text = RxS_Idx_TxtBox.Text.ToUpper();
+                    RxS_listView.SelectedItems[0].SubItems[2].Text = RxS_SIdx_TxtBox.Text.ToUpper();
+                    RxS_listView.SelectedItems[0].SubItems[3].Text = TransDataTypetoStr(1, RxS_Type_CBox.SelectedIndex);
+                }
+                else
+                {
+                    setting = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    setting += "Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    setting += "Can't modify this RxSDO !!";
+                    MessageBox.Show(setting, "Modify RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            }
+        }
+
+        private void RxS_Btn_Del_Click(object sender, EventArgs e)
+        {
+            int deleteitem;
+
+            if (RxS_listView.SelectedItems.Count > 0)
+            {
+                deleteitem = RxS_listView.SelectedItems[0].Index;
+                Total_RxSDO -= 1;
+                RxS_listView.SelectedItems[0].Remove();
+
+                if (RxS_listView.Items.Count > 0)
+                {
+                    // Same rule as the TxSDO delete: the row now at the deleted index is selected,
+                    // or the last row when the end was removed.
+                    if (RxS_listView.Items.Count - 1 < deleteitem)
+                    {
+                        RxS_listView.Items[RxS_listView.Items.Count - 1].Selected = true;
+                    }
+                    else
+                    {
+                        RxS_listView.Items[deleteitem].Selected = true;
+                    }
+                }
+            }
+        }
+
+        private void RxS_Btn_Up_Click(object sender, EventArgs e)
+        {
+            int selectitem;
+            String itemstr, backupitemstr;
+
+            if (RxS_listView.SelectedItems.Count > 0)
+            {
+                if (RxS_listView.SelectedItems[0].Index != 0)
+                {
+                    selectitem = RxS_listView.SelectedItems[0].Index;
+                    itemstr = "";
+
+                    itemstr = RxS_listView.Items[selectitem].SubItems[0].Text;
+                    backupitemstr = RxS_listView.Items[selectitem - 1].SubItems[0].Text;
+                    RxS_listView.Items[selectitem].SubItems[0].Text = backupitemstr;
+                    RxS_listView.Items[selectitem - 1].SubItems[0].Text = itemstr;
+
+                    ListViewMoveUp(ref RxS_listView);
+
+                    RxS_listView.SelectedItems[0].Selected = true;
+                }
+            }
+        }
+
+        private void RxS_Btn_Down_Click(object sender, EventArgs e)
+        {
+            int selectitem;
+            String itemstr, backupitemstr;
+
+            if (RxS_listView.SelectedItems.Count > 0)
+            {
+                if (RxS_listView.SelectedItems[0].Index != (RxS_listView.Items.Count - 1))
+                {
+                    selectitem = RxS_listView.SelectedItems[0].Index;
+                    itemstr = "";
+
+                    itemstr = RxS_listView.Items[selectitem].SubItems[0].Text;
+                    backupitemstr = RxS_listView.Items[selectitem + 1].SubItems[0].Text;
+                    RxS_listView.Items[selectitem].SubItems[0].Text = backupitemstr;
+                    RxS_listView.Items[selectitem + 1].SubItems[0].Text = itemstr;
+
+                    ListViewMoveDown(ref RxS_listView);
+
+                    RxS_listView.SelectedItems[0].Selected = true;
+                }
+            }
+        }
+
+        private void RxS_listView_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
+        {
+            if (RxS_listView.SelectedItems.Count > 0)
+            {
+                RxS_Idx_TxtBox.Text = RxS_listView.SelectedItems[0].SubItems[1].Text;
+                RxS_SIdx_TxtBox.Text = RxS_listView.SelectedItems[0].SubItems[2].Text;
+                ChangeDataType(0);
+            }
+        }
+
+        private void RxS_Idx_TxtBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == 0x08 || e.KeyChar == 0x0F)
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= '0' && e.KeyChar <= '9')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'A' && e.KeyChar <= 'F')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'a' && e.KeyChar <= 'f')
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void RxS_SIdx_TxtBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == 0x08 || e.KeyChar == 0x0F)
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= '0' && e.KeyChar <= '9')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'A' && e.KeyChar <= 'F')
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= 'a' && e.KeyChar <= 'f')
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                e.Handled = true;
+            }
+        }
+        #endregion
+        
+        #region [ OK CANCEL HELP RETURN ]
+        /// <summary>
+        /// Device fields are saved first, and then each list. The PDO and SDO savers each add their
+        /// lengths to Used_ILen and Used_OLen, so these totals build up across the calls.
+        /// </summary>
+        private void Btn_OK_Click(object sender, EventArgs e)
+        {
+            SaveDeviceSetting();
+            SaveTxPDOSetting();
+            SaveRxPDOSetting();
+            SaveTxSDOSetting();
+            SaveRxSDOSetting();
+            this.DialogResult = DialogResult.OK;
+        }
+
+        private void SaveDeviceSetting()
+        {
+            // Combo index 0 stands for node 1, so the node number is always one more than the
+            // selected index.
+            mod_setting.Node = (byte)(CANID_CBox.SelectedIndex+1);
+            // Index 3 has no case, so with it selected TxPFuncCode keeps whatever value it already
+            // held.
+            switch (TxPFunctionCode.SelectedIndex)
+            {
+                case 0:
+                    mod_setting.TxPFuncCode = 0X180;
+                    break;
+                case 1:
+                    mod_setting.TxPFuncCode = 0x280;
+                    break;
+                case 2:
+                    mod_setting.TxPFuncCode = 0x380;
+                    break;
+                case 4:
+                    mod_setting.TxPFuncCode = 0x480;
+                    break;
+            }
+            mod_setting.Heart_Guard = (byte)(Protect_CBox.SelectedIndex);
+            // The guard time is parsed as decimal; the key filter allows digits only, but an empty
+            // box or a value above 65535 makes Convert throw.
+            mod_setting.GuardTime = Convert.ToUInt16(Protect_TxtBox.Text,10);
+        }
+        private void SaveTxPDOSetting()
+        {
+            // The array is rebuilt to match the rows, so rows deleted in the dialog do not survive
+            // in the saved record.
+            mod_setting.TxPDO = new STRUC_PDOParas[TxP_listView.Items.Count];
+            Total_TxPDO = (byte)(TxP_listView.Items.Count);
+            mod_setting.TxPDO_Cnt = Total_TxPDO;
+            for (int i = 0; i < Total_TxPDO;i++ )
+            {
+                mod_setting.TxPDO[i].Node = (byte)(CANID_CBox.SelectedIndex + 1);
+                // A checked row stores Cyc_Rtr 0 here, while SaveRxPDOSetting stores 1 for a
+                // checked row; the two lists use opposite encodings.
+                if (TxP_listView.Items[i].Checked)
+                {
+                    mod_setting.TxPDO[i].Cyc_Rtr = (byte)(0);
+                }
+                else
+                {
+                    mod_setting.TxPDO[i].Cyc_Rtr = (byte)(1);
+                }
+                // Column 2 holds the identifier in hexadecimal, matching the "X2" format used when
+                // the list is filled.
+                mod_setting.TxPDO[i].COBID = Convert.ToUInt16((TxP_listView.Items[i].SubItems[2].Text),16);
+                mod_setting.TxPDO[i].DLen = Convert.ToByte((TxP_listView.Items[i].SubItems[3].Text));
+                // Used_ILen is added to and never cleared here, so repeated saves on the same
+                // record add up.
+                mod_setting.Used_ILen += mod_setting.TxPDO[i].DLen;
+                // The same fresh 8-byte array is assigned on each pass; only the last assignment
+                // has any effect.
+                for (int j = 0; j < 8; j++)
+                {
+                    mod_setting.TxPDO[i].Datatype = new Byte[8];
+                }
+                // Data columns start at subitem 4, after the row number, index, identifier and
+                // length columns; DLen above 8 would run past the 8-byte array.
+                for (int j = 0; j < mod_setting.TxPDO[i].DLen; j++)
+                {
+                    mod_setting.TxPDO[i].Datatype[j] = TransDataTypeStrtoNum(TxP_listView.Items[i].SubItems[4+j].Text,0);
+                }
+                // Unused type slots are filled with 0xFF, the value TransDataTypeStrtoNum returns
+                // for a string it does not know.
+                for(int j = mod_setting.TxPDO[i].DLen;j<8;j++)
+                {
+                    mod_setting.TxPDO[i].Datatype[j] = (byte)(0XFF);
+                }
+            }
+        }
+        private void SaveRxPDOSetting()
+        {
+            mod_setting.RxPDO = new STRUC_PDOParas[RxP_listView.Items.Count];
+            Total_RxPDO = (byte)(RxP_listView.Items.Count);
+            mod_setting.RxPDO_Cnt = Total_RxPDO;
+            for (int i = 0; i < Total_RxPDO; i++)
+            {
+                mod_setting.RxPDO[i].Node = (byte)(CANID_CBox.SelectedIndex + 1);
+                if (RxP_listView.Items[i].Checked)
+                {
+                    mod_setting.RxPDO[i].Cyc_Rtr = (byte)(1);
+                }
+                else
+                {
+                    mod_setting.RxPDO[i].Cyc_Rtr = (byte)(0);
+                }
+                // The hexadecimal identifier parse is the same as for TxPDO.
+                mod_setting.RxPDO[i].COBID = Convert.ToUInt16((RxP_listView.Items[i].SubItems[2].Text), 16);
+                mod_setting.RxPDO[i].DLen = Convert.ToByte((RxP_listView.Items[i].SubItems[3].Text));
+                // Output lengths build up in Used_OLen the same way input lengths build up in
+                // Used_ILen.
+                mod_setting.Used_OLen += mod_setting.RxPDO[i].DLen;
+                for (int j = 0; j < 8; j++)
+                {
+                    mod_setting.RxPDO[i].Datatype = new Byte[8];
+                }
+                for (int j = 0; j < mod_setting.RxPDO[i].DLen; j++)
+                {
+                    mod_setting.RxPDO[i].Datatype[j] = TransDataTypeStrtoNum(RxP_listView.Items[i].SubItems[4+j].Text,0);
+                }
+                for (int j = mod_setting.RxPDO[i].DLen; j < 8; j++)
+                {
+                    mod_setting.RxPDO[i].Datatype[j] = (byte)(0XFF);
+                }
+            }
+        }
+        private void SaveTxSDOSetting()
+        {
+            mod_setting.TxSDO = new STRUC_SDOParas[TxS_listView.Items.Count];
+            Total_TxSDO = (byte)(TxS_listView.Items.Count);
+            mod_setting.TxSDO_Cnt = Total_TxSDO;
+            for (int i = 0; i < Total_TxSDO; i++)
+            {
+                mod_setting.TxSDO[i].Node = (byte)(CANID_CBox.SelectedIndex + 1);
+                // Index is parsed as 16 bits and subindex as 8 bits in hexadecimal; a subindex
+                // above FF or an empty text box throws here.
+                mod_setting.TxSDO[i].Index = Convert.ToUInt16((TxS_listView.Items[i].SubItems[1].Text), 16);
+                mod_setting.TxSDO[i].SubIndex = Convert.ToByte((TxS_listView.Items[i].SubItems[2].Text), 16);
+                // Mode 1 reads the SDO naming scheme; a string it does not know gives 0xFF, which
+                // GetDataLenOfSDO turns into length 0.
+                mod_setting.TxSDO[i].Datatype = TransDataTypeStrtoNum((TxS_listView.Items[i].SubItems[3].Text), 1);
+                // The length comes from the type rather than from the list: for example, type 3
+                // "DW_0123" gives 4 bytes added to Used_ILen.
+                mod_setting.TxSDO[i].DLen = GetDataLenOfSDO( mod_setting.TxSDO[i].Datatype );
+                mod_setting.Used_ILen += mod_setting.TxSDO[i].DLen;
+            }
+        }
+        private void SaveRxSDOSetting()
+        {
+            mod_setting.RxSDO = new STRUC_SDOParas[RxS_listView.Items.Count];
+            Total_RxSDO = (byte)(RxS_listView.Items.Count);
+            mod_setting.RxSDO_Cnt = Total_RxSDO;
+            for (int i = 0; i < Total_RxSDO; i++)
+            {
+                mod_setting.RxSDO[i].Node = (byte)(CANID_CBox.SelectedIndex + 1);
+                mod_setting.RxSDO[i].Index = Convert.ToUInt16((RxS_listView.Items[i].SubItems[1].Text), 16);
+                mod_setting.RxSDO[i].SubIndex = Convert.ToByte((RxS_listView.Items[i].SubItems[2].Text), 16);
+                mod_setting.RxSDO[i].Datatype = TransDataTypeStrtoNum((RxS_listView.Items[i].SubItems[3].Text), 1);
+                mod_setting.RxSDO[i].DLen = GetDataLenOfSDO(mod_setting.RxSDO[i].Datatype);
+                mod_setting.Used_OLen += mod_setting.RxSDO[i].DLen;
+            }
+        }
+
+        /// <summary>
+        /// The whole record is handed back through ref, so the caller receives the edited settings
+        /// only when it calls this method.
+        /// </summary>
+        public void WriteSetting(ref STRUC_CANopenDeviceParas setting)
+        {
+            setting = mod_setting;
+        }
+        #endregion
+
+        #region [ About Data Handle ]
+        private void Protect_TxtBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Only decimal digits and these two control characters are accepted, matching the base
+            // 10 parse in SaveDeviceSetting.
+            if (e.KeyChar == 0x08 || e.KeyChar == 0x0F)
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= '0' && e.KeyChar <= '9')
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                e.Handled = true;
+            }
+        }
+        
+        /// <summary>
+        /// Maps a type number to its size in bytes: 0 gives 1, 1 and 2 give 2, and 3 to 6 give 4.
+        /// Any other value, 0xFF included, gives 0.
+        /// </summary>
+        private byte GetDataLenOfSDO(int DataIdx)
+        {
+            byte datalen = 0;
+            switch (DataIdx)
+            {
+                case 0:
+                    datalen = 1;
+                    break;
+                case 1:
+                case 2:
+                    datalen = 2;
+                    break;
+                case 3:
+                case 4:
+                case 5:
+                case 6:
+                    datalen = 4;
+                    break;
+                default:
+                    break;
+            }
+            return datalen;
+        }
+
+        #region | Data [ String <--> Num ] |
+        /// <summary>
+        /// Mode 0 uses the PDO names and mode 1 the SDO names; both map to the same numbers 0 to 6,
+        /// and any other input gives 0xFF.
+        /// </summary>
+        private byte TransDataTypeStrtoNum(String datastr, int mode)
+        {
+            byte num = (byte)(0xff);
+
+            switch (mode)
+            {
+                case 0:
+                    if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "W_0")
+                    {
+                        num = (byte)(1);
+                    }
+                    else if (datastr == "W_1")
+                    {
+                        num = (byte)(2);
+                    }
+                    else if (datastr == "DW_0")
+                    {
+                        num = (byte)(3);
+                    }
+                    else if (datastr == "DW_1")
+                    {
+                        num = (byte)(4);
+                    }
+                    else if (datastr == "DW_2")
+                    {
+                        num = (byte)(5);
+                    }
+                    else if (datastr == "DW_3")
+                    {
+                        num = (byte)(6);
+                    }
+                    break;
+                case 1:
+                    if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "W_01")
+                    {
+                        num = (byte)(1);
+                    }
+                    else if (datastr == "W_10")
+                    {
+                        num = (byte)(2);
+                    }
+                    else if (datastr == "DW_0123")
+                    {
+                        num = (byte)(3);
+                    }
+                    else if (datastr == "DW_1032")
+                    {
+                        num = (byte)(4);
+                    }
+                    else if (datastr == "DW_2301")
+                    {
+                        num = (byte)(5);
+                    }
+                    else if (datastr == "DW_3210")
+                    {
+                        num = (byte)(6);
+                    }
+                    break;
+                default:
+                    break;
+            }
+
+            return num;
+        }
+
+        /// <summary>
+        /// This is the reverse of TransDataTypeStrtoNum. A number outside 0 to 6 gives an empty
+        /// string, and any mode other than 0 uses the SDO names.
+        /// </summary>
+        private String TransDataTypetoStr(int mode, int DataTypeNum)
+        {
+            String datastr = "";
+
+            if (mode == 0)
+            {
+                switch (DataTypeNum)
+                {
+                    case 0:
+                        datastr = "Byte";
+                        break;
+                    case 1:
+                        datastr = "W_0";
+                        break;
+                    case 2:
+                        datastr = "W_1";
+                        break;
+                    case 3:
+                        datastr = "DW_0";
+                        break;
+                    case 4:
+                        datastr = "DW_1";
+                        break;
+                    case 5:
+                        datastr = "DW_2";
+                        break;
+                    case 6:
+                        datastr = "DW_3";
+                        break;
+                }
+            }
+            else
+            {
+                switch (DataTypeNum)
+                {
+                    case 0:
+                        datastr = "Byte";
+                        break;
+                    case 1:
+                        datastr = "W_01";
+                        break;
+                    case 2:
+                        datastr = "W_10";
+                        break;
+                    case 3:
+                        datastr = "DW_0123";
+                        break;
+                    case 4:
+                        datastr = "DW_1032";
+                        break;
+                    case 5:
+                        datastr = "DW_2301";
+                        break;
+                    case 6:
+                        datastr = "DW_3210";
+                        break;
+                }             
+            }
+            return datastr;
+            
+        }
+        #endregion
+
+        #region | [ Data Settings ] |
+        private void ResetDataType(int datanum)
+        {
+            // An index the combo box rejects raises an exception, which is swallowed here so the
+            // reset leaves the remaining state as it is.
+            try
+            {
+                if (Data_Tab.SelectedIndex == 0)
+                {
+                    // Going back to a single Byte type marks this slot as length 1 in the control
+                    // table of the tab that is currently shown.
+                    TxPDataControlLen[datanum] = 1;
+                    switch (datanum)
+                    {
+                        case 0:
+                            TxP_D0_CBox.SelectedIndex = 0;
+                            break;
+                        case 1:
+                            TxP_D1_CBox.SelectedIndex = 0;
+                            break;
+                        case 2:
+                            TxP_D2_CBox.SelectedIndex = 0;
+                            break;
+                        case 3:
+                            TxP_D3_CBox.SelectedIndex = 0;
+                            break;
+                        case 4:
+                            TxP_D4_CBox.SelectedIndex = 0;
+                            break;
+                        case 5:
+                            TxP_D5_CBox.SelectedIndex = 0;
+                            break;
+                        case 6:
+                            TxP_D6_CBox.SelectedIndex = 0;
+                            break;
+                        case 7:
+                            TxP_D7_CBox.SelectedIndex = 0;
+                            break;
+                    }
+                }
+                else if (Data_Tab.SelectedIndex == 1)
+                {
+                    RxPDataControlLen[datanum] = 1;
+                    switch (datanum)
+                    {
+                        case 0:
+                            RxP_D0_CBox.SelectedIndex = 0;
+                            break;
+                        case 1:
+                            RxP_D1_CBox.SelectedIndex = 0;
+                            break;
+                        case 2:
+                            RxP_D2_CBox.SelectedIndex = 0;
+                            break;
+                        case 3:
+                            RxP_D3_CBox.SelectedIndex = 0;
+                            break;
+                        case 4:
+                            RxP_D4_CBox.SelectedIndex = 0;
+                            break;
+                        case 5:
+                            RxP_D5_CBox.SelectedIndex = 0;
+                            break;
+                        case 6:
+                            RxP_D6_CBox.SelectedIndex = 0;
+                            break;
+                        case 7:
+                            RxP_D7_CBox.SelectedIndex = 0;
+                            break;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Mode 0 marks the slot as covered by an earlier wider type (length 0); any other mode
+        /// marks it as undefined (0xFF). Which table is written depends on the tab that is
+        /// selected.
+        /// </summary>
+        private void SetDataType(int datanum, int index, int mode)
+        {
+            if (Data_Tab.SelectedIndex == 0)
+            {
+                if (mode == 0)
+                {
+                    TxPDataControlLen[datanum] = 0;
+                }
+                else
+                {
+                    TxPDataControlLen[datanum] = (byte)(0xff);
+                }
+                switch (datanum)
+                {
+                    case 0:
+                        TxP_D0_CBox.SelectedIndex = index;
+                        break;
+                    case 1:
+                        TxP_D1_CBox.SelectedIndex = index;
+                        break;
+                    case 2:
+                        TxP_D2_CBox.SelectedIndex = index;
+                        break;
+                    case 3:
+                        TxP_D3_CBox.SelectedIndex = index;
+                        break;
+                    case 4:
+                        TxP_D4_CBox.SelectedIndex = index;
+                        break;
+                    case 5:
+                        TxP_D5_CBox.SelectedIndex = index;
+                        break;
+                    case 6:
+                        TxP_D6_CBox.SelectedIndex = index;
+                        break;
+                    case 7:
+                        TxP_D7_CBox.SelectedIndex = index;
+                        break;
+                }
+            }
+            else if (Data_Tab.SelectedIndex == 1)
+            {
+                if (mode == 0)
+                {
+                    RxPDataControlLen[datanum] = 0;
+                }
+                else
+                {
+                    RxPDataControlLen[datanum] = (byte)(0xff);
+                }
+                switch (datanum)
+                {
+                    case 0:
+                        RxP_D0_CBox.SelectedIndex = index;
+                        break;
+                    case 1:
+                        RxP_D1_CBox.SelectedIndex = index;
+                        break;
+                    case 2:
+                        RxP_D2_CBox.SelectedIndex = index;
+                        break;
+                    case 3:
+                        RxP_D3_CBox.SelectedIndex = index;
+                        break;
+                    case 4:
+                        RxP_D4_CBox.SelectedIndex = index;
+                        break;
+                    case 5:
+                        RxP_D5_CBox.SelectedIndex = index;
+                        break;
+                    case 6:
+                        RxP_D6_CBox.SelectedIndex = index;
+                        break;
+                    case 7:
+                        RxP_D7_CBox.SelectedIndex = index;
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The first slot of a value holds its byte length and the slots it covers get 0; for
+        /// example, a 4-byte type at slot 2 sets slots 2 to 5 to 4, 0, 0, 0. For a wide type near
+        /// slot 7, datanum + 3 can fall outside the table.
+        /// </summary>
+        private void SetInitialDataControlLen(int mode, int datanum, byte datatype)
+        {
+            if (mode == 0)
+            {
+                switch (datatype)
+                {
+                    case 0:
+                        TxPDataControlLen[datanum] = 1;
+                        break;
+                    case 1:
+                    case 2:
+                        TxPDataControlLen[datanum] = 2;
+                        TxPDataControlLen[datanum + 1] = 0;
+                        break;
+                    case 3:
+                    case 4:
+                    case 5:
+                    case 6:
+                        TxPDataControlLen[datanum] = 4;
+                        TxPDataControlLen[datanum + 1] = 0;
+                        TxPDataControlLen[datanum + 2] = 0;
+                        TxPDataControlLen[datanum + 3] = 0;
+                        break;
+                    default:
+                        TxPDataControlLen[datanum] = (byte)(0xff);
+                        break;
+                }
+            }
+            else
+            {
+                switch (datatype)
+                {
+                    case 0:
+                        RxPDataControlLen[datanum] = 1;
+                        break;
+                    case 1:
+                    case 2:
+                        RxPDataControlLen[datanum] = 2;
+                        RxPDataControlLen[datanum + 1] = 0;
+                        break;
+                    case 3:
+                    case 4:
+                    case 5:
+                    case 6:
+                        RxPDataControlLen[datanum] = 4;
+                        RxPDataControlLen[datanum + 1] = 0;
+                        RxPDataControlLen[datanum + 2] = 0;
+                        RxPDataControlLen[datanum + 3] = 0;
+                        break;
+                    default:
+                        RxPDataControlLen[datanum] = (byte)(0xff);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mode 0 and 1 address the eight PDO combo boxes; mode 2 and 3 address the single TxSDO
+        /// and RxSDO type boxes, so datanum is ignored for them.
+        /// </summary>
+        private void SetInitialDataTypeIndex(int mode, int datanum, byte datatype)
+        {
+            switch (mode)
+            {
+                case 0:
+                    switch (datanum)
+                    {
+                        case 0:
+                            TxP_D0_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 1:
+                            TxP_D1_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 2:
+                            TxP_D2_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 3:
+                            TxP_D3_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 4:
+                            TxP_D4_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 5:
+                            TxP_D5_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 6:
+                            TxP_D6_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 7:
+                            TxP_D7_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                    }
+                    break;
+                case 1:
+                    switch (datanum)
+                    {
+                        case 0:
+                            RxP_D0_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 1:
+                            RxP_D1_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 2:
+                            RxP_D2_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 3:
+                            RxP_D3_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 4:
+                            RxP_D4_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 5:
+                            RxP_D5_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 6:
+                            RxP_D6_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 7:
+                            RxP_D7_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                    }
+                    break;
+                case 2:
+                    TxS_Type_CBox.SelectedIndex = (int)(datatype);
+                    break;
+
+                case 3:
+                    RxS_Type_CBox.SelectedIndex = (int)(datatype);
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        private void SetInitialTxPListView(int datanum)
+        {
+            ListViewItem item = new ListViewItem();
+            // Check boxes are switched off, so the Checked assignment below does not show a box in
+            // the list.
+            TxP_listView.CheckBoxes = false;
+            item = TxP_listView.Items.Add("");
+            // Cyc_Rtr 1 means unchecked on the TxPDO side, matching what SaveTxPDOSetting writes.
+            if (mod_setting.TxPDO[datanum].Cyc_Rtr == 1)
+            {
+                TxP_listView.Items[datanum].Checked = false;
+            }
+            item.SubItems.Add((datanum + 1).ToString());
+            // The identifier is shown in hexadecimal so SaveTxPDOSetting can parse it back with
+            // base 16.
+            item.SubItems.Add(mod_setting.TxPDO[datanum].COBID.ToString("X2"));
+            //datalen.
+            int DataLen = new int();
+            DataLen = mod_setting.TxPDO[datanum].DLen;
+            item.SubItems.Add(DataLen.ToString());
+            for (int j = 0; j < DataLen; j++)
+            {
+                // The type strings come from BackupTxPDataTypeIdx, not from the record's own
+                // Datatype array, so that table must be filled before this is called.
+                item.SubItems.Add(TransDataTypetoStr(0, BackupTxPDataTypeIdx[j]));
+            }
+            // Empty columns pad every row to eight data columns, so subitem 4 + j exists for each
+            // j from 0 to 7.
+            for (int j = DataLen; j < 8; j++)
+            {
+                item.SubItems.Add("");
+            }                
+        }
+        #endregion
+
+
+        #endregion
+    }
+}

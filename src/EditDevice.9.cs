@@ -1,0 +1,210 @@
+using System;
+using System.Windows.Forms;
+
+namespace PCPM_Tool
+{
+    public partial class EditDevice : Form
+    {
+        /// <summary>
+        /// Checks that a process- or service-data entry still fits in the module's input space.
+        /// Mode 0 counts the full length of a new entry and mode 1 counts only the size difference
+        /// of an edited one. Any other tab or mode returns true.
+        /// </summary>
+        private bool CheckProfiInputLength(int mode, string LenStr)
+        {
+            bool done = true;
+            if (mode == 0) {
+                if (Data_Tab.SelectedIndex == 0) {
+                    int len = TxP_Len_CBox.SelectedIndex + 1;
+                    if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
+                        done = false;
+                }
+                else if (Data_Tab.SelectedIndex == 2) {
+                    int len = 0;
+                    // Data-type index to byte size: 0 gives 1, 1 and 2 give 2, and 3 to 6 give 4.
+                    // Any other index leaves len at 0, which fails only if the used length is
+                    // already over the maximum.
+                    switch (TxS_Type_CBox.SelectedIndex) {
+                        case 0:
+                            len = 1;
+                            break;
+                        case 1:
+                        case 2:
+                            len = 2;
+                            break;
+                        case 3:
+                        case 4:
+                        case 5:
+                        case 6:
+                            len = 4;
+                            break;
+                    }
+                    if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
+                        done = false;
+                }
+            }
+            else if (mode == 1) {
+                if (Data_Tab.SelectedIndex == 0) {
+                    int oldlen = TxP_Len_CBox.SelectedIndex + 1;
+                    // Convert.ToInt16 throws FormatException when LenStr is not a decimal number.
+                    int newlen = Convert.ToInt16(LenStr);
+                    // Shrinking and growing count the same, so changing a length from 4 to 2 adds
+                    // 2, the same as changing it from 2 to 4.
+                    int len = Math.Abs(newlen - oldlen);
+                    if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
+                        done = false;
+                }
+                else if (Data_Tab.SelectedIndex == 2) {
+                    int oldlen = 0;
+                    switch (TxS_Type_CBox.SelectedIndex) {
+                        case 0:
+                            oldlen = 1;
+                            break;
+                        case 1:
+                        case 2:
+                            oldlen = 2;
+                            break;
+                        case 3:
+                        case 4:
+                        case 5:
+                        case 6:
+                            oldlen = 4;
+                            break;
+                    }
+                    int newlen = 0;
+                    newlen = this.GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr, 1));
+                    int len = Math.Abs(newlen - oldlen);
+                    if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
+                        done = false;
+                }
+            }
+            return done;
+        }
+
+        /// <summary>
+        /// Clamps protection to 65535 and identifiers to 0x7FF in the text itself. It runs on every
+        /// timer tick, so out-of-range entries are corrected shortly after they are typed.
+        /// </summary>
+        private void CheckParas()
+        {
+            UInt32 CobId = 0;
+            UInt32 Protect = 0;
+            if (Protect_TxtBox.Text != "") {
+                Protect = Convert.ToUInt32(Protect_TxtBox.Text, 10);
+                if (Protect > 65535)
+                    Protect_TxtBox.Text = "65535";
+            }
+            if (Data_Tab.SelectedIndex == 0) {
+                label45.Text.Trim();
+                if (label45.Text != "") {
+                    // The identifier text is parsed as hex. A value over 0xFFFF throws
+                    // OverflowException before the 0x7FF clamp is reached.
+                    CobId = Convert.ToUInt16(label45.Text, 16);
+                    if (CobId > 0x7FF) {
+                        label45.Text = "7FF";
+                        return;
+                    }
+                }
+            }
+            else if (Data_Tab.SelectedIndex == 1) {
+                label46.Text.Trim();
+                if (label46.Text != "") {
+                    CobId = Convert.ToUInt16(label46.Text, 16);
+                    if (CobId > 0x7FF) {
+                        label46.Text = "7FF";
+                        return;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Keeps the selected row highlighted in each list after the list loses focus.
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            CheckParas();
+            if (TxP_listView.Focused == false)
+                TxP_listView.HideSelection = false;
+            if (RxP_listView.Focused == false)
+                RxP_listView.HideSelection = false;
+            if (TxS_listView.Focused == false)
+                TxS_listView.HideSelection = false;
+            if (RxS_listView.Focused == false)
+                RxS_listView.HideSelection = false;
+        }
+
+        /// <summary>
+        /// The station number changes both identifiers, so this recomputes the Tx and Rx ones.
+        /// </summary>
+        private void CANID_CBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            switch (TxPFunctionCode.SelectedIndex) {
+                case 0:
+                    mod_setting.TxPFuncCode = 0x180;
+                    break;
+                case 1:
+                    mod_setting.TxPFuncCode = 0x280;
+                    break;
+                case 2:
+                    mod_setting.TxPFuncCode = 0x380;
+                    break;
+                case 3:
+                    mod_setting.TxPFuncCode = 0x480;
+                    break;
+            }
+            label44.Text = "Station ID_0x" + (CANID_CBox.SelectedIndex + 1).ToString("X2");
+            // Identifier is function code plus station number. For example, code 0x180 with index
+            // 4 (station 5) shows "185".
+            label45.Text = (mod_setting.TxPFuncCode + CANID_CBox.SelectedIndex + 1).ToString("X3");
+            switch (RxPFunctionCode.SelectedIndex) {
+                case 0:
+                    mod_setting.RxPFuncCode = 0x200;
+                    break;
+                case 1:
+                    mod_setting.RxPFuncCode = 0x300;
+                    break;
+                case 2:
+                    mod_setting.RxPFuncCode = 0x400;
+                    break;
+                case 3:
+                    mod_setting.RxPFuncCode = 0x500;
+                    break;
+            }
+            label47.Text = "Station ID_0x" + (CANID_CBox.SelectedIndex + 1).ToString("X2");
+            label46.Text = (mod_setting.RxPFuncCode + CANID_CBox.SelectedIndex + 1).ToString("X3");
+        }
+
+        private void RxPFunctionCode_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            switch (RxPFunctionCode.SelectedIndex) {
+                case 0:
+                    mod_setting.RxPFuncCode = 0x200;
+                    break;
+                case 1:
+                    mod_setting.RxPFuncCode = 0x300;
+                    break;
+                case 2:
+                    mod_setting.RxPFuncCode = 0x400;
+                    break;
+                case 3:
+                    mod_setting.RxPFuncCode = 0x500;
+                    break;
+            }
+            label47.Text = "Station ID_0x" + (CANID_CBox.SelectedIndex + 1).ToString("X2");
+            label46.Text = (mod_setting.RxPFuncCode + CANID_CBox.SelectedIndex + 1).ToString("X3");
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
