@@ -23,6 +23,12 @@ namespace PCPM_Tool
             DWord_4 = 6
         }
 
+        private enum DataType_Length { BOOL_LEN = 1, UINT16_LEN = 2, U_WORD32_LEN = 4 }
+        private enum DataModified { Yes = 0, No = 1 }
+        private enum OtherDataControl { ERROR_DATACONTROL = 0 }
+        private enum DataControlCheck { Data_NULL = 0 }
+        private enum DeviceState { Paramater = 1 }
+
         /// <summary>
         /// Applies the edited ID, length and byte formats to the selected row. It is refused if
         /// another row already has the ID, or if the output length check fails.

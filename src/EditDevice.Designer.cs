@@ -5,6 +5,10 @@ namespace PCPM_Tool
 {
     public partial class EditDevice
     {
+        private void InitializeComponent()
+        {
+        }
+
         #region Event Handlers
         private void RxP_D2_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {

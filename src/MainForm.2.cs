@@ -12,6 +12,9 @@ namespace PCPM_Tool
         private struct STRUCT_TREE_NODE
         {
             public Int32 DEV_Cnt;
+            public TreeNode SYS_Node;
+            public TreeNode[] PDO_Node;
+            public TreeNode[] SDO_Node;
             public TreeNode[] DEV_Node;
             public TreeNode[] DEV_TXPDO_Node;
             public TreeNode[] DEV_RXPDO_Node;

@@ -41,7 +41,7 @@ namespace PCPM_Tool
                     System.IO.StreamWriter sw = new System.IO.StreamWriter(saveFileDialog1.FileName, false, System.Text.Encoding.Unicode);
                     byte node = SLAVE.DevNum[devsel].Node;
                     byte hget = SLAVE.DevNum[devsel].Heart_Guard;
-                    UInt16 Gt = SLAVE.DevNum[devsel].GuardTime;
+                    UInt16 Gt = (UInt16)SLAVE.DevNum[devsel].GuardTime;
                     byte TxPDO_Cnt = SLAVE.DevNum[devsel].TxPDO_Cnt;
                     byte RxPDO_Cnt = SLAVE.DevNum[devsel].RxPDO_Cnt;
                     byte TxSDO_Cnt = SLAVE.DevNum[devsel].TxSDO_Cnt;

@@ -1463,7 +1463,7 @@ namespace PCPM_Tool
                         // Example: 4 devices give 4 * 8 + 7 + 1 = 40 bytes. The same value goes
                         // into module.recvdatasize and into the budget, and both must be set
                         // before the poll in case 66.
-                        DataSize = SLAVE.CommonParas.device_Cnt * 8 + 7 + 1;
+                        DataSize = (UInt32)(SLAVE.CommonParas.device_Cnt * 8 + 7 + 1);
                         module.recvdatasize = DataSize;
                         iStartTime = GetTimeOutValue(DataSize)+10000;// remove the data first use time
                         iNowTime = _GetTimeTicks();

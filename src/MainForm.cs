@@ -47,6 +47,8 @@ namespace PCPM_Tool
         static bool timer2_tri;
         int LoadFromDeviceOK;
         int Normal_Setting_Flag;
+        int error_count;
+        int Limit_error_count = 3;
 
         bool LoadMappingTableOK;
         bool Test_Function_Start;

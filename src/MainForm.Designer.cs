@@ -1,0 +1,9 @@
+namespace PCPM_Tool
+{
+    partial class MainForm
+    {
+        private void InitializeComponent()
+        {
+        }
+    }
+}
