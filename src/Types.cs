@@ -95,4 +95,10 @@ namespace PCPM_Tool
         public static string[] Module_Name = new string[111];
         public static uint[] COBID = new uint[111];
     }
+
+    // The log text the gateway sent back on the last log request.
+    public static class STRUC_Log
+    {
+        public static string Text = "";
+    }
 }
