@@ -1267,9 +1267,10 @@ namespace PCPM_Tool
                         // 6. Being a byte, it covers indices 0-255, and a 257th entry wraps it to
                         // 0 in the default unchecked context.
                         byte Command_count = 0;
+                        STRUC_Test.CommandSum = 0;
                         for(int Device_count=0;Device_count < SLAVE.CommonParas.device_Cnt;Device_count++)
                         {
-                            STRUC_Test.CommandSum = SLAVE.DevNum[Device_count].TxPDO_Cnt + SLAVE.DevNum[Device_count].RxPDO_Cnt + SLAVE.DevNum[Device_count].TxSDO_Cnt + SLAVE.DevNum[Device_count].RxSDO_Cnt;
+                            STRUC_Test.CommandSum += SLAVE.DevNum[Device_count].TxPDO_Cnt + SLAVE.DevNum[Device_count].RxPDO_Cnt + SLAVE.DevNum[Device_count].TxSDO_Cnt + SLAVE.DevNum[Device_count].RxSDO_Cnt;
                         }
                         //TxPDO
                         for(int Device_count=0;Device_count < SLAVE.CommonParas.device_Cnt;Device_count++)

@@ -437,6 +437,34 @@ namespace PCPM_Tool
 			    module.iScanUserProcess = module.myDic["LANNOTRA--7553CPM"];
 			}
 		}
+		private void timer1_Tick(object sender, EventArgs e)
+		{
+			// The completion code: reads once what the worker left (SaveToDeviceOK 2 save, 3 test;
+			// LoadFromDeviceOK 2 load) and gives back the tree, menus and cursor. A save refused
+			// at the Normal switch (Normal_Setting_Flag) was already reported by the worker.
+			if (SaveToDeviceOK >= 2 || LoadFromDeviceOK == 2)
+			{
+				if (LoadFromDeviceOK == 2)
+				{
+					UpdateSetting();
+					ShowListviewOfSystem("GW-7553-CPM");
+				}
+				if (SaveToDeviceOK == 3)
+				{
+					Test_Function_Start = false;
+					new Form2().Show(this);
+				}
+				SaveToDeviceOK = 0;
+				LoadFromDeviceOK = 0;
+				Normal_Setting_Flag = 0;
+				treeView1.Enabled = true;
+				Set_Control_Object(1);
+				this.Cursor = Cursors.Default;
+			}
+			DXtoolStripStatusLabel.Text = new string[] { "None", "OK", "ERROR" }[DxState_ERROR];
+			DSWtoolStripStatusLabel2.Text = new string[] { "None", "Nor", "Set" }[STRUC_ProfiParas.DSW_State];
+			FWVer_Label.Text = module.FwVer == 0 ? "" : (module.FwVer / 100.0).ToString("0.00");
+		}
 		private void testToolStripMenuItem_Click(object sender, EventArgs e)
 		{						
 			Send_Command_String = "TestCPMFunction";
@@ -526,9 +554,10 @@ namespace PCPM_Tool
             try
             {
                 // Substring(3) drops the "COM" prefix, and the port is stored zero-based, so COM3
-                // gives 2. No ports, meaning index -1, or a name that is not COM plus a number
-                // both throw here. Both end up in the same message.
-                int n = int.Parse(ports[Port_CBox.SelectedIndex].Substring(3));
+                // gives 2; under Mono /dev/ttyS4 is COM5, so it gives 4. No ports, meaning index
+                // -1, or another name both throw here. Both end up in the same message.
+                string s = ports[Port_CBox.SelectedIndex];
+                int n = s.StartsWith("/dev/ttyS") ? int.Parse(s.Substring(9)) + 1 : int.Parse(s.Substring(3));
                 //n偏移變為port，因此n=n-1
                 int p = n - 1;
                 //根據n值為port單元格賦值
@@ -699,8 +728,11 @@ namespace PCPM_Tool
         {
             string SubPortsStr;
             // Only the characters at positions 3 and 4 are read. COM12 gives 12 and then port 11,
-            // while COM123 would give 12. Text shorter than 4 characters throws.
-            if (Port_CBox.Text.Length > 4)//使用中的數據為COM10以上
+            // while COM123 would give 12. Text shorter than 4 characters throws. Under Mono
+            // /dev/ttyS4 gives 5 (COM5), which uart_Open maps back to /dev/ttyS4.
+            if (Port_CBox.Text.StartsWith("/dev/ttyS"))
+                SubPortsStr = (int.Parse(Port_CBox.Text.Substring(9)) + 1).ToString();
+            else if (Port_CBox.Text.Length > 4)//使用中的數據為COM10以上
             {
                 SubPortsStr = Port_CBox.Text[3].ToString();    //十位
                 SubPortsStr += Port_CBox.Text[4].ToString();   //個位

@@ -521,13 +521,15 @@ namespace PCPM_Tool
                     // Select the node
                     treeView1.SelectedNode = node;
 
-                    // The system context menu appears only on the system node and only while
-                    // editing is enabled. Device nodes get no right-click menu here.
+                    // The system context menu appears only on the system node and the device
+                    // menu only on a device node, both only while editing is enabled.
                     if ((node == tree_node.SYS_Node) && (data_edit_enable))
                     {
                         SelectNode = node;
                         this.Sys_CMenu.Show((Control)this.treeView1, p);
                     }
+                    else if ((node.Parent != null) && (data_edit_enable))
+                        this.Device_CMenu.Show((Control)this.treeView1, p);
                 }
 
             }
