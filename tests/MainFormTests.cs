@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using PCPM_Tool;
+
+// One class: the forms share the worker flag and WinForms state, so these run one at a time.
+public class MainFormTests : IDisposable
+{
+    readonly MainForm f = new MainForm();
+    const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+    object Call(string name, params object[] args) => typeof(MainForm).GetMethod(name, Any).Invoke(f, args);
+    T Get<T>(string name) => (T)typeof(MainForm).GetField(name, Any).GetValue(f);
+    void Set(string name, object v) => typeof(MainForm).GetField(name, Any).SetValue(f, v);
+    STRUC_CANopenDeviceParas[] Devices => Get<STRUC_CANopenDevice>("SLAVE").DevNum;
+    TreeNode Dev1 => Get<TreeView>("treeView1").Nodes[0].Nodes[0];
+
+    // Runs a handler that opens modal boxes (file dialog, message box), pressing the default button
+    // of each box that opens on top of the main form.
+    void WithBoxesAccepted(Action run)
+    {
+        var t = new Timer { Interval = 300 };
+        t.Tick += (s, e) =>
+        {
+            foreach (Form b in Application.OpenForms.Cast<Form>().ToArray())
+                if (b != f && b.AcceptButton != null) b.AcceptButton.PerformClick();
+        };
+        t.Start();
+        try { run(); } finally { t.Dispose(); }
+    }
+
+    public void Dispose()
+    {
+        typeof(MainForm).GetField("ThreadRun", Any).SetValue(null, false);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void Start_shows_gateway_device_and_port_controls()
+    {
+        var root = Get<TreeView>("treeView1").Nodes[0];
+        Assert.Equal("GW-7553-CPM", root.Text);
+        Assert.Equal("Device_1", root.Nodes[0].Text);
+        Assert.NotEmpty(Get<ComboBox>("Port_CBox").Items);
+        Assert.Equal("Connect", Get<Button>("Btn_CONN").Text);
+    }
+
+    [Fact]
+    public void Selecting_a_node_fills_the_list()
+    {
+        var list = Get<ListView>("listView1");
+        Call("treeView1_AfterSelect", null, new TreeViewEventArgs(Dev1));
+        Assert.Equal("CANopen Device ID:", list.Items[0].Text);
+        Assert.Equal("N/A", list.Items[0].SubItems[1].Text);
+        Call("treeView1_AfterSelect", null, new TreeViewEventArgs(Dev1.Parent));
+        Assert.Equal("1", list.Items[1].SubItems[1].Text);
+    }
+
+    [Fact]
+    public void Check_configuration_reports_the_unset_device()
+    {
+        var args = new object[] { (byte)0 };
+        Assert.False((bool)Call("Check_Module_Config", args));
+        Assert.Equal((byte)1, args[0]);
+        Devices[0].Node = 5;   // a node set on its own is enough
+        Assert.True((bool)Call("Check_Module_Config", args));
+    }
+
+    [Fact]
+    public void Project_file_round_trip_restores_the_devices()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        Get<SaveFileDialog>("saveFileDialog1").InitialDirectory = dir;
+        Get<OpenFileDialog>("openFileDialog1").InitialDirectory = dir;
+        Devices[0].Node = 9;
+        Devices[0].GuardTime = 500;
+        WithBoxesAccepted(() => Call("SPFToolStripMenuItem_Click", null, null));
+        Assert.True(File.Exists(Path.Combine(dir, "Setting.ini")));
+        Devices[0].Node = 1;
+        Devices[0].GuardTime = 0;
+        WithBoxesAccepted(() => Call("LPFToolStripMenuItem_Click", null, null));
+        Assert.Equal(9, Devices[0].Node);
+        Assert.Equal(500u, (uint)Devices[0].GuardTime);
+        Assert.Equal("Device_1", Dev1.Text);
+    }
+
+    [Fact]
+    public void Device_file_saved_from_the_device_menu_loads_back()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        var save = Get<SaveFileDialog>("saveFileDialog1");
+        var open = Get<OpenFileDialog>("openFileDialog1");
+        save.InitialDirectory = open.InitialDirectory = dir;
+        save.FileName = open.FileName = "dev";
+        f.Show();
+        var b = Dev1.Bounds;
+        Call("treeView1_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, b.X + 2, b.Y + 2, 0));
+        var menu = Get<ContextMenuStrip>("Device_CMenu");
+        Assert.True(menu.Visible);
+        menu.Close();
+        var d = Devices;
+        d[0].Node = 7; d[0].Heart_Guard = 0; d[0].GuardTime = 300; d[0].TxPDO_Cnt = 1;
+        d[0].TxPDO[0].COBID = 0x181; d[0].TxPDO[0].DLen = 2; d[0].TxPDO[0].Datatype = new byte[8];
+        WithBoxesAccepted(() => Get<ToolStripMenuItem>("SaveFile_Item").PerformClick());
+        d[0].Node = 0xFF; d[0].TxPDO_Cnt = 0;
+        WithBoxesAccepted(() => Get<ToolStripMenuItem>("LoadFile_Item").PerformClick());
+        d = Devices;
+        Assert.Equal(7, d[0].Node);
+        Assert.Equal(1, d[0].TxPDO_Cnt);
+        Assert.Equal(0x181u, d[0].TxPDO[0].COBID);
+        Assert.Equal("7", Get<ListView>("listView1").Items[0].SubItems[1].Text);
+    }
+
+    [Fact]
+    public void Port_names_give_the_zero_based_port()
+    {
+        var combo = Get<ComboBox>("Port_CBox");
+        combo.DataSource = new[] { "/dev/ttyS4", "COM12" };
+        combo.SelectedIndex = 0;
+        Assert.Equal(4, f.module.comport.port);   // COM5, which uart_Open opens as /dev/ttyS4
+        combo.SelectedIndex = 1;
+        Assert.Equal(11, f.module.comport.port);
+    }
+
+    [Fact]
+    public void Completion_code_gives_back_controls_and_shows_state()
+    {
+        Set("SaveToDeviceOK", 3);
+        Set("LoadFromDeviceOK", 2);
+        Set("Test_Function_Start", true);
+        Get<TreeView>("treeView1").Enabled = false;
+        f.DxState_ERROR = 2;
+        STRUC_ProfiParas.DSW_State = 2;
+        f.module.FwVer = 105;
+        Call("timer1_Tick", null, EventArgs.Empty);
+        STRUC_ProfiParas.DSW_State = 0;
+        var result = Application.OpenForms.OfType<Form2>().Single();
+        result.Dispose();
+        Assert.True(Get<TreeView>("treeView1").Enabled);
+        Assert.True(Get<ToolStripMenuItem>("COMMenuItem").Enabled);
+        Assert.False(Get<bool>("Test_Function_Start"));
+        Assert.Equal(0, Get<int>("SaveToDeviceOK") + Get<int>("LoadFromDeviceOK"));
+        Assert.Equal("ERROR", Get<ToolStripStatusLabel>("DXtoolStripStatusLabel").Text);
+        Assert.Equal("Set", Get<ToolStripStatusLabel>("DSWtoolStripStatusLabel2").Text);
+        Assert.Equal("1.05", Get<Label>("FWVer_Label").Text);
+    }
+}
