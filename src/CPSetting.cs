@@ -101,7 +101,9 @@ namespace PCPM_Tool
 
         private void CPSetting_FormClosed(object sender, FormClosedEventArgs e)
         {
-            mainform.module.CPSettingOpenCnt = 0;
+            // Only the COM window is counted by COMMenuItem_Click.
+            if (!IsSystem)
+                mainform.module.CPSettingOpenCnt = 0;
         }
     }
 }
