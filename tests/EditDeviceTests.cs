@@ -1,0 +1,163 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using Xunit;
+using PCPM_Tool;
+
+public class EditDeviceTests
+{
+    // The editor on one device as DevEdit_Item_Click opens it; MainForm stays uninitialized, only its module is used.
+    static EditDevice Open(ref STRUC_CANopenDeviceParas dev, CModule m = null)
+    {
+        var mf = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+        mf.module = m ?? new CModule();
+        for (int i = 1; i <= 127; i++) mf.module.CANopen_ID_name[i - 1] = i.ToString();
+        var d = new EditDevice(ref dev, 0, mf);
+        d.Show();
+        Application.DoEvents();
+        return d;
+    }
+
+    // One device as init_ModuleConfig sets it up.
+    static STRUC_CANopenDeviceParas NewDevice()
+    {
+        var m = new CModule();
+        var dev = new STRUC_CANopenDeviceParas { Node = 0xFF, Heart_Guard = 0xFF, TxPDO = new STRUC_PDOParas[m.MAX_PDO_AMOUNT], RxPDO = new STRUC_PDOParas[m.MAX_PDO_AMOUNT], TxSDO = new STRUC_SDOParas[m.MAX_SDO_AMOUNT], RxSDO = new STRUC_SDOParas[m.MAX_SDO_AMOUNT] };
+        for (int j = 0; j < m.MAX_PDO_AMOUNT; j++)
+        {
+            dev.TxPDO[j].Cyc_Rtr = 1;
+            dev.TxPDO[j].Datatype = new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF };
+            dev.RxPDO[j].Datatype = new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF };
+        }
+        for (int j = 0; j < m.MAX_SDO_AMOUNT; j++)
+            dev.TxSDO[j].Datatype = dev.RxSDO[j].Datatype = 0xFF;
+        return dev;
+    }
+
+    static T F<T>(EditDevice d, string name) => (T)typeof(EditDevice).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+    static void Click(EditDevice d, string handler) => typeof(EditDevice).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { null, EventArgs.Empty });
+    static string Row(EditDevice d, string list, int i) { var s = ""; foreach (ListViewItem.ListViewSubItem x in F<ListView>(d, list).Items[i].SubItems) s += x.Text + "|"; return s; }
+
+    // Runs a click that may refuse; a timer in the message box's modal loop closes the box
+    // (under Mono it is a Form in Application.OpenForms). Returns the box's caption, or null.
+    static string Refusal(EditDevice d, string handler)
+    {
+        string caption = null;
+        var t = new Timer { Interval = 50 };
+        t.Tick += (s, e) => { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.GetType().Name == "MessageBoxForm") { caption = f.Text; f.Close(); } };
+        t.Start();
+        Click(d, handler);
+        t.Dispose();
+        return caption;
+    }
+
+    // Sets a byte-format combo as a user does: it reacts only while it has the focus.
+    static void Pick(EditDevice d, string combo, int index) { var c = F<ComboBox>(d, combo); c.Focus(); c.SelectedIndex = index; }
+
+    [Fact]
+    public void Editing_a_device_gives_its_settings_on_OK()
+    {
+        var dev = NewDevice();
+        var d = Open(ref dev);
+        F<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
+        F<ComboBox>(d, "Protect_CBox").SelectedIndex = 1;
+        F<TextBox>(d, "Protect_TxtBox").Text = "500";
+        F<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
+        Click(d, "TxP_Btn_Add_Click");
+        Assert.Equal("|1|185|4|Byte|Byte|Byte|Byte|||||", Row(d, "TxP_listView", 0));
+        F<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 1;
+        Click(d, "TxP_Btn_Mod_Click");
+
+        F<TabControl>(d, "Data_Tab").SelectedIndex = 1;
+        F<ComboBox>(d, "RxPFunctionCode").SelectedIndex = 1;
+        Click(d, "RxP_Btn_Add_Click");
+
+        F<TabControl>(d, "Data_Tab").SelectedIndex = 2;
+        F<TextBox>(d, "TxS_Idx_TxtBox").Text = "6000";
+        F<TextBox>(d, "TxS_SIdx_TxtBox").Text = "01";
+        Click(d, "TxS_Btn_Add_Click");
+        F<TextBox>(d, "TxS_Idx_TxtBox").Text = "6001";
+        F<TextBox>(d, "TxS_SIdx_TxtBox").Text = "02";
+        F<ComboBox>(d, "TxS_Type_CBox").SelectedIndex = 3;
+        Click(d, "TxS_Btn_Add_Click");
+        Click(d, "TxS_Btn_Up_Click");
+        Assert.Equal("1|6001|02|DW_0123|", Row(d, "TxS_listView", 0));
+
+        F<TabControl>(d, "Data_Tab").SelectedIndex = 3;
+        F<TextBox>(d, "RxS_Idx_TxtBox").Text = "7000";
+        F<TextBox>(d, "RxS_SIdx_TxtBox").Text = "01";
+        Click(d, "RxS_Btn_Add_Click");
+        F<TextBox>(d, "RxS_SIdx_TxtBox").Text = "02";
+        F<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 1;
+        Click(d, "RxS_Btn_Add_Click");
+        F<ListView>(d, "RxS_listView").Items[0].Selected = true;
+        Click(d, "RxS_Btn_Del_Click");
+
+        Click(d, "Btn_OK_Click");
+        Assert.Equal(DialogResult.OK, d.DialogResult);
+        d.WriteSetting(ref dev);
+        d.Close();
+
+        Assert.Equal(new object[] { 5, 1, 500u, 1, 1, 2, 1, 2 + 4 + 1, 8 + 2 }, new object[] { (int)dev.Node, (int)dev.Heart_Guard, dev.GuardTime, (int)dev.TxPDO_Cnt, (int)dev.RxPDO_Cnt, (int)dev.TxSDO_Cnt, (int)dev.RxSDO_Cnt, (int)dev.Used_ILen, (int)dev.Used_OLen });
+        Assert.Equal(new object[] { 0x185u, 2, 1, "0,0,255,255,255,255,255,255" }, new object[] { dev.TxPDO[0].COBID, (int)dev.TxPDO[0].DLen, (int)dev.TxPDO[0].Cyc_Rtr, string.Join(",", dev.TxPDO[0].Datatype) });
+        Assert.Equal(new object[] { 0x305u, 8, 5 }, new object[] { dev.RxPDO[0].COBID, (int)dev.RxPDO[0].DLen, (int)dev.RxPDO[0].Node });
+        Assert.Equal(new object[] { 0x6001u, 2, 3, 4, 0x6000u }, new object[] { dev.TxSDO[0].Index, (int)dev.TxSDO[0].SubIndex, (int)dev.TxSDO[0].Datatype, (int)dev.TxSDO[0].DLen, dev.TxSDO[1].Index });
+        Assert.Equal(new object[] { 0x7000u, 2, 1 }, new object[] { dev.RxSDO[0].Index, (int)dev.RxSDO[0].SubIndex, (int)dev.RxSDO[0].Datatype });
+
+        // Opening the device again shows what was saved.
+        d = Open(ref dev);
+        Assert.Equal("5", F<ComboBox>(d, "CANID_CBox").Text);
+        Assert.Equal("|1|185|2|Byte|Byte|||||||", Row(d, "TxP_listView", 0));
+        Assert.Equal("2|6000|01|Byte|", Row(d, "TxS_listView", 1));
+        d.Close();
+    }
+
+    [Fact]
+    public void Adds_over_the_length_limit_or_with_a_used_id_are_refused()
+    {
+        var dev = NewDevice();
+        var m = new CModule { USED_IN_LEN = 230, USED_OUT_LEN = 233 };
+        var d = Open(ref dev, m);
+        Assert.Equal("Add TxPDO Error", Refusal(d, "TxP_Btn_Add_Click"));
+        F<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 5;
+        Assert.Null(Refusal(d, "TxP_Btn_Add_Click"));
+        Assert.Equal("Add TxPDO Error", Refusal(d, "TxP_Btn_Add_Click"));
+
+        F<TabControl>(d, "Data_Tab").SelectedIndex = 3;
+        F<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 3;
+        Assert.Equal("Add RxSDO Error", Refusal(d, "RxS_Btn_Add_Click"));
+        F<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 1;
+        F<TextBox>(d, "RxS_Idx_TxtBox").Text = "2000";
+        F<TextBox>(d, "RxS_SIdx_TxtBox").Text = "01";
+        Assert.Null(Refusal(d, "RxS_Btn_Add_Click"));
+        Assert.Equal("Add RxSDO Error", Refusal(d, "RxS_Btn_Add_Click"));
+
+        Assert.Single(F<ListView>(d, "TxP_listView").Items);
+        Assert.Single(F<ListView>(d, "RxS_listView").Items);
+        d.Close();
+    }
+
+    [Fact]
+    public void Word_and_dword_formats_set_the_following_bytes_and_must_fit_the_length()
+    {
+        var dev = NewDevice();
+        var d = Open(ref dev);
+        Pick(d, "TxP_D0_CBox", 1);
+        Pick(d, "TxP_D2_CBox", 3);
+        Pick(d, "TxP_D7_CBox", 2);
+        Click(d, "TxP_Btn_Add_Click");
+        Assert.Equal("|1|181|8|W_0|W_1|DW_0|DW_1|DW_2|DW_3|Byte|Byte|", Row(d, "TxP_listView", 0));
+
+        F<TabControl>(d, "Data_Tab").SelectedIndex = 1;
+        Pick(d, "RxP_D4_CBox", 6);
+        Assert.Equal("DW_2 DW_1 DW_0", F<ComboBox>(d, "RxP_D5_CBox").Text + " " + F<ComboBox>(d, "RxP_D6_CBox").Text + " " + F<ComboBox>(d, "RxP_D7_CBox").Text);
+        Pick(d, "RxP_D1_CBox", 2);
+        F<ComboBox>(d, "RxP_Len_CBox").SelectedIndex = 5;
+        Pick(d, "RxP_D4_CBox", 3);
+        Click(d, "RxP_Btn_Add_Click");
+        Assert.Equal("|1|201|6|Byte|W_1|W_0|Byte|Byte|Byte|||", Row(d, "RxP_listView", 0));
+        d.Close();
+    }
+}
