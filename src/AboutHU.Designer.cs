@@ -27,7 +27,7 @@ namespace PCPM_Tool
             this.Name_Label.AutoSize = true;
             this.Name_Label.Location = new System.Drawing.Point(12, 15);
             this.Name_Label.Name = "Name_Label";
-            this.Name_Label.Text = "GW-7553-CPM Utility";
+            this.Name_Label.Text = "PCPM_Tool";
             // 
             // FWVer_Label
             // 

@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the GW-7553-CPM gateway (not its firmware), for tests and manual runs of the tool.
+"""Stand-in for the gateway device (not its firmware), for tests and manual runs of the tool.
 
 It opens a pseudo-terminal, links it as the first free /dev/ttyS<k> (or --port), prints
 "PORT /dev/ttyS<k> COM<k+1>", answers the tool from what it was sent and told on its command
@@ -73,7 +73,7 @@ def records():
 
 
 def main():
-    ap = argparse.ArgumentParser(description="Stand-in for the GW-7553-CPM gateway on a pty.")
+    ap = argparse.ArgumentParser(description="Stand-in for the gateway device on a pty.")
     ap.add_argument("--port", help="link name (default: first free /dev/ttyS<k>)")
     ap.add_argument("--switch", choices=("normal", "setting"), default="setting")
     ap.add_argument("--fw", default="1.05", help="firmware version, 4 characters")
