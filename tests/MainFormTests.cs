@@ -12,21 +12,26 @@ public class MainFormTests : IDisposable
     readonly MainForm f = new MainForm();
     const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 
-    object Call(string name, params object[] args) => typeof(MainForm).GetMethod(name, Any).Invoke(f, args);
-    T Get<T>(string name) => (T)typeof(MainForm).GetField(name, Any).GetValue(f);
+    object Call(string name, params object[] args) => On(f, name, args);
+    static object On(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
+    T Get<T>(string name) => Of<T>(f, name);
+    static T Of<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
     void Set(string name, object v) => typeof(MainForm).GetField(name, Any).SetValue(f, v);
     STRUC_CANopenDeviceParas[] Devices => Get<STRUC_CANopenDevice>("SLAVE").DevNum;
     TreeNode Dev1 => Get<TreeView>("treeView1").Nodes[0].Nodes[0];
 
     // Runs a handler that opens modal boxes (file dialog, message box), pressing the default button
-    // of each box that opens on top of the main form.
-    void WithBoxesAccepted(Action run)
+    // of each box that opens on top of the main form, after fill (if given) has worked on it.
+    void WithBoxesAccepted(Action run, Action<Form> fill = null)
     {
         var t = new Timer { Interval = 300 };
         t.Tick += (s, e) =>
         {
             foreach (Form b in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (b != f) fill?.Invoke(b);
                 if (b != f && b.AcceptButton != null) b.AcceptButton.PerformClick();
+            }
         };
         t.Start();
         try { run(); } finally { t.Dispose(); }
@@ -146,5 +151,64 @@ public class MainFormTests : IDisposable
         Assert.Equal("ERROR", Get<ToolStripStatusLabel>("DXtoolStripStatusLabel").Text);
         Assert.Equal("Set", Get<ToolStripStatusLabel>("DSWtoolStripStatusLabel2").Text);
         Assert.Equal("1.05", Get<Label>("FWVer_Label").Text);
+    }
+
+    [Fact]
+    public void System_setting_from_the_root_menu_sets_the_device_count()
+    {
+        f.Show();
+        var b = Dev1.Parent.Bounds;
+        Call("treeView1_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, b.X + 2, b.Y + 2, 0));
+        var menu = Get<ContextMenuStrip>("Sys_CMenu");
+        Assert.True(menu.Visible);
+        menu.Close();
+        WithBoxesAccepted(() => Get<ToolStripMenuItem>("SysEdit_Item").PerformClick(), d =>
+        {
+            Of<ComboBox>(d, "comboBox1").SelectedIndex = 2;
+            Of<ComboBox>(d, "comboBox2").SelectedIndex = 7;
+        });
+        var root = Get<TreeView>("treeView1").Nodes[0];
+        Assert.Equal("Device_1 Device_2 Device_3", string.Join(" ", root.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+        var list = Get<ListView>("listView1");
+        Assert.Equal("3", list.Items[1].SubItems[1].Text);
+        Assert.Equal("1000", list.Items[2].SubItems[1].Text);
+    }
+
+    [Fact]
+    public void Double_clicking_a_device_edits_it()
+    {
+        WithBoxesAccepted(() => Call("treeView1_NodeMouseDoubleClick", null, new TreeNodeMouseClickEventArgs(Dev1, MouseButtons.Left, 2, 0, 0)), d =>
+        {
+            if (!(d is EditDevice) || d.DialogResult == DialogResult.OK) return;
+            Of<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
+            Of<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
+            On(d, "TxP_Btn_Add_Click", null, EventArgs.Empty);
+            On(d, "Btn_OK_Click", null, EventArgs.Empty);
+        });
+        var rows = Get<ListView>("listView1").Items.Cast<ListViewItem>().Where(i => i.SubItems.Count > 1).ToDictionary(i => i.Text, i => i.SubItems[1].Text);
+        Assert.Equal("5", rows["CANopen Device ID:"]);
+        Assert.Equal("1", rows["TxPDO Count:"]);
+        Assert.Equal("4", rows["Used Input Length (byte):"]);
+    }
+
+    [Fact]
+    public void COM_and_About_windows_open_once_until_closed()
+    {
+        Func<CPSetting[]> com = () => Application.OpenForms.OfType<CPSetting>().ToArray();
+        Call("COMMenuItem_Click", null, EventArgs.Empty);
+        Call("COMMenuItem_Click", null, EventArgs.Empty);
+        Assert.Single(com());
+        com()[0].Close();
+        Assert.Empty(com());
+        Call("COMMenuItem_Click", null, EventArgs.Empty);
+        Assert.Single(com());
+        com()[0].Close();
+
+        f.module.FwVer = 105;
+        Call("AboutMenuItem_Click", null, EventArgs.Empty);
+        var about = Application.OpenForms.OfType<AboutHU>().Single();
+        Assert.Equal("Firmware Version: 1.05", Of<Label>(about, "FWVer_Label").Text);
+        about.Close();
+        Assert.Equal(0, f.module.AboutOpenCnt);
     }
 }
