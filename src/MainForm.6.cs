@@ -79,8 +79,9 @@ namespace PCPM_Tool
 		    SendData_PartB[i] = CheckSum;
 			// The length prefix counts header, records and checksum; with 2 devices it is 24. It
 			// is appended before the whole buffer, so the list holds the prefix and then every
-			// buffer byte, even past the frame end. B to F are appended to, not cleared here, so
-			// they must start empty to hold a single frame.
+			// buffer byte, even past the frame end. B to F are cleared first, so each holds a
+			// single frame.
+			sDara_PartB.Clear();
 			sDara_PartB.Add(SLAVE.CommonParas.device_Cnt*8+7+1);
 			sDara_PartB.AddRange(SendData_PartB);
 			//***************************Part_C*************************************
@@ -131,6 +132,7 @@ namespace PCPM_Tool
 		    // The checksum sits right after the last record, at index i, and the prefix is i+1.
 		    // For the 37 example that is 38.
 		    SendData_PartC[i] = CheckSum;
+			sDara_PartC.Clear();
 			sDara_PartC.Add(i+1);
 			sDara_PartC.AddRange(SendData_PartC);
 		    //***************************Part_D*************************************
@@ -173,6 +175,7 @@ namespace PCPM_Tool
 				CheckSum = (byte)(CheckSum ^ SendData_PartD[j]);
 			}
 		    SendData_PartD[i] = CheckSum;
+			sDara_PartD.Clear();
 			sDara_PartD.Add(i+1);
 			sDara_PartD.AddRange(SendData_PartD);
 			//***************************Part_E*************************************
@@ -214,6 +217,7 @@ namespace PCPM_Tool
 				CheckSum = (byte)(CheckSum ^ SendData_PartE[j]);
 			}
 		    SendData_PartE[i] = CheckSum;
+			sDara_PartE.Clear();
 			sDara_PartE.Add(i+1);
 			sDara_PartE.AddRange(SendData_PartE);
 			//***************************Part_F*************************************
@@ -253,6 +257,7 @@ namespace PCPM_Tool
 				CheckSum = (byte)(CheckSum ^ SendData_PartF[j]);
 			}
 		    SendData_PartF[i] = CheckSum;
+			sDara_PartF.Clear();
 			sDara_PartF.Add(i+1);
 			sDara_PartF.AddRange(SendData_PartF);
 		}

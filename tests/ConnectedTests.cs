@@ -109,6 +109,12 @@ public class ConnectedTests : IDisposable
     {
         var f = Connect();
         TwoDevices(f);
+        // A first save of one device, so the second save must send the new frames, not the old.
+        var one = Get<STRUC_CANopenDevice>(f, "SLAVE");
+        one.CommonParas.device_Cnt = 1;
+        typeof(MainForm).GetField("SLAVE", Any).SetValue(f, one);
+        RunJob(f, "STDToolStripMenuItem_Click");
+        TwoDevices(f);
         RunJob(f, "STDToolStripMenuItem_Click");
         Assert.All("ABCDEF", p => Assert.Contains("OKKKK_PART_" + p, f.module.ErrLogStr));
         Call(f, "Btn_DISCONN_Click");
