@@ -32,8 +32,9 @@ public class ConnectedTests : IDisposable
         }
     }
 
-    // A new window connected to the stand-in once the first poll is shown and the worker is idle;
-    // nothing restarts the poll until the loop is pumped again.
+    // A new window connected to the stand-in once the first poll is shown (all three labels, as
+    // the worker sets FwVer before the states) and the worker is idle; nothing restarts the poll
+    // until the loop is pumped again.
     MainForm Connect(string args = "")
     {
         gw = gw ?? new Gateway(args);
@@ -41,7 +42,8 @@ public class ConnectedTests : IDisposable
         forms.Add(f);
         f.module.comport.port = (byte)(int.Parse(gw.Com.Substring(3)) - 1);
         Call(f, "Btn_CONN_Click");
-        Until(() => Text(f, "FWVer_Label") != "" && f.module.iScanUserProcess == 0);
+        Until(() => Text(f, "FWVer_Label") != "" && Text(f, "DXtoolStripStatusLabel") != "None"
+            && Text(f, "DSWtoolStripStatusLabel2") != "None" && f.module.iScanUserProcess == 0);
         return f;
     }
 
