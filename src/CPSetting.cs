@@ -11,8 +11,6 @@ namespace PCPM_Tool
     {
         MainForm mainform;
         bool IsSystem;
-        // The CANopen rates in the index order of SetCANopenBaud, in kbit/s.
-        static readonly uint[] CANopenBaud = { 10, 20, 50, 125, 250, 500, 800, 1000 };
         static readonly uint[] ComBaud = { 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
 
         public CPSetting(ref STRUC_CANopenCommonParas setting, MainForm mainform, bool IsSystem)
@@ -29,13 +27,14 @@ namespace PCPM_Tool
                 label3.Text = "Message Interval";
                 label4.Text = "Boot-Up Delay";
                 comboBox1.Items.AddRange(m.CANopen_Dev_name);
-                foreach (uint b in CANopenBaud)
-                    comboBox2.Items.Add(b.ToString());
+                // The eight CANopen rates in kbit/s, item i being SetCANopenBaud(i).
+                for (byte i = 0; i < 8; i++)
+                    comboBox2.Items.Add(mainform.SetCANopenBaud(i).ToString());
                 comboBox3.Items.AddRange(m.CANopen_Timeout_name);
                 comboBox4.Items.AddRange(m.CANopen_BootUpDelay_name);
                 // Value v sits at index v - 1; 0 (unset) selects the first entry.
                 SetIndex(comboBox1, setting.device_Cnt - 1);
-                SetIndex(comboBox2, Array.IndexOf(CANopenBaud, setting.baud));
+                SetIndex(comboBox2, comboBox2.Items.IndexOf(setting.baud.ToString()));
                 SetIndex(comboBox3, setting.Timeoutval - 1);
                 SetIndex(comboBox4, setting.BootUpDelayval - 1);
             }
@@ -66,7 +65,7 @@ namespace PCPM_Tool
         public void WriteSetting(ref STRUC_CANopenCommonParas setting)
         {
             setting.device_Cnt = (byte)(comboBox1.SelectedIndex + 1);
-            setting.baud = CANopenBaud[comboBox2.SelectedIndex];
+            setting.baud = mainform.SetCANopenBaud((byte)comboBox2.SelectedIndex);
             setting.Timeoutval = (byte)(comboBox3.SelectedIndex + 1);
             setting.BootUpDelayval = (byte)(comboBox4.SelectedIndex + 1);
         }

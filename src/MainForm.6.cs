@@ -322,7 +322,7 @@ namespace PCPM_Tool
 			}
 			return result;
 		}		
-		private uint SetCANopenBaud(byte Idx)
+		internal uint SetCANopenBaud(byte Idx)
 		{
 			uint result = 0;
 			// Inverse of GetCANopenBaudIndex. An unknown index gives 0.
