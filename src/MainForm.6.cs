@@ -468,7 +468,7 @@ namespace PCPM_Tool
 			}
 			DXtoolStripStatusLabel.Text = new string[] { "None", "OK", "ERROR" }[DxState_ERROR];
 			DSWtoolStripStatusLabel2.Text = new string[] { "None", "Nor", "Set" }[STRUC_ProfiParas.DSW_State];
-			FWVer_Label.Text = module.FwVer == 0 ? "" : (module.FwVer / 100.0).ToString("0.00");
+			FWVer_Label.Text = module.FwVer == 0 ? "" : module.FwVer / 100 + "." + (module.FwVer % 100).ToString("00");
 		}
 		private void testToolStripMenuItem_Click(object sender, EventArgs e)
 		{						
