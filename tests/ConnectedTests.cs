@@ -1,23 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using PCPM_Tool;
+using static Reflect;
 
 // The jobs that need the gateway, run through MainForm against stubs/gateway.py (Gateway in
 // SerialTests.cs); needs stubs/libptyioctl.so in LD_PRELOAD.
 public class ConnectedTests : IDisposable
 {
-    const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
     Gateway gw;
     readonly List<MainForm> forms = new List<MainForm>();
 
-    static void Call(MainForm f, string name) => typeof(MainForm).GetMethod(name, Any).Invoke(f, new object[] { null, EventArgs.Empty });
-    static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-    static string Text(MainForm f, string name) => (string)Get<object>(f, name).GetType().GetProperty("Text").GetValue(Get<object>(f, name));
+    static void Call(MainForm f, string name) => Invoke(f, name, null, EventArgs.Empty);
+    static string Text(MainForm f, string name) => (string)Field<object>(f, name).GetType().GetProperty("Text").GetValue(Field<object>(f, name));
     static T Open<T>() where T : Form => Application.OpenForms.OfType<T>().Single();
     static string[] Rows(ListView l) => l.Items.Cast<ListViewItem>()
         .Select(i => string.Join(",", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
@@ -51,7 +49,7 @@ public class ConnectedTests : IDisposable
     // (RxPDO 0x206, RxSDO 0x2000/2), at 250 kbit/s.
     static void TwoDevices(MainForm f)
     {
-        var s = Get<STRUC_CANopenDevice>(f, "SLAVE");
+        var s = Field<STRUC_CANopenDevice>(f, "SLAVE");
         s.CommonParas.device_Cnt = 2;
         s.CommonParas.baud = 250;
         var d = s.DevNum;
@@ -68,11 +66,11 @@ public class ConnectedTests : IDisposable
     // Runs a save or test and waits for the completion code to give the window back.
     static void RunJob(MainForm f, string handler)
     {
-        var tree = Get<TreeView>(f, "treeView1");
+        var tree = Field<TreeView>(f, "treeView1");
         Call(f, handler);
         Assert.False(tree.Enabled);
         Until(() => tree.Enabled);
-        Assert.True(Get<ToolStripMenuItem>(f, "SaveMenuItem").Enabled && Get<ToolStripMenuItem>(f, "LoadMenuItem").Enabled);
+        Assert.True(Field<ToolStripMenuItem>(f, "SaveMenuItem").Enabled && Field<ToolStripMenuItem>(f, "LoadMenuItem").Enabled);
     }
 
     public void Dispose()
@@ -91,18 +89,18 @@ public class ConnectedTests : IDisposable
     {
         var f = Connect("--log L1 --log L2 --diag 01110181");
         Assert.Equal(new[] { "Set", "1.05", "OK" }, new[] { "DSWtoolStripStatusLabel2", "FWVer_Label", "DXtoolStripStatusLabel" }.Select(n => Text(f, n)));
-        Assert.False(Get<Button>(f, "Btn_CONN").Enabled);
+        Assert.False(Field<Button>(f, "Btn_CONN").Enabled);
 
         Call(f, "logToolStripMenuItem_Click");
         using (var log = Open<Form1>())
-            Assert.Equal(new[] { "L1", "L2" }, Get<TextBox>(log, "Log_TextBox").Lines);
+            Assert.Equal(new[] { "L1", "L2" }, Field<TextBox>(log, "Log_TextBox").Lines);
         Call(f, "diagToolStripMenuItem_Click");
         using (var diag = Open<Diag_Form>())
             Assert.Equal(new[] { "-----CANopen Device 1 Error !-----", "TxPDO Timeout !", "CANopen Slave Without Support 0x181 !" },
-                Get<ListBox>(diag, "Diag_listBox").Items.Cast<string>().Take(3));
+                Field<ListBox>(diag, "Diag_listBox").Items.Cast<string>().Take(3));
 
         Call(f, "Btn_DISCONN_Click");
-        Assert.True(Get<Button>(f, "Btn_CONN").Enabled);
+        Assert.True(Field<Button>(f, "Btn_CONN").Enabled);
         Assert.False(MainForm.hPort.IsOpen);
     }
 
@@ -112,7 +110,7 @@ public class ConnectedTests : IDisposable
         var f = Connect();
         TwoDevices(f);
         // A first save of one device, so the second save must send the new frames, not the old.
-        var one = Get<STRUC_CANopenDevice>(f, "SLAVE");
+        var one = Field<STRUC_CANopenDevice>(f, "SLAVE");
         one.CommonParas.device_Cnt = 1;
         typeof(MainForm).GetField("SLAVE", Any).SetValue(f, one);
         RunJob(f, "STDToolStripMenuItem_Click");
@@ -123,12 +121,12 @@ public class ConnectedTests : IDisposable
 
         var g = Connect();
         RunJob(g, "LFDToolStripMenuItem_Click");
-        var d = Get<STRUC_CANopenDevice>(g, "SLAVE").DevNum;
-        Assert.Equal(new[] { "Device_1", "Device_2" }, Get<TreeView>(g, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+        var d = Field<STRUC_CANopenDevice>(g, "SLAVE").DevNum;
+        Assert.Equal(new[] { "Device_1", "Device_2" }, Field<TreeView>(g, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
         Assert.Equal(new uint[] { 5, 500, 2, 0x285, 0x205, 0x6000, 6, 100, 0x206, 2 },
             new uint[] { d[0].Node, d[0].GuardTime, d[0].TxPDO_Cnt, d[0].TxPDO[1].COBID, d[0].RxPDO[0].COBID, d[0].TxSDO[0].Index,
                 d[1].Node, d[1].GuardTime, d[1].RxPDO[0].COBID, d[1].RxSDO[0].SubIndex });
-        string[] rows = Rows(Get<ListView>(g, "listView1"));
+        string[] rows = Rows(Field<ListView>(g, "listView1"));
         Assert.Equal(new[] { "CANopen Slave Amount:,2", "CANopen Baudrate (Kbps):,250" }, rows.Skip(1).Take(2));
         Assert.Equal(new[] { "Module Count:,6", "Status 1 Byte", "TxPDO 4 Byte,COBID : 0x185", "TxPDO 2 Byte,COBID : 0x285",
             "RxPDO 1 Byte,COBID : 0x205", "RxPDO 8 Byte,COBID : 0x206", "TxSDO 4 Byte,COBID : 0x585", "RxSDO 2 Byte,COBID : 0x606" }, rows.Skip(10));
@@ -140,13 +138,13 @@ public class ConnectedTests : IDisposable
         var f = Connect("--switch normal");
         Assert.Equal("Nor", Text(f, "DSWtoolStripStatusLabel2"));
         TwoDevices(f);
-        var tree = Get<TreeView>(f, "treeView1");
+        var tree = Field<TreeView>(f, "treeView1");
         Call(f, "STDToolStripMenuItem_Click");
         // The worker shows the box on its own thread and waits in it.
         Form box = null;
         Until(() => (box = Enumerable.Range(0, Application.OpenForms.Count).Select(i => Application.OpenForms[i])
             .FirstOrDefault(b => b.GetType().Name == "MessageBoxForm")) != null);
-        Assert.StartsWith("Please Select 'Setting' mode", Get<string>(box, "msgbox_text"));
+        Assert.StartsWith("Please Select 'Setting' mode", Field<string>(box, "msgbox_text"));
         Assert.False(tree.Enabled);
         box.Invoke((Action)box.Close);
         Until(() => tree.Enabled);
@@ -161,6 +159,6 @@ public class ConnectedTests : IDisposable
         using (var result = Open<Form2>())
             Assert.Equal(new[] { "0x185,TxPDO,NULL,NULL,Correct", "0x285,TxPDO,NULL,NULL,Error", "0x205,RxPDO,NULL,NULL,Correct",
                 "0x206,RxPDO,NULL,NULL,Correct", "0x585,TxSDO,0x6000,0x01,Correct", "0x606,RxSDO,0x2000,0x02,Error" },
-                Rows(Get<ListView>(result, "ResultlistView")));
+                Rows(Field<ListView>(result, "ResultlistView")));
     }
 }

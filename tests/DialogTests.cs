@@ -1,18 +1,13 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Xunit;
 using PCPM_Tool;
+using static Reflect;
 
 public class DialogTests
 {
-    static T Field<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     static MainForm NewMainForm()
     {
         var mf = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));

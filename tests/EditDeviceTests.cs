@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Xunit;
 using PCPM_Tool;
+using static Reflect;
 
 public class EditDeviceTests
 {
@@ -36,9 +36,8 @@ public class EditDeviceTests
         return dev;
     }
 
-    static T F<T>(EditDevice d, string name) => (T)typeof(EditDevice).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
-    static void Click(EditDevice d, string handler) => typeof(EditDevice).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { null, EventArgs.Empty });
-    static string Row(EditDevice d, string list, int i) { var s = ""; foreach (ListViewItem.ListViewSubItem x in F<ListView>(d, list).Items[i].SubItems) s += x.Text + "|"; return s; }
+    static void Click(EditDevice d, string handler) => Invoke(d, handler, null, EventArgs.Empty);
+    static string Row(EditDevice d, string list, int i) { var s = ""; foreach (ListViewItem.ListViewSubItem x in Field<ListView>(d, list).Items[i].SubItems) s += x.Text + "|"; return s; }
 
     // Runs a click that may refuse; a timer in the message box's modal loop closes the box
     // (under Mono it is a Form in Application.OpenForms). Returns the box's caption, or null.
@@ -54,45 +53,45 @@ public class EditDeviceTests
     }
 
     // Sets a byte-format combo as a user does: it reacts only while it has the focus.
-    static void Pick(EditDevice d, string combo, int index) { var c = F<ComboBox>(d, combo); c.Focus(); c.SelectedIndex = index; }
+    static void Pick(EditDevice d, string combo, int index) { var c = Field<ComboBox>(d, combo); c.Focus(); c.SelectedIndex = index; }
 
     [Fact]
     public void Editing_a_device_gives_its_settings_on_OK()
     {
         var dev = NewDevice();
         var d = Open(ref dev);
-        F<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
-        F<ComboBox>(d, "Protect_CBox").SelectedIndex = 1;
-        F<TextBox>(d, "Protect_TxtBox").Text = "500";
-        F<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
+        Field<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
+        Field<ComboBox>(d, "Protect_CBox").SelectedIndex = 1;
+        Field<TextBox>(d, "Protect_TxtBox").Text = "500";
+        Field<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
         Click(d, "TxP_Btn_Add_Click");
         Assert.Equal("|1|185|4|Byte|Byte|Byte|Byte|||||", Row(d, "TxP_listView", 0));
-        F<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 1;
+        Field<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 1;
         Click(d, "TxP_Btn_Mod_Click");
 
-        F<TabControl>(d, "Data_Tab").SelectedIndex = 1;
-        F<ComboBox>(d, "RxPFunctionCode").SelectedIndex = 1;
+        Field<TabControl>(d, "Data_Tab").SelectedIndex = 1;
+        Field<ComboBox>(d, "RxPFunctionCode").SelectedIndex = 1;
         Click(d, "RxP_Btn_Add_Click");
 
-        F<TabControl>(d, "Data_Tab").SelectedIndex = 2;
-        F<TextBox>(d, "TxS_Idx_TxtBox").Text = "6000";
-        F<TextBox>(d, "TxS_SIdx_TxtBox").Text = "01";
+        Field<TabControl>(d, "Data_Tab").SelectedIndex = 2;
+        Field<TextBox>(d, "TxS_Idx_TxtBox").Text = "6000";
+        Field<TextBox>(d, "TxS_SIdx_TxtBox").Text = "01";
         Click(d, "TxS_Btn_Add_Click");
-        F<TextBox>(d, "TxS_Idx_TxtBox").Text = "6001";
-        F<TextBox>(d, "TxS_SIdx_TxtBox").Text = "02";
-        F<ComboBox>(d, "TxS_Type_CBox").SelectedIndex = 3;
+        Field<TextBox>(d, "TxS_Idx_TxtBox").Text = "6001";
+        Field<TextBox>(d, "TxS_SIdx_TxtBox").Text = "02";
+        Field<ComboBox>(d, "TxS_Type_CBox").SelectedIndex = 3;
         Click(d, "TxS_Btn_Add_Click");
         Click(d, "TxS_Btn_Up_Click");
         Assert.Equal("1|6001|02|DW_0123|", Row(d, "TxS_listView", 0));
 
-        F<TabControl>(d, "Data_Tab").SelectedIndex = 3;
-        F<TextBox>(d, "RxS_Idx_TxtBox").Text = "7000";
-        F<TextBox>(d, "RxS_SIdx_TxtBox").Text = "01";
+        Field<TabControl>(d, "Data_Tab").SelectedIndex = 3;
+        Field<TextBox>(d, "RxS_Idx_TxtBox").Text = "7000";
+        Field<TextBox>(d, "RxS_SIdx_TxtBox").Text = "01";
         Click(d, "RxS_Btn_Add_Click");
-        F<TextBox>(d, "RxS_SIdx_TxtBox").Text = "02";
-        F<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 1;
+        Field<TextBox>(d, "RxS_SIdx_TxtBox").Text = "02";
+        Field<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 1;
         Click(d, "RxS_Btn_Add_Click");
-        F<ListView>(d, "RxS_listView").Items[0].Selected = true;
+        Field<ListView>(d, "RxS_listView").Items[0].Selected = true;
         Click(d, "RxS_Btn_Del_Click");
 
         Click(d, "Btn_OK_Click");
@@ -108,7 +107,7 @@ public class EditDeviceTests
 
         // Opening the device again shows what was saved.
         d = Open(ref dev);
-        Assert.Equal("5", F<ComboBox>(d, "CANID_CBox").Text);
+        Assert.Equal("5", Field<ComboBox>(d, "CANID_CBox").Text);
         Assert.Equal("|1|185|2|Byte|Byte|||||||", Row(d, "TxP_listView", 0));
         Assert.Equal("2|6000|01|Byte|", Row(d, "TxS_listView", 1));
         d.Close();
@@ -121,21 +120,21 @@ public class EditDeviceTests
         var m = new CModule { USED_IN_LEN = 230, USED_OUT_LEN = 233 };
         var d = Open(ref dev, m);
         Assert.Equal("Add TxPDO Error", Refusal(d, "TxP_Btn_Add_Click"));
-        F<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 5;
+        Field<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 5;
         Assert.Null(Refusal(d, "TxP_Btn_Add_Click"));
         Assert.Equal("Add TxPDO Error", Refusal(d, "TxP_Btn_Add_Click"));
 
-        F<TabControl>(d, "Data_Tab").SelectedIndex = 3;
-        F<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 3;
+        Field<TabControl>(d, "Data_Tab").SelectedIndex = 3;
+        Field<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 3;
         Assert.Equal("Add RxSDO Error", Refusal(d, "RxS_Btn_Add_Click"));
-        F<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 1;
-        F<TextBox>(d, "RxS_Idx_TxtBox").Text = "2000";
-        F<TextBox>(d, "RxS_SIdx_TxtBox").Text = "01";
+        Field<ComboBox>(d, "RxS_Type_CBox").SelectedIndex = 1;
+        Field<TextBox>(d, "RxS_Idx_TxtBox").Text = "2000";
+        Field<TextBox>(d, "RxS_SIdx_TxtBox").Text = "01";
         Assert.Null(Refusal(d, "RxS_Btn_Add_Click"));
         Assert.Equal("Add RxSDO Error", Refusal(d, "RxS_Btn_Add_Click"));
 
-        Assert.Single(F<ListView>(d, "TxP_listView").Items);
-        Assert.Single(F<ListView>(d, "RxS_listView").Items);
+        Assert.Single(Field<ListView>(d, "TxP_listView").Items);
+        Assert.Single(Field<ListView>(d, "RxS_listView").Items);
         d.Close();
     }
 
@@ -150,11 +149,11 @@ public class EditDeviceTests
         Click(d, "TxP_Btn_Add_Click");
         Assert.Equal("|1|181|8|W_0|W_1|DW_0|DW_1|DW_2|DW_3|Byte|Byte|", Row(d, "TxP_listView", 0));
 
-        F<TabControl>(d, "Data_Tab").SelectedIndex = 1;
+        Field<TabControl>(d, "Data_Tab").SelectedIndex = 1;
         Pick(d, "RxP_D4_CBox", 6);
-        Assert.Equal("DW_2 DW_1 DW_0", F<ComboBox>(d, "RxP_D5_CBox").Text + " " + F<ComboBox>(d, "RxP_D6_CBox").Text + " " + F<ComboBox>(d, "RxP_D7_CBox").Text);
+        Assert.Equal("DW_2 DW_1 DW_0", Field<ComboBox>(d, "RxP_D5_CBox").Text + " " + Field<ComboBox>(d, "RxP_D6_CBox").Text + " " + Field<ComboBox>(d, "RxP_D7_CBox").Text);
         Pick(d, "RxP_D1_CBox", 2);
-        F<ComboBox>(d, "RxP_Len_CBox").SelectedIndex = 5;
+        Field<ComboBox>(d, "RxP_Len_CBox").SelectedIndex = 5;
         Pick(d, "RxP_D4_CBox", 3);
         Click(d, "RxP_Btn_Add_Click");
         Assert.Equal("|1|201|6|Byte|W_1|W_0|Byte|Byte|Byte|||", Row(d, "RxP_listView", 0));

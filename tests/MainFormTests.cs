@@ -1,21 +1,18 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using PCPM_Tool;
+using static Reflect;
 
 // One class: the forms share the worker flag and WinForms state, so these run one at a time.
 public class MainFormTests : IDisposable
 {
     readonly MainForm f = new MainForm();
-    const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 
-    object Call(string name, params object[] args) => On(f, name, args);
-    static object On(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
-    T Get<T>(string name) => Of<T>(f, name);
-    static T Of<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+    object Call(string name, params object[] args) => Invoke(f, name, args);
+    T Get<T>(string name) => Field<T>(f, name);
     void Set(string name, object v) => typeof(MainForm).GetField(name, Any).SetValue(f, v);
     STRUC_CANopenDeviceParas[] Devices => Get<STRUC_CANopenDevice>("SLAVE").DevNum;
     TreeNode Dev1 => Get<TreeView>("treeView1").Nodes[0].Nodes[0];
@@ -164,8 +161,8 @@ public class MainFormTests : IDisposable
         menu.Close();
         WithBoxesAccepted(() => Get<ToolStripMenuItem>("SysEdit_Item").PerformClick(), d =>
         {
-            Of<ComboBox>(d, "comboBox1").SelectedIndex = 2;
-            Of<ComboBox>(d, "comboBox2").SelectedIndex = 7;
+            Field<ComboBox>(d, "comboBox1").SelectedIndex = 2;
+            Field<ComboBox>(d, "comboBox2").SelectedIndex = 7;
         });
         var root = Get<TreeView>("treeView1").Nodes[0];
         Assert.Equal("Device_1 Device_2 Device_3", string.Join(" ", root.Nodes.Cast<TreeNode>().Select(n => n.Text)));
@@ -180,10 +177,10 @@ public class MainFormTests : IDisposable
         WithBoxesAccepted(() => Call("treeView1_NodeMouseDoubleClick", null, new TreeNodeMouseClickEventArgs(Dev1, MouseButtons.Left, 2, 0, 0)), d =>
         {
             if (!(d is EditDevice) || d.DialogResult == DialogResult.OK) return;
-            Of<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
-            Of<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
-            On(d, "TxP_Btn_Add_Click", null, EventArgs.Empty);
-            On(d, "Btn_OK_Click", null, EventArgs.Empty);
+            Field<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
+            Field<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
+            Invoke(d, "TxP_Btn_Add_Click", null, EventArgs.Empty);
+            Invoke(d, "Btn_OK_Click", null, EventArgs.Empty);
         });
         var rows = Get<ListView>("listView1").Items.Cast<ListViewItem>().Where(i => i.SubItems.Count > 1).ToDictionary(i => i.Text, i => i.SubItems[1].Text);
         Assert.Equal("5", rows["CANopen Device ID:"]);
@@ -207,7 +204,7 @@ public class MainFormTests : IDisposable
         f.module.FwVer = 105;
         Call("AboutMenuItem_Click", null, EventArgs.Empty);
         var about = Application.OpenForms.OfType<AboutHU>().Single();
-        Assert.Equal("Firmware Version: 1.05", Of<Label>(about, "FWVer_Label").Text);
+        Assert.Equal("Firmware Version: 1.05", Field<Label>(about, "FWVer_Label").Text);
         about.Close();
         Assert.Equal(0, f.module.AboutOpenCnt);
     }
