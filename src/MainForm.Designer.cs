@@ -341,7 +341,7 @@ namespace PCPM_Tool
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "MainForm";
-            this.Text = "PCPM Tool (GW-7553-CPM)";
+            this.Text = "PCPM Tool";
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.groupBox1.ResumeLayout(false);
