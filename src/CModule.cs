@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Text;
-using System.Text.RegularExpressions;
 
 namespace PCPM_Tool
 {
@@ -135,19 +134,35 @@ namespace PCPM_Tool
 
         // The part of a reply received so far; kept between polls until the reply is complete or
         // Clear_ComData_from_com drops it. Replies are laid out as stubs/gateway.py describes.
-        private List<byte> rx = new List<byte>();
+        private List<byte> RecvData = new List<byte>();
         private static readonly string[] ModuleKind = { "Status", "TxPDO", "RxPDO", "TxSDO", "RxSDO" };
-        private static readonly string[] ReplyNames = { "^DxState_", "^(READY_PART_|NONE_SETTING_OK)", "^(OKKKK|ERROR)_PART_", "^Test_Finish" };
 
         public int uart_Open(ref SerialPort port, string setting)
         {
             // "COM1:,115200,N,8,1": COMn is COMn on Windows and /dev/ttyS(n-1) elsewhere.
-            string[] s = setting.Split(',');
-            int n = int.Parse(s[0].Trim('C', 'O', 'M', ':'));
+            string[] settings = setting.Split(',');
+            int portNumber = int.Parse(settings[0].Trim('C', 'O', 'M', ':'));
+            string portName;
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                portName = "COM" + portNumber;
+            else
+                portName = "/dev/ttyS" + (portNumber - 1);
+            Parity parity;
+            switch (settings[2])
+            {
+                case "O":
+                    parity = Parity.Odd;
+                    break;
+                case "E":
+                    parity = Parity.Even;
+                    break;
+                default:
+                    parity = Parity.None;
+                    break;
+            }
             try
             {
-                port = new SerialPort(Environment.OSVersion.Platform == PlatformID.Win32NT ? "COM" + n : "/dev/ttyS" + (n - 1),
-                    int.Parse(s[1]), (Parity)"NOE".IndexOf(s[2]), int.Parse(s[3]), (StopBits)int.Parse(s[4]));
+                port = new SerialPort(portName, int.Parse(settings[1]), parity, int.Parse(settings[3]), (StopBits)int.Parse(settings[4]));
                 port.Open();
                 return 0;
             }
@@ -172,8 +187,8 @@ namespace PCPM_Tool
         // A command goes out as its bare ASCII name.
         public int Send_CmdString_To_COM(SerialPort port, string cmd)
         {
-            byte[] b = Encoding.ASCII.GetBytes(cmd);
-            return Send_data_to_com(port, ref b, b.Length);
+            byte[] cmdBytes = Encoding.ASCII.GetBytes(cmd);
+            return Send_data_to_com(port, ref cmdBytes, cmdBytes.Length);
         }
 
         public int Send_data_to_com(SerialPort port, ref byte[] data, int count)
@@ -192,7 +207,7 @@ namespace PCPM_Tool
         public void Clear_ComData_from_com(SerialPort port)
         {
             port.DiscardInBuffer();
-            rx.Clear();
+            RecvData.Clear();
         }
 
         /// <summary>
@@ -200,162 +215,262 @@ namespace PCPM_Tool
         /// new bytes left it incomplete, -1 when nothing new came, Recv_Length_Error when the reply
         /// is too long, unknown or fails its checksum. Modes: 0 switch state, 1 ready, 2 verdict,
         /// 3..8 blocks A..F, 9 Test_Finish or the test results, 10 log, 11 PROFIBUS info, 12 diagnosis.
-        /// bytecount is not needed: the part received so far is kept in rx.
+        /// bytecount is not needed: the part received so far is kept in RecvData.
         /// </summary>
         public int Recv_CmdString_from_com(SerialPort port, int mode, int bytecount)
         {
-            byte[] b = new byte[port.BytesToRead];
-            if (b.Length > 0)
-                rx.AddRange(new ArraySegment<byte>(b, 0, port.Read(b, 0, b.Length)));
-            byte[] r = rx.ToArray();
-            string s = Encoding.ASCII.GetString(r);
-            int wait = b.Length > 0 ? myDic["Still_Recv_Data"] : -1;
-            if (mode == 10)
+            byte[] newData = new byte[port.BytesToRead];
+            if (newData.Length > 0)
             {
-                STRUC_Log.Text = s;
-                rx.Clear();
-                return myDic["OK"];
+                Array.Resize(ref newData, port.Read(newData, 0, newData.Length));
+                RecvData.AddRange(newData);
             }
-            if (mode < 3 || (mode == 9 && (r.Length == 0 || r[0] == 'T')))
-            {
-                // A status reply is the ASCII of its name; the switch state adds the firmware
-                // version as four characters, e.g. "DxState_OK_Nor1.05".
-                int more = mode == 0 ? 4 : 0;
-                foreach (string name in myDic.Keys)
-                {
-                    if (!Regex.IsMatch(name, ReplyNames[mode == 9 ? 3 : mode]))
-                        continue;
-                    if (s.StartsWith(name) && s.Length == name.Length + more)
-                    {
-                        if (mode == 0)
-                            FwVer = int.Parse(s.Substring(name.Length).Replace(".", ""));
-                        rx.Clear();
-                        return myDic[name];
-                    }
-                    if (name.StartsWith(s.Substring(0, Math.Min(s.Length, name.Length))) && s.Length < name.Length + more)
-                        return wait;
-                }
-                rx.Clear();
-                return myDic["Recv_Length_Error"];
-            }
-            // A data block: "7553CPM", the records, then an XOR checksum (XOR of all bytes is 0).
-            int need = mode == 3 ? 13 : mode == 11 ? 455 : mode < 9 ? (int)recvdatasize : r.Length;
-            if (r.Length < need || r.Length == 0)
-                return wait;
-            byte x = 0;
-            foreach (byte c in r)
-                x ^= c;
-            rx.Clear();
-            if (r.Length > need || r.Length < 8 || x != 0 || !s.StartsWith("7553CPM"))
-                return myDic["Recv_Length_Error"];
-            if (mode == 3)
-            {
-                Array.Copy(r, 7, CommParabuf, 0, 4);
-                IOSafeMode = r[11];
-            }
-            else if (mode == 4)
-            {
-                // 8 bytes a device: node, heartbeat/guarding, guard time (high, low), the four counts.
-                TMP_Device = new STRUC_CANopenDeviceParas[MAX_DEVICE_AMOUNT];
-                Total_TxPDO_Cnt = Total_RxPDO_Cnt = Total_TxSDO_Cnt = Total_RxSDO_Cnt = 0;
-                for (int k = 0; k < MAX_DEVICE_AMOUNT; k++)
-                {
-                    STRUC_CANopenDeviceParas d = new STRUC_CANopenDeviceParas();
-                    d.Node = d.Heart_Guard = 0xFF;
-                    d.TxPDO = new STRUC_PDOParas[MAX_PDO_AMOUNT];
-                    d.RxPDO = new STRUC_PDOParas[MAX_PDO_AMOUNT];
-                    for (int j = 0; j < MAX_PDO_AMOUNT; j++)
-                    {
-                        d.TxPDO[j].Datatype = new byte[8];
-                        d.RxPDO[j].Datatype = new byte[8];
-                    }
-                    d.TxSDO = new STRUC_SDOParas[MAX_SDO_AMOUNT];
-                    d.RxSDO = new STRUC_SDOParas[MAX_SDO_AMOUNT];
-                    int i = 7 + 8 * k;
-                    if (i + 8 < r.Length)
-                    {
-                        d.Node = r[i];
-                        d.Heart_Guard = r[i + 1];
-                        d.GuardTime = (uint)(r[i + 2] << 8) + r[i + 3];
-                        Total_TxPDO_Cnt += d.TxPDO_Cnt = r[i + 4];
-                        Total_RxPDO_Cnt += d.RxPDO_Cnt = r[i + 5];
-                        Total_TxSDO_Cnt += d.TxSDO_Cnt = r[i + 6];
-                        Total_RxSDO_Cnt += d.RxSDO_Cnt = r[i + 7];
-                    }
-                    TMP_Device[k] = d;
-                }
-            }
-            else if (mode < 9)
-            {
-                // C/D: 10 bytes a PDO (node, COB-ID high, low, length, cyclic/RTR, 8 byte formats as
-                // nibbles, start address); E/F: 7 bytes an SDO (node, index high, low, subindex,
-                // length, format, start address). Tx lengths add to Used_ILen, Rx to Used_OLen.
-                int i = 7;
-                for (int k = 0; k < MAX_DEVICE_AMOUNT; k++)
-                {
-                    STRUC_CANopenDeviceParas d = TMP_Device[k];
-                    int cnt = mode == 5 ? d.TxPDO_Cnt : mode == 6 ? d.RxPDO_Cnt : mode == 7 ? d.TxSDO_Cnt : d.RxSDO_Cnt;
-                    for (int l = 0; l < cnt; l++)
-                    {
-                        byte len = r[i + (mode < 7 ? 3 : 4)];
-                        if (mode < 7)
-                        {
-                            STRUC_PDOParas[] p = mode == 5 ? d.TxPDO : d.RxPDO;
-                            p[l].Node = r[i];
-                            p[l].COBID = (uint)(r[i + 1] << 8) + r[i + 2];
-                            p[l].DLen = len;
-                            p[l].Cyc_Rtr = r[i + 4];
-                            for (int t = 0; t < 8; t++)
-                                p[l].Datatype[t] = (byte)((r[i + 5 + t / 2] >> (t % 2 * 4)) & 0x0F);
-                            p[l].DataStartAddr = r[i + 9];
-                            i += 10;
-                        }
-                        else
-                        {
-                            STRUC_SDOParas[] q = mode == 7 ? d.TxSDO : d.RxSDO;
-                            q[l].Node = r[i];
-                            q[l].Index = (uint)(r[i + 1] << 8) + r[i + 2];
-                            q[l].SubIndex = r[i + 3];
-                            q[l].DLen = len;
-                            q[l].Datatype = r[i + 5];
-                            q[l].DataStartAddr = r[i + 6];
-                            i += 7;
-                        }
-                        if (mode % 2 == 1)
-                            TMP_Device[k].Used_ILen += len;
-                        else
-                            TMP_Device[k].Used_OLen += len;
-                    }
-                }
-            }
-            else if (mode == 9)
-            {
-                // One 'O' or 'X' a command, in the order case 48 of the worker lists them.
-                for (int i = 7; i < r.Length - 1; i++)
-                    STRUC_Test.TestResult[i - 7] = (char)r[i];
-                return myDic["OK"];
-            }
-            else if (mode == 11)
-            {
-                // Baud code, station ID, module count, then 111 entries of 4 bytes: kind, length,
-                // COB-ID high, low.
-                STRUC_ProfiParas.BaudRate = r[7];
-                STRUC_ProfiParas.Station_ID = r[8];
-                STRUC_ProfiParas.CCmd_Cnt = r[9];
-                for (int m = 0; m <= r[9] && m < 111; m++)
-                {
-                    STRUC_ProfiParas.Module_Name[m] = ModuleKind[r[10 + 4 * m]] + " " + r[11 + 4 * m] + " Byte";
-                    STRUC_ProfiParas.COBID[m] = (uint)(r[12 + 4 * m] << 8) + r[13 + 4 * m];
-                }
-                return myDic["SendProfibusInf_OK"];
-            }
+            byte[] reply = RecvData.ToArray();
+            string replyText = Encoding.ASCII.GetString(reply);
+            int notComplete;
+            if (newData.Length > 0)
+                notComplete = myDic["Still_Recv_Data"];
             else
+                notComplete = -1;
+
+            // The replies that are text.
+            switch (mode)
             {
-                STRUC_Diag.len = r.Length - 8;
-                Array.Copy(r, 7, STRUC_Diag.data, 0, STRUC_Diag.len);
-                return myDic["OK"];
+                case 0:
+                    return Recv_StatusReply(replyText, 4, notComplete, "DxState_");
+                case 1:
+                    return Recv_StatusReply(replyText, 0, notComplete, "READY_PART_", "NONE_SETTING_OK");
+                case 2:
+                    return Recv_StatusReply(replyText, 0, notComplete, "OKKKK_PART_", "ERROR_PART_");
+                case 9:
+                    // Test_Finish while the test runs; the results that follow are a data block.
+                    if (reply.Length == 0 || reply[0] == 'T')
+                        return Recv_StatusReply(replyText, 0, notComplete, "Test_Finish");
+                    break;
+                case 10:
+                    STRUC_Log.Text = replyText;
+                    RecvData.Clear();
+                    return myDic["OK"];
             }
-            return myDic["SEND_PARA_PART" + (char)('A' + mode - 3) + "_OK"];
+
+            // A data block: "7553CPM", the records, then an XOR checksum (XOR of all bytes is 0).
+            // Block A and the PROFIBUS info have a fixed length, B to F the length the worker put
+            // in recvdatasize; the test results and the diagnosis are whatever has arrived.
+            int expectedLength;
+            switch (mode)
+            {
+                case 3:
+                    expectedLength = 13;
+                    break;
+                case 11:
+                    expectedLength = 455;
+                    break;
+                case 9:
+                case 12:
+                    expectedLength = reply.Length;
+                    break;
+                default:
+                    expectedLength = (int)recvdatasize;
+                    break;
+            }
+            if (reply.Length == 0 || reply.Length < expectedLength)
+                return notComplete;
+            byte checkSum = 0;
+            foreach (byte data in reply)
+                checkSum ^= data;
+            RecvData.Clear();
+            if (reply.Length > expectedLength || reply.Length < 8 || checkSum != 0 || !replyText.StartsWith("7553CPM"))
+                return myDic["Recv_Length_Error"];
+
+            switch (mode)
+            {
+                case 3:
+                    Array.Copy(reply, 7, CommParabuf, 0, 4);
+                    IOSafeMode = reply[11];
+                    return myDic["SEND_PARA_PARTA_OK"];
+                case 4:
+                    Recv_DeviceBlock(reply);
+                    return myDic["SEND_PARA_PARTB_OK"];
+                case 5:
+                    Recv_PDOBlock(reply, true);
+                    return myDic["SEND_PARA_PARTC_OK"];
+                case 6:
+                    Recv_PDOBlock(reply, false);
+                    return myDic["SEND_PARA_PARTD_OK"];
+                case 7:
+                    Recv_SDOBlock(reply, true);
+                    return myDic["SEND_PARA_PARTE_OK"];
+                case 8:
+                    Recv_SDOBlock(reply, false);
+                    return myDic["SEND_PARA_PARTF_OK"];
+                case 9:
+                    // One 'O' or 'X' per command, in the order case 48 of the worker lists them.
+                    for (int i = 7; i < reply.Length - 1; i++)
+                        STRUC_Test.TestResult[i - 7] = (char)reply[i];
+                    return myDic["OK"];
+                case 11:
+                    // Baud code, station ID, module count, then 111 entries of 4 bytes: kind,
+                    // length, COB-ID high, low. Entry 0 is the gateway's own status module.
+                    STRUC_ProfiParas.BaudRate = reply[7];
+                    STRUC_ProfiParas.Station_ID = reply[8];
+                    STRUC_ProfiParas.CCmd_Cnt = reply[9];
+                    for (int entry = 0; entry <= reply[9] && entry < 111; entry++)
+                    {
+                        int entryStart = 10 + 4 * entry;
+                        STRUC_ProfiParas.Module_Name[entry] = ModuleKind[reply[entryStart]] + " " + reply[entryStart + 1] + " Byte";
+                        STRUC_ProfiParas.COBID[entry] = (uint)(reply[entryStart + 2] << 8) + reply[entryStart + 3];
+                    }
+                    return myDic["SendProfibusInf_OK"];
+                default:
+                    STRUC_Diag.len = reply.Length - 8;
+                    Array.Copy(reply, 7, STRUC_Diag.data, 0, STRUC_Diag.len);
+                    return myDic["OK"];
+            }
+        }
+
+        // A status reply is the ASCII of one of the names that start with one of prefixes; the
+        // switch state adds the firmware version as four characters, e.g. "DxState_OK_Nor1.05".
+        private int Recv_StatusReply(string replyText, int versionLength, int notComplete, params string[] prefixes)
+        {
+            foreach (string name in myDic.Keys)
+            {
+                bool isReplyName = false;
+                foreach (string prefix in prefixes)
+                {
+                    if (name.StartsWith(prefix))
+                        isReplyName = true;
+                }
+                if (!isReplyName)
+                    continue;
+                if (replyText.Length == name.Length + versionLength && replyText.StartsWith(name))
+                {
+                    if (versionLength > 0)
+                        FwVer = int.Parse(replyText.Substring(name.Length).Replace(".", ""));
+                    RecvData.Clear();
+                    return myDic[name];
+                }
+                // The start of this name, or the name with part of the version.
+                if (replyText.Length < name.Length + versionLength && (name.StartsWith(replyText) || replyText.StartsWith(name)))
+                    return notComplete;
+            }
+            RecvData.Clear();
+            return myDic["Recv_Length_Error"];
+        }
+
+        // Block B, 8 bytes per device: node, heartbeat/guarding, guard time (high, low), then the
+        // TxPDO, RxPDO, TxSDO and RxSDO counts. Devices past the block stay unset (node 0xFF).
+        private void Recv_DeviceBlock(byte[] reply)
+        {
+            TMP_Device = new STRUC_CANopenDeviceParas[MAX_DEVICE_AMOUNT];
+            Total_TxPDO_Cnt = 0;
+            Total_RxPDO_Cnt = 0;
+            Total_TxSDO_Cnt = 0;
+            Total_RxSDO_Cnt = 0;
+            for (int device = 0; device < MAX_DEVICE_AMOUNT; device++)
+            {
+                STRUC_CANopenDeviceParas paras = new STRUC_CANopenDeviceParas();
+                paras.Node = 0xFF;
+                paras.Heart_Guard = 0xFF;
+                paras.TxPDO = new STRUC_PDOParas[MAX_PDO_AMOUNT];
+                paras.RxPDO = new STRUC_PDOParas[MAX_PDO_AMOUNT];
+                for (int pdo = 0; pdo < MAX_PDO_AMOUNT; pdo++)
+                {
+                    paras.TxPDO[pdo].Datatype = new byte[8];
+                    paras.RxPDO[pdo].Datatype = new byte[8];
+                }
+                paras.TxSDO = new STRUC_SDOParas[MAX_SDO_AMOUNT];
+                paras.RxSDO = new STRUC_SDOParas[MAX_SDO_AMOUNT];
+                int recordStart = 7 + 8 * device;
+                if (recordStart + 8 < reply.Length)
+                {
+                    paras.Node = reply[recordStart];
+                    paras.Heart_Guard = reply[recordStart + 1];
+                    paras.GuardTime = (uint)(reply[recordStart + 2] << 8) + reply[recordStart + 3];
+                    paras.TxPDO_Cnt = reply[recordStart + 4];
+                    paras.RxPDO_Cnt = reply[recordStart + 5];
+                    paras.TxSDO_Cnt = reply[recordStart + 6];
+                    paras.RxSDO_Cnt = reply[recordStart + 7];
+                    Total_TxPDO_Cnt += paras.TxPDO_Cnt;
+                    Total_RxPDO_Cnt += paras.RxPDO_Cnt;
+                    Total_TxSDO_Cnt += paras.TxSDO_Cnt;
+                    Total_RxSDO_Cnt += paras.RxSDO_Cnt;
+                }
+                TMP_Device[device] = paras;
+            }
+        }
+
+        // Blocks C (Tx) and D (Rx), 10 bytes per PDO: node, COB-ID high, low, length, cyclic/RTR,
+        // the 8 byte formats as nibbles (low nibble first), start address. Tx lengths add to
+        // Used_ILen, Rx lengths to Used_OLen.
+        private void Recv_PDOBlock(byte[] reply, bool isTx)
+        {
+            int recordStart = 7;
+            for (int device = 0; device < MAX_DEVICE_AMOUNT; device++)
+            {
+                STRUC_PDOParas[] pdos;
+                int count;
+                if (isTx)
+                {
+                    pdos = TMP_Device[device].TxPDO;
+                    count = TMP_Device[device].TxPDO_Cnt;
+                }
+                else
+                {
+                    pdos = TMP_Device[device].RxPDO;
+                    count = TMP_Device[device].RxPDO_Cnt;
+                }
+                for (int pdo = 0; pdo < count; pdo++)
+                {
+                    pdos[pdo].Node = reply[recordStart];
+                    pdos[pdo].COBID = (uint)(reply[recordStart + 1] << 8) + reply[recordStart + 2];
+                    pdos[pdo].DLen = reply[recordStart + 3];
+                    pdos[pdo].Cyc_Rtr = reply[recordStart + 4];
+                    for (int dataByte = 0; dataByte < 8; dataByte++)
+                        pdos[pdo].Datatype[dataByte] = (byte)((reply[recordStart + 5 + dataByte / 2] >> (dataByte % 2 * 4)) & 0x0F);
+                    pdos[pdo].DataStartAddr = reply[recordStart + 9];
+                    if (isTx)
+                        TMP_Device[device].Used_ILen += pdos[pdo].DLen;
+                    else
+                        TMP_Device[device].Used_OLen += pdos[pdo].DLen;
+                    recordStart += 10;
+                }
+            }
+        }
+
+        // Blocks E (Tx) and F (Rx), 7 bytes per SDO: node, index high, low, subindex, length,
+        // format, start address. Tx lengths add to Used_ILen, Rx lengths to Used_OLen.
+        private void Recv_SDOBlock(byte[] reply, bool isTx)
+        {
+            int recordStart = 7;
+            for (int device = 0; device < MAX_DEVICE_AMOUNT; device++)
+            {
+                STRUC_SDOParas[] sdos;
+                int count;
+                if (isTx)
+                {
+                    sdos = TMP_Device[device].TxSDO;
+                    count = TMP_Device[device].TxSDO_Cnt;
+                }
+                else
+                {
+                    sdos = TMP_Device[device].RxSDO;
+                    count = TMP_Device[device].RxSDO_Cnt;
+                }
+                for (int sdo = 0; sdo < count; sdo++)
+                {
+                    sdos[sdo].Node = reply[recordStart];
+                    sdos[sdo].Index = (uint)(reply[recordStart + 1] << 8) + reply[recordStart + 2];
+                    sdos[sdo].SubIndex = reply[recordStart + 3];
+                    sdos[sdo].DLen = reply[recordStart + 4];
+                    sdos[sdo].Datatype = reply[recordStart + 5];
+                    sdos[sdo].DataStartAddr = reply[recordStart + 6];
+                    if (isTx)
+                        TMP_Device[device].Used_ILen += sdos[sdo].DLen;
+                    else
+                        TMP_Device[device].Used_OLen += sdos[sdo].DLen;
+                    recordStart += 7;
+                }
+            }
         }
     }
 }
