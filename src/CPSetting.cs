@@ -74,10 +74,10 @@ namespace PCPM_Tool
         {
             if (!IsSystem)
             {
-                mainform.module.comport.baud = ComBaud[comboBox1.SelectedIndex];
-                mainform.module.comport.databits = (byte)(comboBox2.SelectedIndex + 7);
-                mainform.module.comport.stopbits = (byte)(comboBox3.SelectedIndex + 1);
-                mainform.module.comport.parity = (byte)comboBox4.SelectedIndex;
+                mainform.BaudratecomboBoxSet(comboBox1.SelectedIndex);
+                mainform.DatabitscomboBoxSet(comboBox2.SelectedIndex);
+                mainform.StopbitscomboBoxSet(comboBox3.SelectedIndex);
+                mainform.ParitycomboBoxSet(comboBox4.SelectedIndex);
             }
             DialogResult = DialogResult.OK;
             Close();

@@ -466,9 +466,36 @@ namespace PCPM_Tool
 				Set_Control_Object(1);
 				this.Cursor = Cursors.Default;
 			}
-			DXtoolStripStatusLabel.Text = new string[] { "None", "OK", "ERROR" }[DxState_ERROR];
-			DSWtoolStripStatusLabel2.Text = new string[] { "None", "Nor", "Set" }[STRUC_ProfiParas.DSW_State];
-			FWVer_Label.Text = module.FwVer == 0 ? "" : module.FwVer / 100 + "." + (module.FwVer % 100).ToString("00");
+			// The states the worker set from the last switch-state reply; 0 until the first one.
+			switch (DxState_ERROR)
+			{
+				case 1:
+					DXtoolStripStatusLabel.Text = "OK";
+					break;
+				case 2:
+					DXtoolStripStatusLabel.Text = "ERROR";
+					break;
+				default:
+					DXtoolStripStatusLabel.Text = "None";
+					break;
+			}
+			switch (STRUC_ProfiParas.DSW_State)
+			{
+				case 1:
+					DSWtoolStripStatusLabel2.Text = "Nor";
+					break;
+				case 2:
+					DSWtoolStripStatusLabel2.Text = "Set";
+					break;
+				default:
+					DSWtoolStripStatusLabel2.Text = "None";
+					break;
+			}
+			// FwVer holds the version times 100, as in AboutHU; 0 shows nothing.
+			if (module.FwVer == 0)
+				FWVer_Label.Text = "";
+			else
+				FWVer_Label.Text = (module.FwVer / 100) + "." + (module.FwVer % 100).ToString("00");
 		}
 		private void testToolStripMenuItem_Click(object sender, EventArgs e)
 		{						
@@ -559,8 +586,9 @@ namespace PCPM_Tool
             try
             {
                 // Substring(3) drops the "COM" prefix, and the port is stored zero-based, so COM3
-                // gives 2; under Mono /dev/ttyS4 is COM5, so it gives 4. No ports, meaning index
-                // -1, or another name both throw here. Both end up in the same message.
+                // gives 2; a /dev/ttyS name counts from 0, so /dev/ttyS4 is COM5 and gives 4. No
+                // ports, meaning index -1, or another name both throw here. Both end up in the same
+                // message.
                 string s = ports[Port_CBox.SelectedIndex];
                 int n = s.StartsWith("/dev/ttyS") ? int.Parse(s.Substring(9)) + 1 : int.Parse(s.Substring(3));
                 //n偏移變為port，因此n=n-1
@@ -589,7 +617,7 @@ namespace PCPM_Tool
                 module.comport.port = (byte)port;
         }
 
-        private void BaudratecomboBoxSet(int baud)
+        internal void BaudratecomboBoxSet(int baud)
         {
             switch (baud)
             {
@@ -645,7 +673,7 @@ namespace PCPM_Tool
             }
         }
 
-        private void DatabitscomboBoxSet(int databits)
+        internal void DatabitscomboBoxSet(int databits)
         {
             switch (databits)
             {
@@ -670,7 +698,7 @@ namespace PCPM_Tool
             }
         }
 
-        private void StopbitscomboBoxSet(int stopbits)
+        internal void StopbitscomboBoxSet(int stopbits)
         {
             switch (stopbits)
             {
@@ -696,7 +724,7 @@ namespace PCPM_Tool
             }
         }
 
-        private void ParitycomboBoxSet(int parity)
+        internal void ParitycomboBoxSet(int parity)
         {
             switch (parity)
             {
@@ -733,8 +761,8 @@ namespace PCPM_Tool
         {
             string SubPortsStr;
             // Only the characters at positions 3 and 4 are read. COM12 gives 12 and then port 11,
-            // while COM123 would give 12. Text shorter than 4 characters throws. Under Mono
-            // /dev/ttyS4 gives 5 (COM5), which uart_Open maps back to /dev/ttyS4.
+            // while COM123 would give 12. Text shorter than 4 characters throws. A /dev/ttyS name
+            // counts from 0: /dev/ttyS4 gives 5 (COM5), which uart_Open maps back to /dev/ttyS4.
             if (Port_CBox.Text.StartsWith("/dev/ttyS"))
                 SubPortsStr = (int.Parse(Port_CBox.Text.Substring(9)) + 1).ToString();
             else if (Port_CBox.Text.Length > 4)//使用中的數據為COM10以上
