@@ -54,7 +54,8 @@ public class ConnectedTests : IDisposable
         s.CommonParas.baud = 250;
         var d = s.DevNum;
         d[0].Node = 5; d[0].Heart_Guard = 1; d[0].GuardTime = 500; d[0].TxPDO_Cnt = 2; d[0].RxPDO_Cnt = 1; d[0].TxSDO_Cnt = 1;
-        d[0].TxPDO[0].COBID = 0x185; d[0].TxPDO[0].DLen = 4; d[0].TxPDO[1].COBID = 0x285; d[0].TxPDO[1].DLen = 2;
+        d[0].TxPDO[0].COBID = 0x185; d[0].TxPDO[0].DLen = 4; d[0].TxPDO[0].Datatype = new byte[] { 1, 2, 3, 4, 5, 6, 0, 0 };
+        d[0].TxPDO[1].COBID = 0x285; d[0].TxPDO[1].DLen = 2;
         d[0].RxPDO[0].COBID = 0x205; d[0].RxPDO[0].DLen = 1;
         d[0].TxSDO[0] = new STRUC_SDOParas { Node = 5, Index = 0x6000, SubIndex = 1, DLen = 4 };
         d[1].Node = 6; d[1].Heart_Guard = 0; d[1].GuardTime = 100; d[1].RxPDO_Cnt = 1; d[1].RxSDO_Cnt = 1;
@@ -107,7 +108,7 @@ public class ConnectedTests : IDisposable
     [Fact]
     public void Save_to_device_then_load_into_a_new_window_restores_the_configuration()
     {
-        var f = Connect();
+        var f = Connect("--station 7 --baud 3");
         TwoDevices(f);
         // A first save of one device, so the second save must send the new frames, not the old.
         var one = Field<STRUC_CANopenDevice>(f, "SLAVE");
@@ -123,13 +124,14 @@ public class ConnectedTests : IDisposable
         RunJob(g, "LFDToolStripMenuItem_Click");
         var d = Field<STRUC_CANopenDevice>(g, "SLAVE").DevNum;
         Assert.Equal(new[] { "Device_1", "Device_2" }, Field<TreeView>(g, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-        Assert.Equal(new uint[] { 5, 500, 2, 0x285, 0x205, 0x6000, 6, 100, 0x206, 2 },
-            new uint[] { d[0].Node, d[0].GuardTime, d[0].TxPDO_Cnt, d[0].TxPDO[1].COBID, d[0].RxPDO[0].COBID, d[0].TxSDO[0].Index,
-                d[1].Node, d[1].GuardTime, d[1].RxPDO[0].COBID, d[1].RxSDO[0].SubIndex });
+        Assert.Equal(new uint[] { 5, 500, 2, 0x285, 0x205, 0x6000, 10, 6, 100, 0x206, 2, 10 },
+            new uint[] { d[0].Node, d[0].GuardTime, d[0].TxPDO_Cnt, d[0].TxPDO[1].COBID, d[0].RxPDO[0].COBID, d[0].TxSDO[0].Index, d[0].Used_ILen,
+                d[1].Node, d[1].GuardTime, d[1].RxPDO[0].COBID, d[1].RxSDO[0].SubIndex, d[1].Used_OLen });
+        Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 0, 0 }, d[0].TxPDO[0].Datatype);
         string[] rows = Rows(Field<ListView>(g, "listView1"));
         Assert.Equal(new[] { "CANopen Slave Amount:,2", "CANopen Baudrate (Kbps):,250" }, rows.Skip(1).Take(2));
-        Assert.Equal(new[] { "Module Count:,6", "Status 1 Byte", "TxPDO 4 Byte,COBID : 0x185", "TxPDO 2 Byte,COBID : 0x285",
-            "RxPDO 1 Byte,COBID : 0x205", "RxPDO 8 Byte,COBID : 0x206", "TxSDO 4 Byte,COBID : 0x585", "RxSDO 2 Byte,COBID : 0x606" }, rows.Skip(10));
+        Assert.Equal(new[] { "PROFIBUS Baudrate (Kbps):,1500 Kbps", "GW-7553-CPM Station ID:,7", "Module Count:,6", "Status 1 Byte", "TxPDO 4 Byte,COBID : 0x185", "TxPDO 2 Byte,COBID : 0x285",
+            "RxPDO 1 Byte,COBID : 0x205", "RxPDO 8 Byte,COBID : 0x206", "TxSDO 4 Byte,COBID : 0x585", "RxSDO 2 Byte,COBID : 0x606" }, rows.Skip(8));
     }
 
     [Fact]

@@ -41,13 +41,12 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
-    public void Start_shows_gateway_device_and_port_controls()
+    public void Start_shows_the_gateway_tree_and_the_machine_ports()
     {
         var root = Get<TreeView>("treeView1").Nodes[0];
         Assert.Equal("GW-7553-CPM", root.Text);
-        Assert.Equal("Device_1", root.Nodes[0].Text);
-        Assert.NotEmpty(Get<ComboBox>("Port_CBox").Items);
-        Assert.Equal("Connect", Get<Button>("Btn_CONN").Text);
+        Assert.Equal(new[] { "Device_1" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal(System.IO.Ports.SerialPort.GetPortNames(), Get<ComboBox>("Port_CBox").Items.Cast<string>());
     }
 
     [Fact]
