@@ -443,7 +443,7 @@ namespace PCPM_Tool
         private void TxP_D1_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             // As for byte 0, index changes are handled only while this box has focus.
-            if (TxP_D1_CBox.Focused)
+            if (TxP_D1_CBox.Focused && !RestoringDataType)
             {
                 // Four slots match the longest field length handled here, 4 bytes.
                 int[] fieldIndexes = new int[4];
@@ -469,9 +469,8 @@ namespace PCPM_Tool
                         {
                             fits = false;
                             TxPDataControlLen[fieldIdx] = oldControlLen;
-                            // The box is still focused, so restoring a different index reruns this
-                            // handler for the old type before this call continues.
-                            TxP_D1_CBox.SelectedIndex = BackupTxPDataTypeIdx[fieldIdx];
+                            // The old type is restored without running this handler again.
+                            RestoreDataType(TxP_D1_CBox, BackupTxPDataTypeIdx[fieldIdx]);
                         }
                         if (fits)
                         {
@@ -562,8 +561,7 @@ namespace PCPM_Tool
                                 SetDataType(fieldIndexes[n], dataTypes[n], 0);
                             }
                         }
-                        // This runs whether the new type fit or not, and after any rerun caused by
-                        // a rollback.
+                        // This runs whether the new type fit or not.
                         BackupDataTypeIndex();
                         return;
 
@@ -576,7 +574,7 @@ namespace PCPM_Tool
                         {
                             fits = false;
                             TxPDataControlLen[fieldIdx] = oldControlLen;
-                            TxP_D1_CBox.SelectedIndex = BackupTxPDataTypeIdx[fieldIdx];
+                            RestoreDataType(TxP_D1_CBox, BackupTxPDataTypeIdx[fieldIdx]);
                         }
                         if (fits)
                         {
@@ -650,7 +648,7 @@ namespace PCPM_Tool
                         {
                             fits = false;
                             TxPDataControlLen[fieldIdx] = oldControlLen;
-                            TxP_D1_CBox.SelectedIndex = BackupTxPDataTypeIdx[fieldIdx];
+                            RestoreDataType(TxP_D1_CBox, BackupTxPDataTypeIdx[fieldIdx]);
                         }
                         if (fits)
                         {
@@ -724,7 +722,7 @@ namespace PCPM_Tool
                         {
                             fits = false;
                             TxPDataControlLen[fieldIdx] = oldControlLen;
-                            TxP_D1_CBox.SelectedIndex = BackupTxPDataTypeIdx[fieldIdx];
+                            RestoreDataType(TxP_D1_CBox, BackupTxPDataTypeIdx[fieldIdx]);
                         }
                         if (fits)
                         {
@@ -805,7 +803,7 @@ namespace PCPM_Tool
                         {
                             fits = false;
                             TxPDataControlLen[fieldIdx] = oldControlLen;
-                            TxP_D1_CBox.SelectedIndex = BackupTxPDataTypeIdx[fieldIdx];
+                            RestoreDataType(TxP_D1_CBox, BackupTxPDataTypeIdx[fieldIdx]);
                         }
                         if (fits)
                         {
@@ -881,7 +879,7 @@ namespace PCPM_Tool
                         {
                             fits = false;
                             TxPDataControlLen[fieldIdx] = oldControlLen;
-                            TxP_D1_CBox.SelectedIndex = BackupTxPDataTypeIdx[fieldIdx];
+                            RestoreDataType(TxP_D1_CBox, BackupTxPDataTypeIdx[fieldIdx]);
                         }
                         if (fits)
                         {
@@ -957,7 +955,7 @@ namespace PCPM_Tool
                         {
                             fits = false;
                             TxPDataControlLen[fieldIdx] = oldControlLen;
-                            TxP_D1_CBox.SelectedIndex = BackupTxPDataTypeIdx[fieldIdx];
+                            RestoreDataType(TxP_D1_CBox, BackupTxPDataTypeIdx[fieldIdx]);
                         }
                         if (fits)
                         {

@@ -23,8 +23,9 @@ namespace PCPM_Tool
         private void TxP_D2_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Only react to user picks; setting SelectedIndex from code below fires this event
-            // again while the box may not have focus.
-            if (TxP_D2_CBox.Focused)
+            // again while the box may not have focus, and a rolled-back type is put back while it
+            // has.
+            if (TxP_D2_CBox.Focused && !RestoringDataType)
             {
                 ChangeTxPDataType(TxP_D2_CBox, 2, 3);
             }
@@ -32,7 +33,7 @@ namespace PCPM_Tool
 
         private void TxP_D3_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (TxP_D3_CBox.Focused)
+            if (TxP_D3_CBox.Focused && !RestoringDataType)
             {
                 ChangeTxPDataType(TxP_D3_CBox, 3, 4);
             }
@@ -61,7 +62,7 @@ namespace PCPM_Tool
             {
                 // The new type does not fit into the packet, go back to the previous one.
                 TxPDataControlLen[field] = oldLen;
-                typeCBox.SelectedIndex = BackupTxPDataTypeIdx[field];
+                RestoreDataType(typeCBox, BackupTxPDataTypeIdx[field]);
             }
             else
             {

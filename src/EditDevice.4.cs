@@ -17,9 +17,9 @@ namespace PCPM_Tool
         private void TxP_D4_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Only reacts while this combo box has focus, so changes made from code while focus is
-            // elsewhere are ignored. The SelectedIndex assignments below run while the box still
-            // has focus, and an assignment to a different index raises this handler again.
-            if (TxP_D4_CBox.Focused == true)
+            // elsewhere are ignored, and so is a rolled-back type that RestoreDataType puts back
+            // while the box still has focus.
+            if (TxP_D4_CBox.Focused == true && RestoringDataType == false)
             {
                 int[] TxPDataIndex = new int[4];//PDO資料單元Index
                 int[] getdataType = new int[4];//有關聯的PDO資料單元型態
@@ -52,9 +52,9 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            // Reverts the box to its previous layout. Because that index differs
-                            // from the current one, this handler runs again for it.
-                            TxP_D4_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            // Reverts the box to its previous type, without running this handler
+                            // again.
+                            RestoreDataType(TxP_D4_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -157,7 +157,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D4_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D4_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -230,7 +230,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D4_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D4_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -302,7 +302,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D4_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D4_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -382,7 +382,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D4_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D4_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -454,7 +454,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D4_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D4_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -526,7 +526,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D4_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D4_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -601,7 +601,7 @@ namespace PCPM_Tool
         /// </summary>
         private void TxP_D5_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (TxP_D5_CBox.Focused == true)
+            if (TxP_D5_CBox.Focused == true && RestoringDataType == false)
             {
                 int[] TxPDataIndex = new int[4];//PDO資料單元Index
                 int[] getdataType = new int[4];//PDO資料單元型態
@@ -624,7 +624,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D5_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D5_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -695,7 +695,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D5_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D5_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -764,7 +764,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D5_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D5_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -831,7 +831,7 @@ namespace PCPM_Tool
                     case 4://7 Segment1
                     case 5://7 Segment2
                     case 6://7 Segment3
-                        TxP_D5_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                        RestoreDataType(TxP_D5_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         BackupDataTypeIndex();
                         break;
                     default:
@@ -846,7 +846,7 @@ namespace PCPM_Tool
         /// </summary>
         private void TxP_D6_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (TxP_D6_CBox.Focused == true)
+            if (TxP_D6_CBox.Focused == true && RestoringDataType == false)
             {
                 int[] TxPDataIndex = new int[4];//PDO資料單元Index
                 int[] getdataType = new int[4];//PDO資料單元型態
@@ -868,7 +868,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D6_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D6_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -939,7 +939,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D6_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D6_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -1008,7 +1008,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D6_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D6_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -1074,7 +1074,7 @@ namespace PCPM_Tool
                     case 4://7 Segment1
                     case 5://7 Segment2
                     case 6://7 Segment3
-                        TxP_D6_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                        RestoreDataType(TxP_D6_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         BackupDataTypeIndex();
                         break;
                     default:
@@ -1089,7 +1089,7 @@ namespace PCPM_Tool
         /// </summary>
         private void TxP_D7_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (TxP_D7_CBox.Focused == true)
+            if (TxP_D7_CBox.Focused == true && RestoringDataType == false)
             {
                 int[] TxPDataIndex = new int[4];//PDO資料單元Index
                 int[] getdataType = new int[4];//PDO資料單元型態
@@ -1112,7 +1112,7 @@ namespace PCPM_Tool
                         {
                             pass = false;
                             TxPDataControlLen[DeviceIdx] = BackUpDataLength;
-                            TxP_D7_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                            RestoreDataType(TxP_D7_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         }
                         if (pass)
                         {
@@ -1180,7 +1180,7 @@ namespace PCPM_Tool
                     case 4://7 Segment1
                     case 5://7 Segment2
                     case 6://7 Segment3
-                        TxP_D7_CBox.SelectedIndex = BackupTxPDataTypeIdx[DeviceIdx];
+                        RestoreDataType(TxP_D7_CBox, BackupTxPDataTypeIdx[DeviceIdx]);
                         BackupDataTypeIndex();
                         break;
                     default:

@@ -182,6 +182,8 @@ namespace PCPM_Tool
                 // Total_RxPDO never run past the remaining rows.
                 Total_RxPDO--;
                 RxP_listView.SelectedItems[0].Remove();
+                for (int i = 0; i < RxP_listView.Items.Count; i++)
+                    RxP_listView.Items[i].SubItems[1].Text = (i + 1).ToString();
 
                 // Nothing is selected once the list becomes empty.
                 if (RxP_listView.Items.Count > 0)
@@ -844,7 +846,7 @@ namespace PCPM_Tool
             int data_len;
             Boolean SetDataFieldLen;
 
-            if (RxP_D1_CBox.Focused == true)
+            if (RxP_D1_CBox.Focused == true && RestoringDataType == false)
             {
                 StrIndex = 1;
                 ModifydDataControl_Index = 0xff;
@@ -873,7 +875,7 @@ namespace PCPM_Tool
                         {
                             SetDataFieldLen = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
-                            RxP_D1_CBox.SelectedIndex = BackupRxPDataTypeIdx[StrIndex];
+                            RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
                         if (SetDataFieldLen == true)
@@ -978,7 +980,7 @@ namespace PCPM_Tool
                         {
                             SetDataFieldLen = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
-                            RxP_D1_CBox.SelectedIndex = BackupRxPDataTypeIdx[StrIndex];
+                            RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
                         if (SetDataFieldLen == true)
@@ -1063,7 +1065,7 @@ namespace PCPM_Tool
                         {
                             SetDataFieldLen = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
-                            RxP_D1_CBox.SelectedIndex = BackupRxPDataTypeIdx[StrIndex];
+                            RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
                         if (SetDataFieldLen == true)
@@ -1150,7 +1152,7 @@ namespace PCPM_Tool
                         {
                             SetDataFieldLen = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
-                            RxP_D1_CBox.SelectedIndex = BackupRxPDataTypeIdx[StrIndex];
+                            RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 
@@ -1243,7 +1245,7 @@ namespace PCPM_Tool
                         {
                             SetDataFieldLen = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
-                            RxP_D1_CBox.SelectedIndex = BackupRxPDataTypeIdx[StrIndex];
+                            RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 
@@ -1333,7 +1335,7 @@ namespace PCPM_Tool
                         {
                             SetDataFieldLen = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
-                            RxP_D1_CBox.SelectedIndex = BackupRxPDataTypeIdx[StrIndex];
+                            RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 
@@ -1423,7 +1425,7 @@ namespace PCPM_Tool
                         {
                             SetDataFieldLen = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
-                            RxP_D1_CBox.SelectedIndex = BackupRxPDataTypeIdx[StrIndex];
+                            RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 

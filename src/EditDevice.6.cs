@@ -17,7 +17,7 @@ namespace PCPM_Tool
         {
             // Only changes made while this box has focus are handled. An index change set while
             // another control has focus passes without any length bookkeeping.
-            if (RxP_D4_CBox.Focused == true)
+            if (RxP_D4_CBox.Focused == true && RestoringDataType == false)
             {
                 // Scratch list of byte positions. Four entries cover the longest span. Several
                 // loops reuse it, so each loop writes the entries it reads before reading them.
@@ -60,11 +60,9 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            // Refusal path: the box goes back to its saved index. Assigning a
-                            // different index raises SelectedIndexChanged again while the box
-                            // still has focus, so the saved type passes through this handler once
-                            // more as a fresh selection.
-                            RxP_D4_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            // Refusal path: the box goes back to its saved index, without passing
+                            // through this handler again.
+                            RestoreDataType(RxP_D4_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -184,7 +182,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D4_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D4_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -261,7 +259,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D4_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D4_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -339,7 +337,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D4_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D4_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -428,7 +426,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D4_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D4_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -509,7 +507,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D4_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D4_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -590,7 +588,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D4_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D4_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -671,7 +669,7 @@ namespace PCPM_Tool
         /// </summary>
         private void RxP_D5_CBox_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (RxP_D5_CBox.Focused == true)
+            if (RxP_D5_CBox.Focused == true && RestoringDataType == false)
             {
                 int[] RemGroupNum = new int[4];
                 int[] RxPDataType = new int[4];
@@ -698,7 +696,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D5_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D5_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -774,7 +772,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D5_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D5_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -850,7 +848,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D5_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D5_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -924,7 +922,7 @@ namespace PCPM_Tool
                     case 0x04:
                     case 0x05:
                     case 0x06:
-                        RxP_D5_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                        RestoreDataType(RxP_D5_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         BackupDataTypeIndex();
                         break;
                 }
@@ -937,7 +935,7 @@ namespace PCPM_Tool
         /// </summary>
         private void RxP_D6_CBox_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (RxP_D6_CBox.Focused == true)
+            if (RxP_D6_CBox.Focused == true && RestoringDataType == false)
             {
                 int[] RemGroupNum = new int[4];
                 int[] RxPDataType = new int[4];
@@ -961,7 +959,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D6_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D6_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -1037,7 +1035,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D6_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D6_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -1113,7 +1111,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D6_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D6_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -1186,7 +1184,7 @@ namespace PCPM_Tool
                     case 0x04:
                     case 0x05:
                     case 0x06:
-                        RxP_D6_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                        RestoreDataType(RxP_D6_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         BackupDataTypeIndex();
                         break;
                 }
@@ -1199,7 +1197,7 @@ namespace PCPM_Tool
         /// </summary>
         private void RxP_D7_CBox_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (RxP_D7_CBox.Focused == true)
+            if (RxP_D7_CBox.Focused == true && RestoringDataType == false)
             {
                 int[] RemGroupNum = new int[4];
                 int[] RxPDataType = new int[4];
@@ -1224,7 +1222,7 @@ namespace PCPM_Tool
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
-                            RxP_D7_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                            RestoreDataType(RxP_D7_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         }
 
                         if (Safe == true)
@@ -1299,7 +1297,7 @@ namespace PCPM_Tool
                     case 0x04:
                     case 0x05:
                     case 0x06:
-                        RxP_D7_CBox.SelectedIndex = BackupRxPDataTypeIdx[Data_Packet_Num];
+                        RestoreDataType(RxP_D7_CBox, BackupRxPDataTypeIdx[Data_Packet_Num]);
                         BackupDataTypeIndex();
                         break;
                 }
@@ -1319,28 +1317,25 @@ namespace PCPM_Tool
             // to it, and the add below keeps the two in step.
             for (i = 0; i < Total_TxSDO; i++)
             {
-                // Exact, case-sensitive string comparison with the index column.
-                if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text)
+                // Rows are stored upper-cased, so the text is compared upper-cased too.
+                if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text.ToUpper())
                 {
                     checkidx = true;
                     break;
                 }
             }
 
-            // The subindex is scanned on its own, so its match need not be on the same row as the
-            // index match.
+            // The subindex counts only on a row that has the index too.
             for (i = 0; i < Total_TxSDO; i++)
             {
-                if (TxS_listView.Items[i].SubItems[2].Text == TxS_SIdx_TxtBox.Text)
+                if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text.ToUpper() && TxS_listView.Items[i].SubItems[2].Text == TxS_SIdx_TxtBox.Text.ToUpper())
                 {
                     checksidx = true;
                     break;
                 }
             }
-            // Refused only when both texts are found somewhere in the list. A new subindex under
-            // an existing index, or a new index with an existing subindex, passes this check. An
-            // index found on one row together with a subindex found on another also counts as a
-            // duplicate.
+            // Refused only when one row has both. A new subindex under an existing index, or a new
+            // index with an existing subindex, passes this check.
             if ((checkidx) && (checksidx))
             {
                 System.Windows.Forms.MessageBox.Show("The TxSDO is already exist", "Add TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);

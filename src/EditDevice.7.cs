@@ -17,6 +17,10 @@ namespace PCPM_Tool
 
             String inputlen;
 
+            // With no row selected there is nothing to modify.
+            if (TxS_listView.SelectedItems.Count == 0)
+                return;
+
             // The loop bound is Total_TxSDO rather than the list's item count, so the counter has
             // to stay equal to the number of rows.
             for (int i = 0; i < Total_TxSDO; i++)
@@ -25,9 +29,8 @@ namespace PCPM_Tool
                 // unchanged never counts as a duplicate.
                 if (TxS_listView.SelectedItems[0].Index != i)
                 {
-                    // Comparison is exact and case sensitive, while saved rows are upper case; a
-                    // lower-case entry in the text box will not match an existing row.
-                    if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text)
+                    // Saved rows are upper case, so the text is compared upper-cased too.
+                    if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text.ToUpper())
                     {
                         ExistIdx = true;
                         break;
@@ -39,7 +42,7 @@ namespace PCPM_Tool
             {
                 if (TxS_listView.SelectedItems[0].Index != i)
                 {
-                    if (TxS_listView.Items[i].SubItems[2].Text == TxS_SIdx_TxtBox.Text)
+                    if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text.ToUpper() && TxS_listView.Items[i].SubItems[2].Text == TxS_SIdx_TxtBox.Text.ToUpper())
                     {
                         ExistSIdx = true;
                         break;
@@ -47,9 +50,8 @@ namespace PCPM_Tool
                 }
             }
 
-            // A clash is reported only when both the index and the subindex match some other
-            // entry, but the two loops can find them on different entries, so a pair that exists
-            // nowhere can still be rejected.
+            // A clash is reported only when one other entry has both the index and the subindex;
+            // the second loop matches both on the same entry.
             if (ExistIdx & ExistSIdx)
             {
                 MessageBox.Show("The TxSDO is already exist", "Modify TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);
@@ -92,6 +94,9 @@ namespace PCPM_Tool
                 // index past the end of the list.
                 Total_TxSDO -= 1;
                 TxS_listView.SelectedItems[0].Remove();
+                // The remaining rows are numbered again, so the next add gets a number of its own.
+                for (int i = 0; i < TxS_listView.Items.Count; i++)
+                    TxS_listView.Items[i].Text = (i + 1).ToString();
 
                 if (TxS_listView.Items.Count > 0)
                 {
@@ -237,7 +242,7 @@ namespace PCPM_Tool
             // With no selection to exclude, Add checks every existing row.
             for (int i = 0; i < Total_RxSDO; i++)
             {
-                if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text)
+                if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text.ToUpper())
                 {
                     ExistIdx = true;
                     break;
@@ -246,7 +251,7 @@ namespace PCPM_Tool
 
             for (int i = 0; i < Total_RxSDO; i++)
             {
-                if (RxS_listView.Items[i].SubItems[2].Text == RxS_SIdx_TxtBox.Text)
+                if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text.ToUpper() && RxS_listView.Items[i].SubItems[2].Text == RxS_SIdx_TxtBox.Text.ToUpper())
                 {
                     ExistSIdx = true;
                     break;
@@ -293,11 +298,14 @@ namespace PCPM_Tool
 
             String setting;
 
+            if (RxS_listView.SelectedItems.Count == 0)
+                return;
+
             for (int i = 0; i < Total_RxSDO; i++)
             {
                 if (RxS_listView.SelectedItems[0].Index != i)
                 {
-                    if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text)
+                    if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text.ToUpper())
                     {
                         ExistIdx = true;
                         break;
@@ -309,7 +317,7 @@ namespace PCPM_Tool
             {
                 if (RxS_listView.SelectedItems[0].Index != i)
                 {
-                    if (RxS_listView.Items[i].SubItems[2].Text == RxS_SIdx_TxtBox.Text)
+                    if (RxS_listView.Items[i].SubItems[1].Text == RxS_Idx_TxtBox.Text.ToUpper() && RxS_listView.Items[i].SubItems[2].Text == RxS_SIdx_TxtBox.Text.ToUpper())
                     {
                         ExistSIdx = true;
                         break;
@@ -350,6 +358,8 @@ namespace PCPM_Tool
                 deleteitem = RxS_listView.SelectedItems[0].Index;
                 Total_RxSDO -= 1;
                 RxS_listView.SelectedItems[0].Remove();
+                for (int i = 0; i < RxS_listView.Items.Count; i++)
+                    RxS_listView.Items[i].Text = (i + 1).ToString();
 
                 if (RxS_listView.Items.Count > 0)
                 {
@@ -494,8 +504,6 @@ namespace PCPM_Tool
             // Combo index 0 stands for node 1, so the node number is always one more than the
             // selected index.
             mod_setting.Node = (byte)(CANID_CBox.SelectedIndex+1);
-            // Index 3 has no case, so with it selected TxPFuncCode keeps whatever value it already
-            // held.
             switch (TxPFunctionCode.SelectedIndex)
             {
                 case 0:
@@ -507,14 +515,16 @@ namespace PCPM_Tool
                 case 2:
                     mod_setting.TxPFuncCode = 0x380;
                     break;
-                case 4:
+                case 3:
                     mod_setting.TxPFuncCode = 0x480;
                     break;
             }
             mod_setting.Heart_Guard = (byte)(Protect_CBox.SelectedIndex);
-            // The guard time is parsed as decimal; the key filter allows digits only, but an empty
-            // box or a value above 65535 makes Convert throw.
-            mod_setting.GuardTime = Convert.ToUInt16(Protect_TxtBox.Text,10);
+            // The guard time is parsed as decimal; the key filter allows digits only. The text is
+            // clamped to 65535 first, as the timer does, and an empty box keeps the stored time.
+            CheckParas();
+            if (Protect_TxtBox.Text != "")
+                mod_setting.GuardTime = Convert.ToUInt16(Protect_TxtBox.Text,10);
         }
         private void SaveTxPDOSetting()
         {
@@ -1154,10 +1164,15 @@ namespace PCPM_Tool
             // the list.
             TxP_listView.CheckBoxes = false;
             item = TxP_listView.Items.Add("");
-            // Cyc_Rtr 1 means unchecked on the TxPDO side, matching what SaveTxPDOSetting writes.
+            // Cyc_Rtr 1 means unchecked on the TxPDO side and 0 checked, matching what
+            // SaveTxPDOSetting writes.
             if (mod_setting.TxPDO[datanum].Cyc_Rtr == 1)
             {
                 TxP_listView.Items[datanum].Checked = false;
+            }
+            else
+            {
+                TxP_listView.Items[datanum].Checked = true;
             }
             item.SubItems.Add((datanum + 1).ToString());
             // The identifier is shown in hexadecimal so SaveTxPDOSetting can parse it back with

@@ -117,6 +117,18 @@ namespace PCPM_Tool
         }
 
         /// <summary>
+        /// Puts a byte-format combo back to its previous type after a refused choice. The combo
+        /// still has focus, so without RestoringDataType its handler would take that type as a
+        /// new choice and, on a byte of an earlier field, break the field up.
+        /// </summary>
+        void RestoreDataType(ComboBox typeCBox, int typeIdx)
+        {
+            RestoringDataType = true;
+            typeCBox.SelectedIndex = typeIdx;
+            RestoringDataType = false;
+        }
+
+        /// <summary>
         /// Sums the control lengths of the first datacnt bytes of the active PDO tab. datacnt must
         /// not exceed the array length. On the SDO tabs the result is always 0.
         /// </summary>
@@ -789,10 +801,11 @@ namespace PCPM_Tool
                     // FormatException on non-numeric text and OverflowException outside the Int16
                     // range; nothing here catches either.
                     int TmpLenInt = Convert.ToInt16(LenStr);
-                    // Only the size of the change is checked against the free space. Example:
-                    // stored length 3, new selection 6 (index 5) gives delta 3; with USED_OUT_LEN
-                    // 10 and MAX_OUT_LEN 12, 3 + 10 = 13 > 12, so the edit is rejected.
-                    int delta = Math.Abs(TmpLenInt - PDO_Len);
+                    // Only the growth is checked against the free space, so a shrink always fits.
+                    // Example: stored length 3, new selection 6 (index 5) gives delta 3; with
+                    // USED_OUT_LEN 10 and MAX_OUT_LEN 12, 3 + 10 = 13 > 12, so the edit is
+                    // rejected.
+                    int delta = PDO_Len - TmpLenInt;
                     if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
                     {
                         LengthValid = false;
@@ -824,8 +837,8 @@ namespace PCPM_Tool
                     int TmpLenInt = GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr,1));
                     // Same delta rule as the process-data branch. Example: stored type string maps
                     // to a 2-byte length and the new selection is a DW type (4 bytes), so delta is
-                    // 2.
-                    int delta = Math.Abs(TmpLenInt - SDO_Len);
+                    // 2; the other way round it is -2.
+                    int delta = SDO_Len - TmpLenInt;
                     if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
                     {
                         LengthValid = false;

@@ -7,8 +7,8 @@ namespace PCPM_Tool
     {
         /// <summary>
         /// Checks that a process- or service-data entry still fits in the module's input space.
-        /// Mode 0 counts the full length of a new entry and mode 1 counts only the size difference
-        /// of an edited one. Any other tab or mode returns true.
+        /// Mode 0 counts the full length of a new entry and mode 1 counts only the growth of an
+        /// edited one, so a shrink always fits. Any other tab or mode returns true.
         /// </summary>
         private bool CheckProfiInputLength(int mode, string LenStr)
         {
@@ -45,12 +45,12 @@ namespace PCPM_Tool
             }
             else if (mode == 1) {
                 if (Data_Tab.SelectedIndex == 0) {
+                    // oldlen is the length picked now and newlen the one the row stores.
                     int oldlen = TxP_Len_CBox.SelectedIndex + 1;
                     // Convert.ToInt16 throws FormatException when LenStr is not a decimal number.
                     int newlen = Convert.ToInt16(LenStr);
-                    // Shrinking and growing count the same, so changing a length from 4 to 2 adds
-                    // 2, the same as changing it from 2 to 4.
-                    int len = Math.Abs(newlen - oldlen);
+                    // Changing a length from 2 to 4 adds 2; changing it from 4 to 2 adds -2.
+                    int len = oldlen - newlen;
                     if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
                         done = false;
                 }
@@ -73,7 +73,8 @@ namespace PCPM_Tool
                     }
                     int newlen = 0;
                     newlen = this.GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr, 1));
-                    int len = Math.Abs(newlen - oldlen);
+                    // As above, oldlen is the picked type's length and newlen the stored one's.
+                    int len = oldlen - newlen;
                     if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
                         done = false;
                 }
@@ -90,8 +91,8 @@ namespace PCPM_Tool
             UInt32 CobId = 0;
             UInt32 Protect = 0;
             if (Protect_TxtBox.Text != "") {
-                Protect = Convert.ToUInt32(Protect_TxtBox.Text, 10);
-                if (Protect > 65535)
+                // Text that is not all digits (pasted) or too large for UInt32 is clamped too.
+                if (!UInt32.TryParse(Protect_TxtBox.Text, System.Globalization.NumberStyles.None, null, out Protect) || Protect > 65535)
                     Protect_TxtBox.Text = "65535";
             }
             if (Data_Tab.SelectedIndex == 0) {

@@ -1225,7 +1225,7 @@ namespace PCPM_Tool
         #region Event Handlers
         private void RxP_D2_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (RxP_D2_CBox.Focused == false)
+            if (RxP_D2_CBox.Focused == false || RestoringDataType == true)
                 return;
 
             int[] TmpID = new int[4];
@@ -1251,7 +1251,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D2_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1329,7 +1329,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D2_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1407,7 +1407,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D2_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1485,7 +1485,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D2_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1567,7 +1567,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D2_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1649,7 +1649,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D2_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1731,7 +1731,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D2_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1807,7 +1807,7 @@ namespace PCPM_Tool
 
         private void RxP_D3_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (RxP_D3_CBox.Focused == false)
+            if (RxP_D3_CBox.Focused == false || RestoringDataType == true)
                 return;
 
             int[] TmpID = new int[4];
@@ -1833,7 +1833,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D3_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1911,7 +1911,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D3_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -1989,7 +1989,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D3_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -2067,7 +2067,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D3_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -2149,7 +2149,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D3_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -2231,7 +2231,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D3_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)
@@ -2313,7 +2313,7 @@ namespace PCPM_Tool
                     {
                         SameType = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
-                        RxP_D3_CBox.SelectedIndex = BackupRxPDataTypeIdx[DataControlLenIdx];
+                        RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
                     if (SameType == true)

@@ -25,6 +25,7 @@ namespace PCPM_Tool
 
         // Variables for adding, modifying and deleting PDO data type
         private int[] BackupTxPDataTypeIdx = new int[8], BackupRxPDataTypeIdx = new int[8], TxPDataControlLen = new int[8], RxPDataControlLen = new int[8];
+        private bool RestoringDataType;
         /// <summary>
         /// Length in bytes the PDO length box showed before its last change, so the handler can
         /// tell growth from shrink.
@@ -749,10 +750,12 @@ namespace PCPM_Tool
             {
                 int backup = TxP_listView.SelectedItems[0].Index;
 
-                // The numbers in column 1 of the remaining rows are left as they were and are not
-                // renumbered.
+                // The remaining rows are numbered again in column 1, so the next add gets a number
+                // of its own.
                 Total_TxPDO -= 1;
                 TxP_listView.SelectedItems[0].Remove();
+                for (int i = 0; i < TxP_listView.Items.Count; i++)
+                    TxP_listView.Items[i].SubItems[1].Text = (i + 1).ToString();
 
                 if (TxP_listView.Items.Count > 0)
                 {

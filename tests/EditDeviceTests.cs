@@ -62,6 +62,10 @@ public class EditDeviceTests
         var d = Open(ref dev);
         Field<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
         Field<ComboBox>(d, "Protect_CBox").SelectedIndex = 1;
+        // A number too large for the box is clamped by the timer, not thrown on.
+        Field<TextBox>(d, "Protect_TxtBox").Text = "99999999999";
+        Invoke(d, "timer1_Tick", null, EventArgs.Empty);
+        Assert.Equal("65535", Field<TextBox>(d, "Protect_TxtBox").Text);
         Field<TextBox>(d, "Protect_TxtBox").Text = "500";
         Field<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
         Click(d, "TxP_Btn_Add_Click");
@@ -105,11 +109,21 @@ public class EditDeviceTests
         Assert.Equal(new object[] { 0x6001u, 2, 3, 4, 0x6000u }, new object[] { dev.TxSDO[0].Index, (int)dev.TxSDO[0].SubIndex, (int)dev.TxSDO[0].Datatype, (int)dev.TxSDO[0].DLen, dev.TxSDO[1].Index });
         Assert.Equal(new object[] { 0x7000u, 2, 1 }, new object[] { dev.RxSDO[0].Index, (int)dev.RxSDO[0].SubIndex, (int)dev.RxSDO[0].Datatype });
 
-        // Opening the device again shows what was saved.
+        // Opening the device again shows what was saved; a cyclic TxPDO (Cyc_Rtr 0) stays so, an
+        // empty guard time keeps the stored one, and one over 65535 is saved as 65535.
+        dev.TxPDO[0].Cyc_Rtr = 0;
         d = Open(ref dev);
         Assert.Equal("5", Field<ComboBox>(d, "CANID_CBox").Text);
         Assert.Equal("|1|185|2|Byte|Byte|||||||", Row(d, "TxP_listView", 0));
         Assert.Equal("2|6000|01|Byte|", Row(d, "TxS_listView", 1));
+        Field<TextBox>(d, "Protect_TxtBox").Text = "";
+        Click(d, "Btn_OK_Click");
+        d.WriteSetting(ref dev);
+        Assert.Equal(new object[] { 0, 500u }, new object[] { (int)dev.TxPDO[0].Cyc_Rtr, dev.GuardTime });
+        Field<TextBox>(d, "Protect_TxtBox").Text = "70000";
+        Click(d, "Btn_OK_Click");
+        d.WriteSetting(ref dev);
+        Assert.Equal(65535u, dev.GuardTime);
         d.Close();
     }
 
@@ -139,6 +153,61 @@ public class EditDeviceTests
     }
 
     [Fact]
+    public void Shrinking_an_entry_is_accepted_when_the_space_is_full()
+    {
+        var dev = NewDevice();
+        var m = new CModule { USED_IN_LEN = 232, USED_OUT_LEN = 232 };
+        var d = Open(ref dev, m);
+        string[][] tabs = { new[] { "TxP_Len_CBox", "TxP", "TxP_listView" }, new[] { "RxP_Len_CBox", "RxP", "RxP_listView" }, new[] { "TxS_Type_CBox", "TxS", "TxS_listView" }, new[] { "RxS_Type_CBox", "RxS", "RxS_listView" } };
+        for (int tab = 0; tab < 4; tab++)
+        {
+            // A 4-byte entry fills the space; the module then counts it, as MainForm does on OK.
+            Field<TabControl>(d, "Data_Tab").SelectedIndex = tab;
+            Field<ComboBox>(d, tabs[tab][0]).SelectedIndex = 3;
+            Assert.Null(Refusal(d, tabs[tab][1] + "_Btn_Add_Click"));
+            m.USED_IN_LEN = m.USED_OUT_LEN = 236;
+            Field<ComboBox>(d, tabs[tab][0]).SelectedIndex = tab < 2 ? 1 : 0;
+            Assert.Null(Refusal(d, tabs[tab][1] + "_Btn_Mod_Click"));
+            Assert.Contains(tab < 2 ? "|2|" : "|Byte|", Row(d, tabs[tab][2], 0));
+            m.USED_IN_LEN = m.USED_OUT_LEN = 232;
+        }
+        d.Close();
+    }
+
+    [Fact]
+    public void An_sdo_is_refused_only_when_one_row_has_its_index_and_subindex()
+    {
+        var dev = NewDevice();
+        var d = Open(ref dev);
+        foreach (var sdo in new[] { "TxS", "RxS" })
+        {
+            Field<TabControl>(d, "Data_Tab").SelectedIndex = sdo == "TxS" ? 2 : 3;
+            var idx = Field<TextBox>(d, sdo + "_Idx_TxtBox");
+            var sidx = Field<TextBox>(d, sdo + "_SIdx_TxtBox");
+            var list = Field<ListView>(d, sdo + "_listView");
+            // Modify with no row selected does nothing.
+            Assert.Null(Refusal(d, sdo + "_Btn_Mod_Click"));
+            idx.Text = "600A"; sidx.Text = "01";
+            Assert.Null(Refusal(d, sdo + "_Btn_Add_Click"));
+            idx.Text = "6001"; sidx.Text = "02";
+            Assert.Null(Refusal(d, sdo + "_Btn_Add_Click"));
+            // The index of one row and the subindex of another make a new pair.
+            idx.Text = "600A"; sidx.Text = "02";
+            Assert.Null(Refusal(d, sdo + "_Btn_Add_Click"));
+            idx.Text = "600A"; sidx.Text = "01";
+            Assert.Equal("Add " + sdo + "DO Error", Refusal(d, sdo + "_Btn_Add_Click"));
+            list.Items[2].Selected = true;
+            idx.Text = "6001"; sidx.Text = "01";
+            Assert.Null(Refusal(d, sdo + "_Btn_Mod_Click"));
+            idx.Text = "6001"; sidx.Text = "02";
+            Assert.Equal("Modify " + sdo + "DO Error", Refusal(d, sdo + "_Btn_Mod_Click"));
+            Assert.Equal(3, list.Items.Count);
+            Assert.Equal("3|6001|01|Byte|", Row(d, sdo + "_listView", 2));
+        }
+        d.Close();
+    }
+
+    [Fact]
     public void Word_and_dword_formats_set_the_following_bytes_and_must_fit_the_length()
     {
         var dev = NewDevice();
@@ -157,6 +226,16 @@ public class EditDeviceTests
         Pick(d, "RxP_D4_CBox", 3);
         Click(d, "RxP_Btn_Add_Click");
         Assert.Equal("|1|201|6|Byte|W_1|W_0|Byte|Byte|Byte|||", Row(d, "RxP_listView", 0));
+
+        // A type too long for the packet, picked on the second byte of a word, leaves the word.
+        Pick(d, "RxP_D3_CBox", 1);
+        Pick(d, "RxP_D4_CBox", 3);
+        Assert.Equal("W_0 W_1", Field<ComboBox>(d, "RxP_D3_CBox").Text + " " + Field<ComboBox>(d, "RxP_D4_CBox").Text);
+        Field<TabControl>(d, "Data_Tab").SelectedIndex = 0;
+        Field<ComboBox>(d, "TxP_Len_CBox").SelectedIndex = 3;
+        Pick(d, "TxP_D1_CBox", 1);
+        Pick(d, "TxP_D2_CBox", 3);
+        Assert.Equal("W_0 W_1", Field<ComboBox>(d, "TxP_D1_CBox").Text + " " + Field<ComboBox>(d, "TxP_D2_CBox").Text);
         d.Close();
     }
 }
