@@ -35,7 +35,7 @@ namespace PCPM_Tool
         {
             //儲存成Project file(.ini)：讓使用者以後可以重新載入相同設定，以縮短設定時間。
 
-            byte i = 0;//index
+            Int32 i = 0;//index
             Int32 j = 0;
             byte sum = 0;//check sum
             string strPartA = "";
@@ -99,7 +99,8 @@ namespace PCPM_Tool
             SendData_PartB[6] = 0x4D;//固定不變
             // Writes one 8-byte record per device, starting at offset 7. With 3 devices the
             // records start at offsets 7, 15 and 23, and the loop ends with i = 31, which is where
-            // the checksum goes. i is a byte, so the device count must keep the offsets below 256.
+            // the checksum goes. i steps as a byte, so the device count must keep the offsets below
+            // 256.
             for (i = 7; i <= (SLAVE.CommonParas.device_Cnt - 1) * 8 + 7; i = (byte)(i + 8))
             {
                 // (i - 7) / 8 gives the device index for the record starting at i.
@@ -164,7 +165,7 @@ namespace PCPM_Tool
                         // ends at 20.
                         if (l != 0)
                         {
-                            i = (byte)(i + 10);
+                            i = i + 10;
                         }
                         SendData_PartC[i + 7] = SLAVE.DevNum[k].TxPDO[l].Node;
                         SendData_PartC[i + 8] = (byte)((SLAVE.DevNum[k].TxPDO[l].COBID & 0xFF00) >> 8);
@@ -181,7 +182,7 @@ namespace PCPM_Tool
                         SendData_PartC[i + 15] = (byte)((SLAVE.DevNum[k].TxPDO[l].Datatype[7] << 4) | (SLAVE.DevNum[k].TxPDO[l].Datatype[6]));
                         SendData_PartC[i + 16] = SLAVE.DevNum[k].TxPDO[l].DataStartAddr;
                     }
-                    i = (byte)(i + 10);
+                    i = i + 10;
                 }
             }
             // Devices with no TxPDO add nothing, so with no TxPDOs at all i stays 0 and PartC is
@@ -228,7 +229,7 @@ namespace PCPM_Tool
                     {
                         if (l != 0)
                         {
-                            i = (byte)(i + 10);
+                            i = i + 10;
                         }
                         SendData_PartD[i + 7] = SLAVE.DevNum[k].RxPDO[l].Node;
                         SendData_PartD[i + 8] = (byte)((SLAVE.DevNum[k].RxPDO[l].COBID & 0xFF00) >> 8);
@@ -241,7 +242,7 @@ namespace PCPM_Tool
                         SendData_PartD[i + 15] = (byte)((SLAVE.DevNum[k].RxPDO[l].Datatype[7] << 4) | (SLAVE.DevNum[k].RxPDO[l].Datatype[6]));
                         SendData_PartD[i + 16] = SLAVE.DevNum[k].RxPDO[l].DataStartAddr;
                     }
-                    i = (byte)(i + 10);
+                    i = i + 10;
                 }
             }
             for (j = 0; j < i + 7; j++)
@@ -285,7 +286,7 @@ namespace PCPM_Tool
                     {
                         if (l != 0)
                         {
-                            i = (byte)(i + 7);
+                            i = i + 7;
                         }
                         SendData_PartE[i + 7] = SLAVE.DevNum[k].TxSDO[l].Node;
                         // The SDO index is stored high byte first, matching the (high << 8) + low
@@ -297,7 +298,7 @@ namespace PCPM_Tool
                         SendData_PartE[i + 12] = SLAVE.DevNum[k].TxSDO[l].Datatype;
                         SendData_PartE[i + 13] = SLAVE.DevNum[k].TxSDO[l].DataStartAddr;
                     }
-                    i = (byte)(i + 7);
+                    i = i + 7;
                 }
             }
             for (j = 0; j < i + 7; j++)
@@ -340,7 +341,7 @@ namespace PCPM_Tool
                     {
                         if (l != 0)
                         {
-                            i = (byte)(i + 7);
+                            i = i + 7;
                         }
                         SendData_PartF[i + 7] = SLAVE.DevNum[k].RxSDO[l].Node;
                         SendData_PartF[i + 8] = (byte)((SLAVE.DevNum[k].RxSDO[l].Index & 0xFF00) >> 8);
@@ -350,7 +351,7 @@ namespace PCPM_Tool
                         SendData_PartF[i + 12] = SLAVE.DevNum[k].RxSDO[l].Datatype;
                         SendData_PartF[i + 13] = SLAVE.DevNum[k].RxSDO[l].DataStartAddr;
                     }
-                    i = (byte)(i + 7);
+                    i = i + 7;
                 }
             }
             for (j = 0; j < i + 7; j++)

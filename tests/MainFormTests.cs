@@ -78,14 +78,25 @@ public class MainFormTests : IDisposable
         Get<OpenFileDialog>("openFileDialog1").InitialDirectory = dir;
         Devices[0].Node = 9;
         Devices[0].GuardTime = 500;
+        // More records than 255 bytes hold: 26 TxPDOs of 10 bytes, 37 TxSDOs of 7.
+        Devices[0].TxPDO_Cnt = 26;
+        Devices[0].TxSDO_Cnt = 37;
+        for (int n = 0; n < 37; n++)
+        {
+            if (n < 26) Devices[0].TxPDO[n].COBID = 0x181u + (uint)n;
+            Devices[0].TxSDO[n].Index = 0x2000u + (uint)n;
+        }
         WithBoxesAccepted(() => Call("SPFToolStripMenuItem_Click", null, null));
         Assert.True(File.Exists(Path.Combine(dir, "Setting.ini")));
         Devices[0].Node = 1;
         Devices[0].GuardTime = 0;
+        for (int n = 0; n < 37; n++) Devices[0].TxPDO[n].COBID = Devices[0].TxSDO[n].Index = 0;
         WithBoxesAccepted(() => Call("LPFToolStripMenuItem_Click", null, null));
         Assert.Equal(9, Devices[0].Node);
         Assert.Equal(500u, (uint)Devices[0].GuardTime);
         Assert.Equal("Device_1", Dev1.Text);
+        Assert.Equal(Enumerable.Range(0x181, 26).Select(n => (uint)n), Devices[0].TxPDO.Take(26).Select(p => p.COBID));
+        Assert.Equal(Enumerable.Range(0x2000, 37).Select(n => (uint)n), Devices[0].TxSDO.Take(37).Select(p => p.Index));
     }
 
     [Fact]
