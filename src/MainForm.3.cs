@@ -119,134 +119,142 @@ namespace PCPM_Tool
             openFileDialog1.DefaultExt = "info";
             openFileDialog1.Filter = "info files (*.info)|*.info|All files (*.*)|*.*";
 
-            if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            try
             {
-                STRUC_CANopenDeviceParas NewDev, OldDev;
-
-                if (isfind == true)
+                if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    string str;
-                    System.IO.StreamReader sr = new System.IO.StreamReader(openFileDialog1.FileName);
-                    // Only the first line is read; the save writes all fields as a single line
-                    // with no newline. An empty file makes str null and Split throws.
-                    str = sr.ReadLine();
-                    sr.Close();
-                    char[] charcomma = { ',' };
-                    string[] strArray = str.Split(charcomma);
+                    STRUC_CANopenDeviceParas NewDev, OldDev;
 
-                    //設定slave info
-                    NewDev = new STRUC_CANopenDeviceParas();
-                    NewDev.Node = System.Convert.ToByte(strArray[0]);
-                    NewDev.Heart_Guard = System.Convert.ToByte(strArray[1]);
-                    NewDev.GuardTime = System.Convert.ToUInt16(strArray[2]);
-                    NewDev.TxPDO_Cnt = System.Convert.ToByte(strArray[3]);
-                    NewDev.RxPDO_Cnt = System.Convert.ToByte(strArray[4]);
-                    NewDev.TxSDO_Cnt = System.Convert.ToByte(strArray[5]);
-                    NewDev.RxSDO_Cnt = System.Convert.ToByte(strArray[6]);
-
-                    //配置記憶體
-                    NewDev.TxPDO = new STRUC_PDOParas[NewDev.TxPDO_Cnt];
-                    NewDev.RxPDO = new STRUC_PDOParas[NewDev.RxPDO_Cnt];
-                    NewDev.TxSDO = new STRUC_SDOParas[NewDev.TxSDO_Cnt];
-                    NewDev.RxSDO = new STRUC_SDOParas[NewDev.RxSDO_Cnt];
-
-                    #region "設定NewDev.TxPDO"
-                    int TxCnt, RxCnt, TxSDOCnt, RxSDOCnt;
-
-                    // File layout: 7 header fields, then 11 fields per TxPDO, 11 per RxPDO, 4 per
-                    // TxSDO, 4 per RxSDO, in that order, matching what SaveFile_Item_Click writes.
-                    // Each offset is the start of one block.
-                    TxCnt = 7;
-                    // Worked example: with 2 TxPDOs and 1 RxPDO, RxPDOs start at field 2*11+7 = 29
-                    // and TxSDOs at 1*11+29 = 40. The "- 1 + 1" cancels out.
-                    RxCnt = NewDev.TxPDO_Cnt * 11 + 7 - 1 + 1;
-                    TxSDOCnt = NewDev.RxPDO_Cnt * 11 + RxCnt - 1 + 1;
-                    RxSDOCnt = NewDev.TxSDO_Cnt * 4 + TxSDOCnt - 1 + 1;
-                    //g取在input範圍
-                    NewDev.Used_ILen = 0;
-                    NewDev.Used_OLen = 0;
-                    for (int i = 0; i < NewDev.TxPDO_Cnt; i++)
+                    if (isfind == true)
                     {
-                        // Datatype arrays are allocated per entry because new array elements of
-                        // the struct start with null references.
-                        NewDev.TxPDO[i].Datatype = new byte[8];
-                        NewDev.TxPDO[i].Node = NewDev.Node;
-                        // COBID is parsed as hex because the save writes it with ToString("X2"); a
-                        // value above 0xFF still round-trips since X2 is only a minimum width.
-                        NewDev.TxPDO[i].COBID = System.Convert.ToUInt16(strArray[TxCnt + i * 11], 16);
-                        NewDev.TxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[TxCnt + 1 + i * 11]);
-                        NewDev.TxPDO[i].DLen = System.Convert.ToByte(strArray[TxCnt + 2 + i * 11]);
-                        // Used_ILen is the sum of TxPDO and TxSDO DLen values. The byte cast wraps
-                        // silently if the total passes 255.
-                        NewDev.Used_ILen = (byte)(NewDev.Used_ILen + NewDev.TxPDO[i].DLen);
+                        string str;
+                        System.IO.StreamReader sr = new System.IO.StreamReader(openFileDialog1.FileName);
+                        // Only the first line is read; the save writes all fields as a single line
+                        // with no newline. An empty file makes str null and Split throws; this and
+                        // any parse error end in the error box of the catch below.
+                        str = sr.ReadLine();
+                        sr.Close();
+                        char[] charcomma = { ',' };
+                        string[] strArray = str.Split(charcomma);
 
-                        for (int j = 0; j < 8; j++)
+                        //設定slave info
+                        NewDev = new STRUC_CANopenDeviceParas();
+                        NewDev.Node = System.Convert.ToByte(strArray[0]);
+                        NewDev.Heart_Guard = System.Convert.ToByte(strArray[1]);
+                        NewDev.GuardTime = System.Convert.ToUInt16(strArray[2]);
+                        NewDev.TxPDO_Cnt = System.Convert.ToByte(strArray[3]);
+                        NewDev.RxPDO_Cnt = System.Convert.ToByte(strArray[4]);
+                        NewDev.TxSDO_Cnt = System.Convert.ToByte(strArray[5]);
+                        NewDev.RxSDO_Cnt = System.Convert.ToByte(strArray[6]);
+
+                        //配置記憶體
+                        NewDev.TxPDO = new STRUC_PDOParas[NewDev.TxPDO_Cnt];
+                        NewDev.RxPDO = new STRUC_PDOParas[NewDev.RxPDO_Cnt];
+                        NewDev.TxSDO = new STRUC_SDOParas[NewDev.TxSDO_Cnt];
+                        NewDev.RxSDO = new STRUC_SDOParas[NewDev.RxSDO_Cnt];
+
+                        #region "設定NewDev.TxPDO"
+                        int TxCnt, RxCnt, TxSDOCnt, RxSDOCnt;
+
+                        // File layout: 7 header fields, then 11 fields per TxPDO, 11 per RxPDO, 4 per
+                        // TxSDO, 4 per RxSDO, in that order, matching what SaveFile_Item_Click writes.
+                        // Each offset is the start of one block.
+                        TxCnt = 7;
+                        // Worked example: with 2 TxPDOs and 1 RxPDO, RxPDOs start at field 2*11+7 = 29
+                        // and TxSDOs at 1*11+29 = 40. The "- 1 + 1" cancels out.
+                        RxCnt = NewDev.TxPDO_Cnt * 11 + 7 - 1 + 1;
+                        TxSDOCnt = NewDev.RxPDO_Cnt * 11 + RxCnt - 1 + 1;
+                        RxSDOCnt = NewDev.TxSDO_Cnt * 4 + TxSDOCnt - 1 + 1;
+                        //g取在input範圍
+                        NewDev.Used_ILen = 0;
+                        NewDev.Used_OLen = 0;
+                        for (int i = 0; i < NewDev.TxPDO_Cnt; i++)
                         {
-                            NewDev.TxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[TxCnt + 3 + i * 11 + j]); ;
+                            // Datatype arrays are allocated per entry because new array elements of
+                            // the struct start with null references.
+                            NewDev.TxPDO[i].Datatype = new byte[8];
+                            NewDev.TxPDO[i].Node = NewDev.Node;
+                            // COBID is parsed as hex because the save writes it with ToString("X2"); a
+                            // value above 0xFF still round-trips since X2 is only a minimum width.
+                            NewDev.TxPDO[i].COBID = System.Convert.ToUInt16(strArray[TxCnt + i * 11], 16);
+                            NewDev.TxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[TxCnt + 1 + i * 11]);
+                            NewDev.TxPDO[i].DLen = System.Convert.ToByte(strArray[TxCnt + 2 + i * 11]);
+                            // Used_ILen is the sum of TxPDO and TxSDO DLen values. The byte cast wraps
+                            // silently if the total passes 255.
+                            NewDev.Used_ILen = (byte)(NewDev.Used_ILen + NewDev.TxPDO[i].DLen);
+
+                            for (int j = 0; j < 8; j++)
+                            {
+                                NewDev.TxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[TxCnt + 3 + i * 11 + j]); ;
+                            }
+
+                        }
+                        //g取在OUTput範圍
+                        for (int i = 0; i < NewDev.RxPDO_Cnt; i++)
+                        {
+                            NewDev.RxPDO[i].Datatype = new byte[8];
+                            NewDev.RxPDO[i].Node = NewDev.Node;
+                            NewDev.RxPDO[i].COBID = System.Convert.ToUInt16(strArray[RxCnt + i * 11], 16);
+                            NewDev.RxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[RxCnt + 1 + i * 11]);
+                            NewDev.RxPDO[i].DLen = System.Convert.ToByte(strArray[RxCnt + 2 + i * 11]);
+                            // Used_OLen is the sum of RxPDO and RxSDO DLen values, with the same byte
+                            // wraparound as Used_ILen.
+                            NewDev.Used_OLen = (byte)(NewDev.Used_OLen + NewDev.RxPDO[i].DLen);
+                            for (int j = 0; j < 8; j++)
+                            {
+                                NewDev.RxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[RxCnt + 3 + i * 11 + j]); ;
+                            }
+
                         }
 
-                    }
-                    //g取在OUTput範圍
-                    for (int i = 0; i < NewDev.RxPDO_Cnt; i++)
-                    {
-                        NewDev.RxPDO[i].Datatype = new byte[8];
-                        NewDev.RxPDO[i].Node = NewDev.Node;
-                        NewDev.RxPDO[i].COBID = System.Convert.ToUInt16(strArray[RxCnt + i * 11], 16);
-                        NewDev.RxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[RxCnt + 1 + i * 11]);
-                        NewDev.RxPDO[i].DLen = System.Convert.ToByte(strArray[RxCnt + 2 + i * 11]);
-                        // Used_OLen is the sum of RxPDO and RxSDO DLen values, with the same byte
-                        // wraparound as Used_ILen.
-                        NewDev.Used_OLen = (byte)(NewDev.Used_OLen + NewDev.RxPDO[i].DLen);
-                        for (int j = 0; j < 8; j++)
+                        //g取在INput範圍
+                        for (int i = 0; i < NewDev.TxSDO_Cnt; i++)
                         {
-                            NewDev.RxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[RxCnt + 3 + i * 11 + j]); ;
+                            NewDev.TxSDO[i].Node = NewDev.Node;
+                            NewDev.TxSDO[i].Index = System.Convert.ToUInt16(strArray[TxSDOCnt + i * 4], 16);
+                            // SubIndex is parsed as hex and Index above as hex too, matching the
+                            // "X4"/"X2" formats used when saving; DLen and Datatype stay decimal.
+                            NewDev.TxSDO[i].SubIndex = System.Convert.ToByte(strArray[TxSDOCnt + 1 + i * 4], 16);
+                            NewDev.TxSDO[i].DLen = System.Convert.ToByte(strArray[TxSDOCnt + 2 + i * 4]);
+                            NewDev.Used_ILen = (byte)(NewDev.Used_ILen + NewDev.TxSDO[i].DLen);
+                            NewDev.TxSDO[i].Datatype = System.Convert.ToByte(strArray[TxSDOCnt + 3 + i * 4]);
+
                         }
+                        //g取在OUTput範圍
+                        for (int i = 0; i < NewDev.RxSDO_Cnt; i++)
+                        {
+                            NewDev.RxSDO[i].Node = NewDev.Node;
+                            NewDev.RxSDO[i].Index = System.Convert.ToUInt16(strArray[RxSDOCnt + i * 4], 16);
+                            NewDev.RxSDO[i].SubIndex = System.Convert.ToByte(strArray[RxSDOCnt + 1 + i * 4], 16);
+                            NewDev.RxSDO[i].DLen = System.Convert.ToByte(strArray[RxSDOCnt + 2 + i * 4]);
+                            NewDev.Used_OLen = (byte)(NewDev.Used_OLen + NewDev.RxSDO[i].DLen);
+                            NewDev.RxSDO[i].Datatype = System.Convert.ToByte(strArray[RxSDOCnt + 3 + i * 4]);
+                        }
+                        #endregion
+                        // The current settings are captured before applying, so a rejected NewDev can
+                        // be rolled back to them.
+                        OldDev = new STRUC_CANopenDeviceParas();
+                        GetModSetting(ref OldDev,devsel);
 
+                        // SetModSetting reports failure by returning false rather than throwing; on
+                        // false the previous settings are written back. Parse errors above throw
+                        // before this point, so the device is never touched when the file is
+                        // malformed.
+                        bool setok = SetModSetting(ref NewDev, devsel);
+                        if (setok == false)
+                        {
+                            SetModSetting(ref OldDev, devsel);
+                        }
+                        // Refresh the list from the stored device data so it shows what was actually
+                        // applied, whether NewDev or the restored OldDev.
+                        ShowListviewOfDevice(SelectNode.Text);
                     }
 
-                    //g取在INput範圍
-                    for (int i = 0; i < NewDev.TxSDO_Cnt; i++)
-                    {
-                        NewDev.TxSDO[i].Node = NewDev.Node;
-                        NewDev.TxSDO[i].Index = System.Convert.ToUInt16(strArray[TxSDOCnt + i * 4], 16);
-                        // SubIndex is parsed as hex and Index above as hex too, matching the
-                        // "X4"/"X2" formats used when saving; DLen and Datatype stay decimal.
-                        NewDev.TxSDO[i].SubIndex = System.Convert.ToByte(strArray[TxSDOCnt + 1 + i * 4], 16);
-                        NewDev.TxSDO[i].DLen = System.Convert.ToByte(strArray[TxSDOCnt + 2 + i * 4]);
-                        NewDev.Used_ILen = (byte)(NewDev.Used_ILen + NewDev.TxSDO[i].DLen);
-                        NewDev.TxSDO[i].Datatype = System.Convert.ToByte(strArray[TxSDOCnt + 3 + i * 4]);
-
-                    }
-                    //g取在OUTput範圍
-                    for (int i = 0; i < NewDev.RxSDO_Cnt; i++)
-                    {
-                        NewDev.RxSDO[i].Node = NewDev.Node;
-                        NewDev.RxSDO[i].Index = System.Convert.ToUInt16(strArray[RxSDOCnt + i * 4], 16);
-                        NewDev.RxSDO[i].SubIndex = System.Convert.ToByte(strArray[RxSDOCnt + 1 + i * 4], 16);
-                        NewDev.RxSDO[i].DLen = System.Convert.ToByte(strArray[RxSDOCnt + 2 + i * 4]);
-                        NewDev.Used_OLen = (byte)(NewDev.Used_OLen + NewDev.RxSDO[i].DLen);
-                        NewDev.RxSDO[i].Datatype = System.Convert.ToByte(strArray[RxSDOCnt + 3 + i * 4]);
-                    }
-                    #endregion
-                    // The current settings are captured before applying, so a rejected NewDev can
-                    // be rolled back to them.
-                    OldDev = new STRUC_CANopenDeviceParas();
-                    GetModSetting(ref OldDev,devsel);
-
-                    // SetModSetting reports failure by returning false rather than throwing; on
-                    // false the previous settings are written back. Parse errors above throw
-                    // before this point, so the device is never touched when the file is
-                    // malformed.
-                    bool setok = SetModSetting(ref NewDev, devsel);
-                    if (setok == false)
-                    {
-                        SetModSetting(ref OldDev, devsel);
-                    }
-                    // Refresh the list from the stored device data so it shows what was actually
-                    // applied, whether NewDev or the restored OldDev.
-                    ShowListviewOfDevice(SelectNode.Text);
                 }
-
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
         }
         /// <summary>

@@ -127,6 +127,25 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void Loading_an_empty_or_unrelated_device_file_shows_the_error_and_keeps_the_device()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        var open = Get<OpenFileDialog>("openFileDialog1");
+        open.InitialDirectory = dir;
+        Call("treeView1_AfterSelect", null, new TreeViewEventArgs(Dev1));
+        foreach (string text in new[] { "", "Node=5" })
+        {
+            File.WriteAllText(Path.Combine(dir, "dev.info"), text);
+            open.FileName = "dev";
+            string shown = null;
+            WithBoxesAccepted(() => Call("LoadFile_Item_Click", null, EventArgs.Empty),
+                b => shown = b.GetType().Name == "MessageBoxForm" ? Field<string>(b, "msgbox_text") : shown);
+            Assert.NotNull(shown);
+            Assert.Equal(0xFF, Devices[0].Node);
+        }
+    }
+
+    [Fact]
     public void Port_names_give_the_zero_based_port()
     {
         var combo = Get<ComboBox>("Port_CBox");
