@@ -510,11 +510,11 @@ namespace PCPM_Tool
 				startAddr = (uint)(tempAddr + DevPara_Cnts + SLAVE.DevNum[i].TxPDO_Cnt*14 + SLAVE.DevNum[i].RxPDO_Cnt*14 + SLAVE.DevNum[i].TxSDO_Cnt*7 + SLAVE.DevNum[i].RxSDO_Cnt*7 - 1);
 				
 				tmp = tempAddr + DevPara_Cnts;
+				// The per-device lengths are zeroed before any of the four blocks adds to them.
+				SLAVE.DevNum[i].Used_ILen  = 0;
+				SLAVE.DevNum[i].Used_OLen  = 0;
                 if (SLAVE.DevNum[i].TxPDO_Cnt > 0)
                 {
-					// The per-device lengths are zeroed inside the TxPDO branch.
-					SLAVE.DevNum[i].Used_ILen  = 0;
-					SLAVE.DevNum[i].Used_OLen  = 0;
 					for (int j = 0; j < SLAVE.DevNum[i].TxPDO_Cnt; j++)
 					{
 						if (j > 0) tmp += 14;
