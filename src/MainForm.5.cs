@@ -203,11 +203,17 @@ namespace PCPM_Tool
         private bool SetModSetting(ref STRUC_CANopenDeviceParas setting, int mod_num)
         {
             // Fresh arrays are built so the stored device does not share arrays with setting,
-            // which GetModSetting handed out.
+            // which GetModSetting handed out. Every PDO gets its Datatype array, as the loaders
+            // fill them in place.
             SLAVE.DevNum[mod_num].RxPDO = new STRUC_PDOParas[module.MAX_PDO_AMOUNT];
             SLAVE.DevNum[mod_num].TxPDO = new STRUC_PDOParas[module.MAX_PDO_AMOUNT];
             SLAVE.DevNum[mod_num].RxSDO = new STRUC_SDOParas[module.MAX_SDO_AMOUNT];
             SLAVE.DevNum[mod_num].TxSDO = new STRUC_SDOParas[module.MAX_SDO_AMOUNT];
+            for (int i = 0; i < module.MAX_PDO_AMOUNT; i++)
+            {
+                SLAVE.DevNum[mod_num].RxPDO[i].Datatype = new byte[8];
+                SLAVE.DevNum[mod_num].TxPDO[i].Datatype = new byte[8];
+            }
 
             bool Check_OK = true;
             byte pre_Olen = SLAVE.DevNum[mod_num].Used_OLen;

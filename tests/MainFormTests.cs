@@ -99,6 +99,31 @@ public class MainFormTests : IDisposable
         Assert.Equal(Enumerable.Range(0x2000, 37).Select(n => (uint)n), Devices[0].TxSDO.Take(37).Select(p => p.Index));
     }
 
+    // Opens the device editor on Device_1 by double-click, lets edit work on it, and presses OK.
+    void EditDevice1(Action<Form> edit = null) =>
+        WithBoxesAccepted(() => Call("treeView1_NodeMouseDoubleClick", null, new TreeNodeMouseClickEventArgs(Dev1, MouseButtons.Left, 2, 0, 0)), d =>
+        {
+            if (!(d is EditDevice) || d.DialogResult == DialogResult.OK) return;
+            edit?.Invoke(d);
+            Invoke(d, "Btn_OK_Click", null, EventArgs.Empty);
+        });
+
+    [Fact]
+    public void Project_file_loads_more_PDOs_than_the_device_editor_last_set()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        Get<SaveFileDialog>("saveFileDialog1").InitialDirectory = dir;
+        Get<OpenFileDialog>("openFileDialog1").InitialDirectory = dir;
+        Devices[0].Node = 9; Devices[0].Heart_Guard = 0; Devices[0].TxPDO_Cnt = 2; Devices[0].TxPDO[1].COBID = 0x282;
+        WithBoxesAccepted(() => Call("SPFToolStripMenuItem_Click", null, null));
+        Devices[0].TxPDO_Cnt = 0;
+        EditDevice1();
+        Assert.Equal(0, Devices[0].TxPDO_Cnt);
+        WithBoxesAccepted(() => Call("LPFToolStripMenuItem_Click", null, null));
+        Assert.Equal(2, Devices[0].TxPDO_Cnt);
+        Assert.Equal(0x282u, Devices[0].TxPDO[1].COBID);
+    }
+
     [Fact]
     public void Device_file_saved_from_the_device_menu_loads_back()
     {
