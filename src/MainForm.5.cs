@@ -202,19 +202,6 @@ namespace PCPM_Tool
         //-- Set Module Setting
         private bool SetModSetting(ref STRUC_CANopenDeviceParas setting, int mod_num)
         {
-            // Fresh arrays are built so the stored device does not share arrays with setting,
-            // which GetModSetting handed out. Every PDO gets its Datatype array, as the loaders
-            // fill them in place.
-            SLAVE.DevNum[mod_num].RxPDO = new STRUC_PDOParas[module.MAX_PDO_AMOUNT];
-            SLAVE.DevNum[mod_num].TxPDO = new STRUC_PDOParas[module.MAX_PDO_AMOUNT];
-            SLAVE.DevNum[mod_num].RxSDO = new STRUC_SDOParas[module.MAX_SDO_AMOUNT];
-            SLAVE.DevNum[mod_num].TxSDO = new STRUC_SDOParas[module.MAX_SDO_AMOUNT];
-            for (int i = 0; i < module.MAX_PDO_AMOUNT; i++)
-            {
-                SLAVE.DevNum[mod_num].RxPDO[i].Datatype = new byte[8];
-                SLAVE.DevNum[mod_num].TxPDO[i].Datatype = new byte[8];
-            }
-
             bool Check_OK = true;
             byte pre_Olen = SLAVE.DevNum[mod_num].Used_OLen;
             byte pre_Ilen = SLAVE.DevNum[mod_num].Used_ILen;
@@ -234,8 +221,9 @@ namespace PCPM_Tool
                 module.USED_OUT_LEN += (byte)(SLAVE.DevNum[mod_num].Used_OLen - pre_Olen);
 
             string msg = "";
-            // The limit checks run after the totals and lengths are updated, and the Node, PDO and
-            // SDO fields are copied only when both checks pass.
+            // The limit checks run after the totals and lengths are updated, and the PDO and SDO
+            // arrays are replaced and the Node, PDO and SDO fields copied only when both checks
+            // pass.
             if (module.USED_IN_LEN > module.MAX_IN_LEN)
             {
                 msg = "Exceed Max.Input Length(" + module.MAX_IN_LEN + " bytes)";
@@ -250,6 +238,19 @@ namespace PCPM_Tool
                 MessageBox.Show(msg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Check_OK = false;
                 return Check_OK;
+            }
+
+            // Fresh arrays are built so the stored device does not share arrays with setting,
+            // which GetModSetting handed out. Every PDO gets its Datatype array, as the loaders
+            // fill them in place.
+            SLAVE.DevNum[mod_num].RxPDO = new STRUC_PDOParas[module.MAX_PDO_AMOUNT];
+            SLAVE.DevNum[mod_num].TxPDO = new STRUC_PDOParas[module.MAX_PDO_AMOUNT];
+            SLAVE.DevNum[mod_num].RxSDO = new STRUC_SDOParas[module.MAX_SDO_AMOUNT];
+            SLAVE.DevNum[mod_num].TxSDO = new STRUC_SDOParas[module.MAX_SDO_AMOUNT];
+            for (int i = 0; i < module.MAX_PDO_AMOUNT; i++)
+            {
+                SLAVE.DevNum[mod_num].RxPDO[i].Datatype = new byte[8];
+                SLAVE.DevNum[mod_num].TxPDO[i].Datatype = new byte[8];
             }
 
             SLAVE.DevNum[mod_num].Node = setting.Node;

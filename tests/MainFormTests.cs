@@ -125,6 +125,28 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void Device_set_past_the_input_maximum_is_refused_and_keeps_its_PDOs()
+    {
+        EditDevice1(d =>
+        {
+            Field<ComboBox>(d, "CANID_CBox").SelectedIndex = 4;
+            Invoke(d, "TxP_Btn_Add_Click", null, EventArgs.Empty);
+        });
+        // 60 TxSDOs of 4 bytes, added in one session, pass the editor's checks but not MainForm's.
+        EditDevice1(d =>
+        {
+            for (int n = 0; n < 60; n++)
+            {
+                Field<TextBox>(d, "TxS_Idx_TxtBox").Text = (0x2000 + n).ToString("X4");
+                Field<TextBox>(d, "TxS_SIdx_TxtBox").Text = "01";
+                Field<ComboBox>(d, "TxS_Type_CBox").SelectedIndex = 3;
+                Invoke(d, "TxS_Btn_Add_Click", null, EventArgs.Empty);
+            }
+        });
+        Assert.Equal(new uint[] { 1, 0, 0x185 }, new uint[] { Devices[0].TxPDO_Cnt, Devices[0].TxSDO_Cnt, Devices[0].TxPDO[0].COBID });
+    }
+
+    [Fact]
     public void Device_file_saved_from_the_device_menu_loads_back()
     {
         string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
