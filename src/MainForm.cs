@@ -450,7 +450,7 @@ namespace PCPM_Tool
             bool isSys = false;
             bool isSlave = false;
 
-            tree_node.SYS_Node = this.treeView1.TopNode;
+            tree_node.SYS_Node = this.treeView1.Nodes[0];
 
             isSys = ShowListviewOfSystem(e.Node.Text);
             if (isSys == false)
@@ -485,7 +485,7 @@ namespace PCPM_Tool
             bool isSys = false;
             bool isSlave = false;
 
-            tree_node.SYS_Node = this.treeView1.TopNode;
+            tree_node.SYS_Node = this.treeView1.Nodes[0];
 
             isSys = ShowListviewOfSystem(e.Node.Text);
             if (isSys == false)
