@@ -459,8 +459,10 @@ namespace PCPM_Tool
                         SLAVE.CommonParas.BootUpDelayval = Convert.ToByte(words[10]);
                         module.IOSafeMode = Convert.ToByte(words[11]);
                     }
-                    // The used input and output lengths are reset here because the PDO and SDO
-                    // loops below add each record's DLen to them.
+                    // The used input and output lengths, the module's and each device's, are reset
+                    // here because the PDO and SDO loops below add each record's DLen to them.
+                    module.USED_IN_LEN = 0;
+                    module.USED_OUT_LEN = 0;
                     for (i = 0; i <= SLAVE.CommonParas.device_Cnt - 1; i++)
                     {
                         SLAVE.DevNum[i].Used_ILen = 0;
@@ -531,6 +533,7 @@ namespace PCPM_Tool
                                 // TxPDO lengths add to the input length; RxPDO lengths below add
                                 // to the output length.
                                 SLAVE.DevNum[k].Used_ILen += SLAVE.DevNum[k].TxPDO[l].DLen;
+                                module.USED_IN_LEN += SLAVE.DevNum[k].TxPDO[l].DLen;
                             }
                             i += 10;
                         }
@@ -574,6 +577,7 @@ namespace PCPM_Tool
 
                                 SLAVE.DevNum[k].RxPDO[l].DataStartAddr = Convert.ToByte(words3[i + 9]);
                                 SLAVE.DevNum[k].Used_OLen += SLAVE.DevNum[k].RxPDO[l].DLen;
+                                module.USED_OUT_LEN += SLAVE.DevNum[k].RxPDO[l].DLen;
                             }
                             i += 10;
                         }
@@ -600,6 +604,7 @@ namespace PCPM_Tool
                                 SLAVE.DevNum[k].TxSDO[l].DataStartAddr = Convert.ToByte(words4[i + 6]);
                                 // TxSDO lengths are added to the same input total as the TxPDOs.
                                 SLAVE.DevNum[k].Used_ILen += SLAVE.DevNum[k].TxSDO[l].DLen;
+                                module.USED_IN_LEN += SLAVE.DevNum[k].TxSDO[l].DLen;
                             }
                             i += 7;
                         }
@@ -624,6 +629,7 @@ namespace PCPM_Tool
                                 SLAVE.DevNum[k].RxSDO[l].Datatype = Convert.ToByte(words5[i + 5]);
                                 SLAVE.DevNum[k].RxSDO[l].DataStartAddr = Convert.ToByte(words5[i + 6]);
                                 SLAVE.DevNum[k].Used_OLen += SLAVE.DevNum[k].RxSDO[l].DLen;
+                                module.USED_OUT_LEN += SLAVE.DevNum[k].RxSDO[l].DLen;
                             }
                             i += 7;
                         }

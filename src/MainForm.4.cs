@@ -1843,6 +1843,13 @@ namespace PCPM_Tool
                         break;
                     case 83:
                         SLAVE.DevNum = module.TMP_Device;
+                        // The used lengths, cleared when the load started, are summed from the
+                        // devices read.
+                        for (int Device_count = 0; Device_count < SLAVE.CommonParas.device_Cnt; Device_count++)
+                        {
+                            module.USED_IN_LEN += SLAVE.DevNum[Device_count].Used_ILen;
+                            module.USED_OUT_LEN += SLAVE.DevNum[Device_count].Used_OLen;
+                        }
                         // Next is the SendProfibusInf send, case 84.
                         module.iScanUserProcess = (int)module.myDic["SendProfibusInf"]; //finished
                         break;

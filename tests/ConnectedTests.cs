@@ -128,6 +128,7 @@ public class ConnectedTests : IDisposable
             new uint[] { d[0].Node, d[0].GuardTime, d[0].TxPDO_Cnt, d[0].TxPDO[1].COBID, d[0].RxPDO[0].COBID, d[0].TxSDO[0].Index, d[0].Used_ILen,
                 d[1].Node, d[1].GuardTime, d[1].RxPDO[0].COBID, d[1].RxSDO[0].SubIndex, d[1].Used_OLen });
         Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 0, 0 }, d[0].TxPDO[0].Datatype);
+        Assert.Equal(new[] { 10, 11 }, new int[] { g.module.USED_IN_LEN, g.module.USED_OUT_LEN });
         string[] rows = Rows(Field<ListView>(g, "listView1"));
         Assert.Equal(new[] { "CANopen Slave Amount:,2", "CANopen Baudrate (Kbps):,250" }, rows.Skip(1).Take(2));
         Assert.Equal(new[] { "PROFIBUS Baudrate (Kbps):,1500 Kbps", "GW-7553-CPM Station ID:,7", "Module Count:,6", "Status 1 Byte", "TxPDO 4 Byte,COBID : 0x185", "TxPDO 2 Byte,COBID : 0x285",

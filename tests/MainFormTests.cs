@@ -125,6 +125,25 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void PDO_deleted_after_loading_a_project_file_is_taken()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        Get<SaveFileDialog>("saveFileDialog1").InitialDirectory = dir;
+        Get<OpenFileDialog>("openFileDialog1").InitialDirectory = dir;
+        var d = Devices;
+        d[0].Node = 5; d[0].Heart_Guard = 0; d[0].TxPDO_Cnt = 1;
+        d[0].TxPDO[0].COBID = 0x185; d[0].TxPDO[0].DLen = 8; d[0].TxPDO[0].Datatype = new byte[8];
+        WithBoxesAccepted(() => Call("SPFToolStripMenuItem_Click", null, null));
+        WithBoxesAccepted(() => Call("LPFToolStripMenuItem_Click", null, null));
+        EditDevice1(e =>
+        {
+            Field<ListView>(e, "TxP_listView").Items[0].Selected = true;
+            Invoke(e, "TxP_Btn_Del_Click", null, EventArgs.Empty);
+        });
+        Assert.Equal(0, Devices[0].TxPDO_Cnt);
+    }
+
+    [Fact]
     public void Device_set_past_the_input_maximum_is_refused_and_keeps_its_PDOs()
     {
         EditDevice1(d =>
