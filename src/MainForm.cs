@@ -147,7 +147,8 @@ namespace PCPM_Tool
             Init_ComboBox();
             module.Add_Dictionary();
             // Start with the controls locked; Btn_CONN_Click re-enables them with
-            // Set_Control_Object(1) only after a successful port open.
+            // Set_Control_Object(1) before it opens the port, so COM setting stays reachable when
+            // the open fails.
             Set_Control_Object(0);
 
 
