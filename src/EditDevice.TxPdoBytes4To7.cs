@@ -1,7 +1,6 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;
-using System.Text;
 
 namespace PCPM_Tool
 {
@@ -1185,113 +1184,6 @@ namespace PCPM_Tool
                         break;
                     default:
                         break;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Adds a received-data entry, using the ID in label46 and the current length and type
-        /// choices. Three checks must pass first: every existing row must have the selected
-        /// station, the ID must not already be listed, and the output length check must succeed.
-        /// Only one error message is shown, with the duplicate check taking precedence over the
-        /// station check.
-        /// </summary>
-        private void RxP_Btn_Add_Click(object sender, EventArgs e)
-        {
-            bool pass = false;
-            bool StationIdPass = false;
-            UInt32 u32Value = 0, ReadCanId = 0;
-            int i;
-            // Total_RxPDO is used as the row count of RxP_listView, and column 2 of each row holds
-            // its ID as hex text. An empty list skips both checks.
-            for (i = 0; i < Total_RxPDO; i++)
-            {
-                #region " Get Can Id and Station ID From ListView "
-
-                // The base-16 parse throws on text that is not hex. The low byte of the ID is the
-                // station number. Example: "18A" gives 0x18A, and 0x18A % 0x100 = 0x8A.
-                u32Value = Convert.ToUInt32(RxP_listView.Items[i].SubItems[2].Text, 16);
-                ReadCanId = (u32Value) % 0x100;
-
-                // Station numbers are 1-based: combo index 0 means station 1. A single row with a
-                // different station is enough to block the add.
-                if ((ReadCanId) != ((UInt32)(CANID_CBox.SelectedIndex + 1)))
-                {
-                    // Set to true when a row with a different station is found.
-                    StationIdPass = true;
-                    break;
-                }
-
-                #endregion
-            }
-
-            // An exact, case-sensitive text match. Added rows store the label text upper-cased.
-            for (i = 0; i < Total_RxPDO; i++)
-            {
-                if (RxP_listView.Items[i].SubItems[2].Text == label46.Text)
-                {
-                    pass = true;
-                    break;
-                }
-            }
-            if (pass)
-            {
-                MessageBox.Show("The RxPDO ID is already exist", "Add RxPDO Error", MessageBoxButtons.OK);
-            }
-            else if (StationIdPass)
-            {
-                MessageBox.Show("The Station ID is different", "Add RxPDO Error", MessageBoxButtons.OK);
-
-            }
-            else
-            {
-                // A false result leaves the list unchanged and reports the module's used and
-                // maximum output lengths.
-                if (CheckProfiOutputLength(0, "0") == true)
-                {
-                    ListViewItem items = new ListViewItem();
-                    // The counter is incremented first, so column 1 shows a 1-based entry number
-                    // and index Total_RxPDO - 1 addresses the new row, as long as the counter
-                    // matches the row count.
-                    Total_RxPDO++;
-                    this.RxP_listView.CheckBoxes = true;
-                    // Column 0 stays empty; the row's check box sits there.
-                    items = RxP_listView.Items.Add("");
-                    items.SubItems.Add(Total_RxPDO.ToString());
-                    items.SubItems.Add(this.label46.Text.ToUpper());
-                    // Row layout: empty, entry number, ID, byte count, then eight type columns.
-                    // The byte count is the length combo's index plus 1. Example: index 2 gives 3
-                    // bytes, three type names and five blanks.
-                    int no_of_SubItems = this.RxP_Len_CBox.SelectedIndex + 1;
-                    items.SubItems.Add(no_of_SubItems.ToString());
-                    for (i = 0; i < no_of_SubItems; i++)
-                    {
-                        // BackupRxPDataTypeIdx must hold at least as many entries as the byte
-                        // count.
-                        items.SubItems.Add(TransDataTypetoStr(0, BackupRxPDataTypeIdx[i]).ToString());
-                    }
-                    // Pads the type columns to eight so every row has the same column count. No
-                    // padding is added if the count is already 8 or more.
-                    for (i = no_of_SubItems; i < 8; i++)
-                    {
-                        items.SubItems.Add("");
-                    }
-                    // The new row is selected and checked.
-                    this.RxP_listView.Items[Total_RxPDO - 1].Selected = true;
-                    this.RxP_listView.Items[Total_RxPDO - 1].Checked = true;
-                }
-                else
-                {
-                    StringBuilder str = new StringBuilder();
-                    // Shows used against maximum output length so the user can see why the entry
-                    // was refused.
-                    str.Append("Total output length => " + mainform.module.USED_OUT_LEN.ToString() + Environment.NewLine);
-                    str.Append(Environment.NewLine);
-                    str.Append("Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + Environment.NewLine);
-                    str.Append(Environment.NewLine);
-                    str.Append("Can't add this RxPDO !!");
-
-                    MessageBox.Show(str.ToString(), "Add RxPDO Error", MessageBoxButtons.OK,MessageBoxIcon.Error);
                 }
             }
         }

@@ -10,6 +10,72 @@ namespace PCPM_Tool
     {
 
         #region [ TxSDO_Add ]
+        /// <summary>
+        /// Adds a transmit service-data row built from the index, subindex and type inputs. The row
+        /// is added only after a duplicate check and an input-length check both pass.
+        /// </summary>
+        private void TxS_Btn_Add_Click(object sender, System.EventArgs e)
+        {
+            bool checkidx = false, checksidx = false;
+            int i;
+            
+            // Total_TxSDO must equal the number of rows in TxS_listView. Both scans index rows up
+            // to it, and the add below keeps the two in step.
+            for (i = 0; i < Total_TxSDO; i++)
+            {
+                // Rows are stored upper-cased, so the text is compared upper-cased too.
+                if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text.ToUpper())
+                {
+                    checkidx = true;
+                    break;
+                }
+            }
+
+            // The subindex counts only on a row that has the index too.
+            for (i = 0; i < Total_TxSDO; i++)
+            {
+                if (TxS_listView.Items[i].SubItems[1].Text == TxS_Idx_TxtBox.Text.ToUpper() && TxS_listView.Items[i].SubItems[2].Text == TxS_SIdx_TxtBox.Text.ToUpper())
+                {
+                    checksidx = true;
+                    break;
+                }
+            }
+            // Refused only when one row has both. A new subindex under an existing index, or a new
+            // index with an existing subindex, passes this check.
+            if ((checkidx) && (checksidx))
+            {
+                System.Windows.Forms.MessageBox.Show("The TxSDO is already exist", "Add TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);
+                return;
+            }
+            
+            // Nothing is added unless CheckProfiInputLength passes. On failure the message reports
+            // the module's used and maximum input lengths instead.
+            if (CheckProfiInputLength(0,"0"))
+            {
+                ListViewItem tmpLvItem = new ListViewItem();
+                // The counter is incremented before use, so row numbers start at 1 and equal the
+                // row count after each add.
+                Total_TxSDO++;
+                tmpLvItem = TxS_listView.Items.Add(Total_TxSDO.ToString());
+                // Index and subindex are stored upper-cased.
+                tmpLvItem.SubItems.Add(TxS_Idx_TxtBox.Text.ToUpper());
+                tmpLvItem.SubItems.Add(TxS_SIdx_TxtBox.Text.ToUpper());
+                tmpLvItem.SubItems.Add(TransDataTypetoStr(1, TxS_Type_CBox.SelectedIndex));
+                // Total_TxSDO - 1 is the zero-based position of the new row. This relies on
+                // Items.Add placing the row last, which holds while the list view is not sorted.
+                TxS_listView.Items[Total_TxSDO - 1].Selected = true;
+            }
+            else
+            {
+                string ErrMsg = "";
+                // Tells the user why the add was refused, with the totals the check compares.
+                ErrMsg = "Total input length => " + mainform.module.USED_IN_LEN.ToString () + Environment.NewLine + Environment.NewLine;
+                ErrMsg += "Max. input length => " + mainform.module.MAX_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
+                ErrMsg += "Can't add this TxSDO !!";
+                System.Windows.Forms.MessageBox.Show(ErrMsg, "Add TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
         private void TxS_Btn_Mod_Click(object sender, EventArgs e)
         {
             Boolean ExistIdx = false;
@@ -654,550 +720,6 @@ namespace PCPM_Tool
         {
             setting = mod_setting;
         }
-        #endregion
-
-        #region [ About Data Handle ]
-        private void Protect_TxtBox_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            // Only decimal digits and these two control characters are accepted, matching the base
-            // 10 parse in SaveDeviceSetting.
-            if (e.KeyChar == 0x08 || e.KeyChar == 0x0F)
-            {
-                e.Handled = false;
-            }
-            else if (e.KeyChar >= '0' && e.KeyChar <= '9')
-            {
-                e.Handled = false;
-            }
-            else
-            {
-                e.Handled = true;
-            }
-        }
-        
-        /// <summary>
-        /// Maps a type number to its size in bytes: 0 gives 1, 1 and 2 give 2, and 3 to 6 give 4.
-        /// Any other value, 0xFF included, gives 0.
-        /// </summary>
-        private byte GetDataLenOfSDO(int DataIdx)
-        {
-            byte datalen = 0;
-            switch (DataIdx)
-            {
-                case 0:
-                    datalen = 1;
-                    break;
-                case 1:
-                case 2:
-                    datalen = 2;
-                    break;
-                case 3:
-                case 4:
-                case 5:
-                case 6:
-                    datalen = 4;
-                    break;
-                default:
-                    break;
-            }
-            return datalen;
-        }
-
-        #region | Data [ String <--> Num ] |
-        /// <summary>
-        /// Mode 0 uses the PDO names and mode 1 the SDO names; both map to the same numbers 0 to 6,
-        /// and any other input gives 0xFF.
-        /// </summary>
-        private byte TransDataTypeStrtoNum(String datastr, int mode)
-        {
-            byte num = (byte)(0xff);
-
-            switch (mode)
-            {
-                case 0:
-                    if (datastr == "Byte")
-                    {
-                        num = (byte)(0);
-                    }
-                    else if (datastr == "Byte")
-                    {
-                        num = (byte)(0);
-                    }
-                    else if (datastr == "W_0")
-                    {
-                        num = (byte)(1);
-                    }
-                    else if (datastr == "W_1")
-                    {
-                        num = (byte)(2);
-                    }
-                    else if (datastr == "DW_0")
-                    {
-                        num = (byte)(3);
-                    }
-                    else if (datastr == "DW_1")
-                    {
-                        num = (byte)(4);
-                    }
-                    else if (datastr == "DW_2")
-                    {
-                        num = (byte)(5);
-                    }
-                    else if (datastr == "DW_3")
-                    {
-                        num = (byte)(6);
-                    }
-                    break;
-                case 1:
-                    if (datastr == "Byte")
-                    {
-                        num = (byte)(0);
-                    }
-                    else if (datastr == "Byte")
-                    {
-                        num = (byte)(0);
-                    }
-                    else if (datastr == "W_01")
-                    {
-                        num = (byte)(1);
-                    }
-                    else if (datastr == "W_10")
-                    {
-                        num = (byte)(2);
-                    }
-                    else if (datastr == "DW_0123")
-                    {
-                        num = (byte)(3);
-                    }
-                    else if (datastr == "DW_1032")
-                    {
-                        num = (byte)(4);
-                    }
-                    else if (datastr == "DW_2301")
-                    {
-                        num = (byte)(5);
-                    }
-                    else if (datastr == "DW_3210")
-                    {
-                        num = (byte)(6);
-                    }
-                    break;
-                default:
-                    break;
-            }
-
-            return num;
-        }
-
-        /// <summary>
-        /// This is the reverse of TransDataTypeStrtoNum. A number outside 0 to 6 gives an empty
-        /// string, and any mode other than 0 uses the SDO names.
-        /// </summary>
-        private String TransDataTypetoStr(int mode, int DataTypeNum)
-        {
-            String datastr = "";
-
-            if (mode == 0)
-            {
-                switch (DataTypeNum)
-                {
-                    case 0:
-                        datastr = "Byte";
-                        break;
-                    case 1:
-                        datastr = "W_0";
-                        break;
-                    case 2:
-                        datastr = "W_1";
-                        break;
-                    case 3:
-                        datastr = "DW_0";
-                        break;
-                    case 4:
-                        datastr = "DW_1";
-                        break;
-                    case 5:
-                        datastr = "DW_2";
-                        break;
-                    case 6:
-                        datastr = "DW_3";
-                        break;
-                }
-            }
-            else
-            {
-                switch (DataTypeNum)
-                {
-                    case 0:
-                        datastr = "Byte";
-                        break;
-                    case 1:
-                        datastr = "W_01";
-                        break;
-                    case 2:
-                        datastr = "W_10";
-                        break;
-                    case 3:
-                        datastr = "DW_0123";
-                        break;
-                    case 4:
-                        datastr = "DW_1032";
-                        break;
-                    case 5:
-                        datastr = "DW_2301";
-                        break;
-                    case 6:
-                        datastr = "DW_3210";
-                        break;
-                }             
-            }
-            return datastr;
-            
-        }
-        #endregion
-
-        #region | [ Data Settings ] |
-        private void ResetDataType(int datanum)
-        {
-            // An index the combo box rejects raises an exception, which is swallowed here so the
-            // reset leaves the remaining state as it is.
-            try
-            {
-                if (Data_Tab.SelectedIndex == 0)
-                {
-                    // Going back to a single Byte type marks this slot as length 1 in the control
-                    // table of the tab that is currently shown.
-                    TxPDataControlLen[datanum] = 1;
-                    switch (datanum)
-                    {
-                        case 0:
-                            TxP_D0_CBox.SelectedIndex = 0;
-                            break;
-                        case 1:
-                            TxP_D1_CBox.SelectedIndex = 0;
-                            break;
-                        case 2:
-                            TxP_D2_CBox.SelectedIndex = 0;
-                            break;
-                        case 3:
-                            TxP_D3_CBox.SelectedIndex = 0;
-                            break;
-                        case 4:
-                            TxP_D4_CBox.SelectedIndex = 0;
-                            break;
-                        case 5:
-                            TxP_D5_CBox.SelectedIndex = 0;
-                            break;
-                        case 6:
-                            TxP_D6_CBox.SelectedIndex = 0;
-                            break;
-                        case 7:
-                            TxP_D7_CBox.SelectedIndex = 0;
-                            break;
-                    }
-                }
-                else if (Data_Tab.SelectedIndex == 1)
-                {
-                    RxPDataControlLen[datanum] = 1;
-                    switch (datanum)
-                    {
-                        case 0:
-                            RxP_D0_CBox.SelectedIndex = 0;
-                            break;
-                        case 1:
-                            RxP_D1_CBox.SelectedIndex = 0;
-                            break;
-                        case 2:
-                            RxP_D2_CBox.SelectedIndex = 0;
-                            break;
-                        case 3:
-                            RxP_D3_CBox.SelectedIndex = 0;
-                            break;
-                        case 4:
-                            RxP_D4_CBox.SelectedIndex = 0;
-                            break;
-                        case 5:
-                            RxP_D5_CBox.SelectedIndex = 0;
-                            break;
-                        case 6:
-                            RxP_D6_CBox.SelectedIndex = 0;
-                            break;
-                        case 7:
-                            RxP_D7_CBox.SelectedIndex = 0;
-                            break;
-                    }
-                }
-            }
-            catch (Exception)
-            {
-            }
-        }
-
-        /// <summary>
-        /// Mode 0 marks the slot as covered by an earlier wider type (length 0); any other mode
-        /// marks it as undefined (0xFF). Which table is written depends on the tab that is
-        /// selected.
-        /// </summary>
-        private void SetDataType(int datanum, int index, int mode)
-        {
-            if (Data_Tab.SelectedIndex == 0)
-            {
-                if (mode == 0)
-                {
-                    TxPDataControlLen[datanum] = 0;
-                }
-                else
-                {
-                    TxPDataControlLen[datanum] = (byte)(0xff);
-                }
-                switch (datanum)
-                {
-                    case 0:
-                        TxP_D0_CBox.SelectedIndex = index;
-                        break;
-                    case 1:
-                        TxP_D1_CBox.SelectedIndex = index;
-                        break;
-                    case 2:
-                        TxP_D2_CBox.SelectedIndex = index;
-                        break;
-                    case 3:
-                        TxP_D3_CBox.SelectedIndex = index;
-                        break;
-                    case 4:
-                        TxP_D4_CBox.SelectedIndex = index;
-                        break;
-                    case 5:
-                        TxP_D5_CBox.SelectedIndex = index;
-                        break;
-                    case 6:
-                        TxP_D6_CBox.SelectedIndex = index;
-                        break;
-                    case 7:
-                        TxP_D7_CBox.SelectedIndex = index;
-                        break;
-                }
-            }
-            else if (Data_Tab.SelectedIndex == 1)
-            {
-                if (mode == 0)
-                {
-                    RxPDataControlLen[datanum] = 0;
-                }
-                else
-                {
-                    RxPDataControlLen[datanum] = (byte)(0xff);
-                }
-                switch (datanum)
-                {
-                    case 0:
-                        RxP_D0_CBox.SelectedIndex = index;
-                        break;
-                    case 1:
-                        RxP_D1_CBox.SelectedIndex = index;
-                        break;
-                    case 2:
-                        RxP_D2_CBox.SelectedIndex = index;
-                        break;
-                    case 3:
-                        RxP_D3_CBox.SelectedIndex = index;
-                        break;
-                    case 4:
-                        RxP_D4_CBox.SelectedIndex = index;
-                        break;
-                    case 5:
-                        RxP_D5_CBox.SelectedIndex = index;
-                        break;
-                    case 6:
-                        RxP_D6_CBox.SelectedIndex = index;
-                        break;
-                    case 7:
-                        RxP_D7_CBox.SelectedIndex = index;
-                        break;
-                }
-            }
-        }
-
-        /// <summary>
-        /// The first slot of a value holds its byte length and the slots it covers get 0; for
-        /// example, a 4-byte type at slot 2 sets slots 2 to 5 to 4, 0, 0, 0. For a wide type near
-        /// slot 7, datanum + 3 can fall outside the table.
-        /// </summary>
-        private void SetInitialDataControlLen(int mode, int datanum, byte datatype)
-        {
-            if (mode == 0)
-            {
-                switch (datatype)
-                {
-                    case 0:
-                        TxPDataControlLen[datanum] = 1;
-                        break;
-                    case 1:
-                    case 2:
-                        TxPDataControlLen[datanum] = 2;
-                        TxPDataControlLen[datanum + 1] = 0;
-                        break;
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                        TxPDataControlLen[datanum] = 4;
-                        TxPDataControlLen[datanum + 1] = 0;
-                        TxPDataControlLen[datanum + 2] = 0;
-                        TxPDataControlLen[datanum + 3] = 0;
-                        break;
-                    default:
-                        TxPDataControlLen[datanum] = (byte)(0xff);
-                        break;
-                }
-            }
-            else
-            {
-                switch (datatype)
-                {
-                    case 0:
-                        RxPDataControlLen[datanum] = 1;
-                        break;
-                    case 1:
-                    case 2:
-                        RxPDataControlLen[datanum] = 2;
-                        RxPDataControlLen[datanum + 1] = 0;
-                        break;
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                        RxPDataControlLen[datanum] = 4;
-                        RxPDataControlLen[datanum + 1] = 0;
-                        RxPDataControlLen[datanum + 2] = 0;
-                        RxPDataControlLen[datanum + 3] = 0;
-                        break;
-                    default:
-                        RxPDataControlLen[datanum] = (byte)(0xff);
-                        break;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Mode 0 and 1 address the eight PDO combo boxes; mode 2 and 3 address the single TxSDO
-        /// and RxSDO type boxes, so datanum is ignored for them.
-        /// </summary>
-        private void SetInitialDataTypeIndex(int mode, int datanum, byte datatype)
-        {
-            switch (mode)
-            {
-                case 0:
-                    switch (datanum)
-                    {
-                        case 0:
-                            TxP_D0_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 1:
-                            TxP_D1_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 2:
-                            TxP_D2_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 3:
-                            TxP_D3_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 4:
-                            TxP_D4_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 5:
-                            TxP_D5_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 6:
-                            TxP_D6_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 7:
-                            TxP_D7_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                    }
-                    break;
-                case 1:
-                    switch (datanum)
-                    {
-                        case 0:
-                            RxP_D0_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 1:
-                            RxP_D1_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 2:
-                            RxP_D2_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 3:
-                            RxP_D3_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 4:
-                            RxP_D4_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 5:
-                            RxP_D5_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 6:
-                            RxP_D6_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                        case 7:
-                            RxP_D7_CBox.SelectedIndex = (int)(datatype);
-                            break;
-                    }
-                    break;
-                case 2:
-                    TxS_Type_CBox.SelectedIndex = (int)(datatype);
-                    break;
-
-                case 3:
-                    RxS_Type_CBox.SelectedIndex = (int)(datatype);
-                    break;
-                default:
-                    break;
-            }
-        }
-
-        private void SetInitialTxPListView(int datanum)
-        {
-            ListViewItem item = new ListViewItem();
-            // Check boxes are switched off, so the Checked assignment below does not show a box in
-            // the list.
-            TxP_listView.CheckBoxes = false;
-            item = TxP_listView.Items.Add("");
-            // Cyc_Rtr 1 means unchecked on the TxPDO side and 0 checked, matching what
-            // SaveTxPDOSetting writes.
-            if (mod_setting.TxPDO[datanum].Cyc_Rtr == 1)
-            {
-                TxP_listView.Items[datanum].Checked = false;
-            }
-            else
-            {
-                TxP_listView.Items[datanum].Checked = true;
-            }
-            item.SubItems.Add((datanum + 1).ToString());
-            // The identifier is shown in hexadecimal so SaveTxPDOSetting can parse it back with
-            // base 16.
-            item.SubItems.Add(mod_setting.TxPDO[datanum].COBID.ToString("X2"));
-            //datalen.
-            int DataLen = new int();
-            DataLen = mod_setting.TxPDO[datanum].DLen;
-            item.SubItems.Add(DataLen.ToString());
-            for (int j = 0; j < DataLen; j++)
-            {
-                // The type strings come from BackupTxPDataTypeIdx, not from the record's own
-                // Datatype array, so that table must be filled before this is called.
-                item.SubItems.Add(TransDataTypetoStr(0, BackupTxPDataTypeIdx[j]));
-            }
-            // Empty columns pad every row to eight data columns, so subitem 4 + j exists for each
-            // j from 0 to 7.
-            for (int j = DataLen; j < 8; j++)
-            {
-                item.SubItems.Add("");
-            }                
-        }
-        #endregion
-
-
         #endregion
     }
 }

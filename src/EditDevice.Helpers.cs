@@ -5,6 +5,550 @@ namespace PCPM_Tool
 {
     public partial class EditDevice : Form
     {
+        #region [ About Data Handle ]
+        private void Protect_TxtBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Only decimal digits and these two control characters are accepted, matching the base
+            // 10 parse in SaveDeviceSetting.
+            if (e.KeyChar == 0x08 || e.KeyChar == 0x0F)
+            {
+                e.Handled = false;
+            }
+            else if (e.KeyChar >= '0' && e.KeyChar <= '9')
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                e.Handled = true;
+            }
+        }
+        
+        /// <summary>
+        /// Maps a type number to its size in bytes: 0 gives 1, 1 and 2 give 2, and 3 to 6 give 4.
+        /// Any other value, 0xFF included, gives 0.
+        /// </summary>
+        private byte GetDataLenOfSDO(int DataIdx)
+        {
+            byte datalen = 0;
+            switch (DataIdx)
+            {
+                case 0:
+                    datalen = 1;
+                    break;
+                case 1:
+                case 2:
+                    datalen = 2;
+                    break;
+                case 3:
+                case 4:
+                case 5:
+                case 6:
+                    datalen = 4;
+                    break;
+                default:
+                    break;
+            }
+            return datalen;
+        }
+
+        #region | Data [ String <--> Num ] |
+        /// <summary>
+        /// Mode 0 uses the PDO names and mode 1 the SDO names; both map to the same numbers 0 to 6,
+        /// and any other input gives 0xFF.
+        /// </summary>
+        private byte TransDataTypeStrtoNum(String datastr, int mode)
+        {
+            byte num = (byte)(0xff);
+
+            switch (mode)
+            {
+                case 0:
+                    if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "W_0")
+                    {
+                        num = (byte)(1);
+                    }
+                    else if (datastr == "W_1")
+                    {
+                        num = (byte)(2);
+                    }
+                    else if (datastr == "DW_0")
+                    {
+                        num = (byte)(3);
+                    }
+                    else if (datastr == "DW_1")
+                    {
+                        num = (byte)(4);
+                    }
+                    else if (datastr == "DW_2")
+                    {
+                        num = (byte)(5);
+                    }
+                    else if (datastr == "DW_3")
+                    {
+                        num = (byte)(6);
+                    }
+                    break;
+                case 1:
+                    if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "Byte")
+                    {
+                        num = (byte)(0);
+                    }
+                    else if (datastr == "W_01")
+                    {
+                        num = (byte)(1);
+                    }
+                    else if (datastr == "W_10")
+                    {
+                        num = (byte)(2);
+                    }
+                    else if (datastr == "DW_0123")
+                    {
+                        num = (byte)(3);
+                    }
+                    else if (datastr == "DW_1032")
+                    {
+                        num = (byte)(4);
+                    }
+                    else if (datastr == "DW_2301")
+                    {
+                        num = (byte)(5);
+                    }
+                    else if (datastr == "DW_3210")
+                    {
+                        num = (byte)(6);
+                    }
+                    break;
+                default:
+                    break;
+            }
+
+            return num;
+        }
+
+        /// <summary>
+        /// This is the reverse of TransDataTypeStrtoNum. A number outside 0 to 6 gives an empty
+        /// string, and any mode other than 0 uses the SDO names.
+        /// </summary>
+        private String TransDataTypetoStr(int mode, int DataTypeNum)
+        {
+            String datastr = "";
+
+            if (mode == 0)
+            {
+                switch (DataTypeNum)
+                {
+                    case 0:
+                        datastr = "Byte";
+                        break;
+                    case 1:
+                        datastr = "W_0";
+                        break;
+                    case 2:
+                        datastr = "W_1";
+                        break;
+                    case 3:
+                        datastr = "DW_0";
+                        break;
+                    case 4:
+                        datastr = "DW_1";
+                        break;
+                    case 5:
+                        datastr = "DW_2";
+                        break;
+                    case 6:
+                        datastr = "DW_3";
+                        break;
+                }
+            }
+            else
+            {
+                switch (DataTypeNum)
+                {
+                    case 0:
+                        datastr = "Byte";
+                        break;
+                    case 1:
+                        datastr = "W_01";
+                        break;
+                    case 2:
+                        datastr = "W_10";
+                        break;
+                    case 3:
+                        datastr = "DW_0123";
+                        break;
+                    case 4:
+                        datastr = "DW_1032";
+                        break;
+                    case 5:
+                        datastr = "DW_2301";
+                        break;
+                    case 6:
+                        datastr = "DW_3210";
+                        break;
+                }             
+            }
+            return datastr;
+            
+        }
+        #endregion
+
+        #region | [ Data Settings ] |
+        private void ResetDataType(int datanum)
+        {
+            // An index the combo box rejects raises an exception, which is swallowed here so the
+            // reset leaves the remaining state as it is.
+            try
+            {
+                if (Data_Tab.SelectedIndex == 0)
+                {
+                    // Going back to a single Byte type marks this slot as length 1 in the control
+                    // table of the tab that is currently shown.
+                    TxPDataControlLen[datanum] = 1;
+                    switch (datanum)
+                    {
+                        case 0:
+                            TxP_D0_CBox.SelectedIndex = 0;
+                            break;
+                        case 1:
+                            TxP_D1_CBox.SelectedIndex = 0;
+                            break;
+                        case 2:
+                            TxP_D2_CBox.SelectedIndex = 0;
+                            break;
+                        case 3:
+                            TxP_D3_CBox.SelectedIndex = 0;
+                            break;
+                        case 4:
+                            TxP_D4_CBox.SelectedIndex = 0;
+                            break;
+                        case 5:
+                            TxP_D5_CBox.SelectedIndex = 0;
+                            break;
+                        case 6:
+                            TxP_D6_CBox.SelectedIndex = 0;
+                            break;
+                        case 7:
+                            TxP_D7_CBox.SelectedIndex = 0;
+                            break;
+                    }
+                }
+                else if (Data_Tab.SelectedIndex == 1)
+                {
+                    RxPDataControlLen[datanum] = 1;
+                    switch (datanum)
+                    {
+                        case 0:
+                            RxP_D0_CBox.SelectedIndex = 0;
+                            break;
+                        case 1:
+                            RxP_D1_CBox.SelectedIndex = 0;
+                            break;
+                        case 2:
+                            RxP_D2_CBox.SelectedIndex = 0;
+                            break;
+                        case 3:
+                            RxP_D3_CBox.SelectedIndex = 0;
+                            break;
+                        case 4:
+                            RxP_D4_CBox.SelectedIndex = 0;
+                            break;
+                        case 5:
+                            RxP_D5_CBox.SelectedIndex = 0;
+                            break;
+                        case 6:
+                            RxP_D6_CBox.SelectedIndex = 0;
+                            break;
+                        case 7:
+                            RxP_D7_CBox.SelectedIndex = 0;
+                            break;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Mode 0 marks the slot as covered by an earlier wider type (length 0); any other mode
+        /// marks it as undefined (0xFF). Which table is written depends on the tab that is
+        /// selected.
+        /// </summary>
+        private void SetDataType(int datanum, int index, int mode)
+        {
+            if (Data_Tab.SelectedIndex == 0)
+            {
+                if (mode == 0)
+                {
+                    TxPDataControlLen[datanum] = 0;
+                }
+                else
+                {
+                    TxPDataControlLen[datanum] = (byte)(0xff);
+                }
+                switch (datanum)
+                {
+                    case 0:
+                        TxP_D0_CBox.SelectedIndex = index;
+                        break;
+                    case 1:
+                        TxP_D1_CBox.SelectedIndex = index;
+                        break;
+                    case 2:
+                        TxP_D2_CBox.SelectedIndex = index;
+                        break;
+                    case 3:
+                        TxP_D3_CBox.SelectedIndex = index;
+                        break;
+                    case 4:
+                        TxP_D4_CBox.SelectedIndex = index;
+                        break;
+                    case 5:
+                        TxP_D5_CBox.SelectedIndex = index;
+                        break;
+                    case 6:
+                        TxP_D6_CBox.SelectedIndex = index;
+                        break;
+                    case 7:
+                        TxP_D7_CBox.SelectedIndex = index;
+                        break;
+                }
+            }
+            else if (Data_Tab.SelectedIndex == 1)
+            {
+                if (mode == 0)
+                {
+                    RxPDataControlLen[datanum] = 0;
+                }
+                else
+                {
+                    RxPDataControlLen[datanum] = (byte)(0xff);
+                }
+                switch (datanum)
+                {
+                    case 0:
+                        RxP_D0_CBox.SelectedIndex = index;
+                        break;
+                    case 1:
+                        RxP_D1_CBox.SelectedIndex = index;
+                        break;
+                    case 2:
+                        RxP_D2_CBox.SelectedIndex = index;
+                        break;
+                    case 3:
+                        RxP_D3_CBox.SelectedIndex = index;
+                        break;
+                    case 4:
+                        RxP_D4_CBox.SelectedIndex = index;
+                        break;
+                    case 5:
+                        RxP_D5_CBox.SelectedIndex = index;
+                        break;
+                    case 6:
+                        RxP_D6_CBox.SelectedIndex = index;
+                        break;
+                    case 7:
+                        RxP_D7_CBox.SelectedIndex = index;
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The first slot of a value holds its byte length and the slots it covers get 0; for
+        /// example, a 4-byte type at slot 2 sets slots 2 to 5 to 4, 0, 0, 0. For a wide type near
+        /// slot 7, datanum + 3 can fall outside the table.
+        /// </summary>
+        private void SetInitialDataControlLen(int mode, int datanum, byte datatype)
+        {
+            if (mode == 0)
+            {
+                switch (datatype)
+                {
+                    case 0:
+                        TxPDataControlLen[datanum] = 1;
+                        break;
+                    case 1:
+                    case 2:
+                        TxPDataControlLen[datanum] = 2;
+                        TxPDataControlLen[datanum + 1] = 0;
+                        break;
+                    case 3:
+                    case 4:
+                    case 5:
+                    case 6:
+                        TxPDataControlLen[datanum] = 4;
+                        TxPDataControlLen[datanum + 1] = 0;
+                        TxPDataControlLen[datanum + 2] = 0;
+                        TxPDataControlLen[datanum + 3] = 0;
+                        break;
+                    default:
+                        TxPDataControlLen[datanum] = (byte)(0xff);
+                        break;
+                }
+            }
+            else
+            {
+                switch (datatype)
+                {
+                    case 0:
+                        RxPDataControlLen[datanum] = 1;
+                        break;
+                    case 1:
+                    case 2:
+                        RxPDataControlLen[datanum] = 2;
+                        RxPDataControlLen[datanum + 1] = 0;
+                        break;
+                    case 3:
+                    case 4:
+                    case 5:
+                    case 6:
+                        RxPDataControlLen[datanum] = 4;
+                        RxPDataControlLen[datanum + 1] = 0;
+                        RxPDataControlLen[datanum + 2] = 0;
+                        RxPDataControlLen[datanum + 3] = 0;
+                        break;
+                    default:
+                        RxPDataControlLen[datanum] = (byte)(0xff);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mode 0 and 1 address the eight PDO combo boxes; mode 2 and 3 address the single TxSDO
+        /// and RxSDO type boxes, so datanum is ignored for them.
+        /// </summary>
+        private void SetInitialDataTypeIndex(int mode, int datanum, byte datatype)
+        {
+            switch (mode)
+            {
+                case 0:
+                    switch (datanum)
+                    {
+                        case 0:
+                            TxP_D0_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 1:
+                            TxP_D1_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 2:
+                            TxP_D2_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 3:
+                            TxP_D3_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 4:
+                            TxP_D4_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 5:
+                            TxP_D5_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 6:
+                            TxP_D6_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 7:
+                            TxP_D7_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                    }
+                    break;
+                case 1:
+                    switch (datanum)
+                    {
+                        case 0:
+                            RxP_D0_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 1:
+                            RxP_D1_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 2:
+                            RxP_D2_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 3:
+                            RxP_D3_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 4:
+                            RxP_D4_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 5:
+                            RxP_D5_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 6:
+                            RxP_D6_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                        case 7:
+                            RxP_D7_CBox.SelectedIndex = (int)(datatype);
+                            break;
+                    }
+                    break;
+                case 2:
+                    TxS_Type_CBox.SelectedIndex = (int)(datatype);
+                    break;
+
+                case 3:
+                    RxS_Type_CBox.SelectedIndex = (int)(datatype);
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        private void SetInitialTxPListView(int datanum)
+        {
+            ListViewItem item = new ListViewItem();
+            // Check boxes are switched off, so the Checked assignment below does not show a box in
+            // the list.
+            TxP_listView.CheckBoxes = false;
+            item = TxP_listView.Items.Add("");
+            // Cyc_Rtr 1 means unchecked on the TxPDO side and 0 checked, matching what
+            // SaveTxPDOSetting writes.
+            if (mod_setting.TxPDO[datanum].Cyc_Rtr == 1)
+            {
+                TxP_listView.Items[datanum].Checked = false;
+            }
+            else
+            {
+                TxP_listView.Items[datanum].Checked = true;
+            }
+            item.SubItems.Add((datanum + 1).ToString());
+            // The identifier is shown in hexadecimal so SaveTxPDOSetting can parse it back with
+            // base 16.
+            item.SubItems.Add(mod_setting.TxPDO[datanum].COBID.ToString("X2"));
+            //datalen.
+            int DataLen = new int();
+            DataLen = mod_setting.TxPDO[datanum].DLen;
+            item.SubItems.Add(DataLen.ToString());
+            for (int j = 0; j < DataLen; j++)
+            {
+                // The type strings come from BackupTxPDataTypeIdx, not from the record's own
+                // Datatype array, so that table must be filled before this is called.
+                item.SubItems.Add(TransDataTypetoStr(0, BackupTxPDataTypeIdx[j]));
+            }
+            // Empty columns pad every row to eight data columns, so subitem 4 + j exists for each
+            // j from 0 to 7.
+            for (int j = DataLen; j < 8; j++)
+            {
+                item.SubItems.Add("");
+            }                
+        }
+        #endregion
+
+
+        #endregion
+
         #region --- ¸ÐhĹÜk ---
         //==============================
         // ¥Ń¦É Form ÉŌ©l¤ő¤ÎŞővÄÄÝ©Ę¡C
@@ -738,114 +1282,6 @@ namespace PCPM_Tool
                 Templistview.EndUpdate();
             }
             Templistview.Focus();
-        }
-
-        // check the data length is valid or not else return false, mode: 0 = Add, 1 = Modify
-        bool CheckProfiOutputLength(int mode, string LenStr)
-        {
-            // Defaults to valid; only the failing branches clear it.
-            bool LengthValid = true;
-            // Only tab 1 (RxP) and tab 3 (RxS) add to the output size. Any other tab, or a mode
-            // other than 0 or 1, returns true.
-            if (mode == 0)
-            {
-                if (Data_Tab.SelectedIndex == 1)
-                {
-                    // The length combo index is zero-based, so index 0 means 1 byte and index 7
-                    // means 8 bytes.
-                    int PDO_Len = RxP_Len_CBox.SelectedIndex + 1;
-                    // Adding is allowed only if the new bytes fit in what the gateway output has
-                    // left. Example: USED_OUT_LEN 20, MAX_OUT_LEN 24, length 5 gives 25 > 24, so
-                    // the add is rejected. Equality is still allowed.
-                    if ((PDO_Len + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
-                    {
-                        LengthValid = false;
-                    }
-                }
-                else if (Data_Tab.SelectedIndex == 3)
-                {
-                    int SDO_Len = 0;
-                    // This maps the type index to a byte count: index 0 is Byte (1 byte), indexes
-                    // 1 and 2 are words (2 bytes), indexes 3 to 6 are double words (4 bytes). An
-                    // index outside 0–6, including -1 for no selection, leaves 0, so the check
-                    // passes.
-                    switch (RxS_Type_CBox.SelectedIndex)
-                    {
-                        case 0:
-                            SDO_Len = 1;
-                            break;
-                        case 1:
-                        case 2:
-                            SDO_Len = 2;
-                            break;
-                        case 3:
-                        case 4:
-                        case 5:
-                        case 6:
-                            SDO_Len = 4;
-                            break;
-                    }
-                    if ((SDO_Len + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
-                    {
-                        LengthValid = false;
-                    }
-                }
-            }
-            else if (mode == 1)
-            {
-                if (Data_Tab.SelectedIndex == 1)
-                {
-                    // get current PDO len
-                    int PDO_Len = RxP_Len_CBox.SelectedIndex + 1;
-                    // LenStr is the entry's stored length as text. Convert.ToInt16 throws
-                    // FormatException on non-numeric text and OverflowException outside the Int16
-                    // range; nothing here catches either.
-                    int TmpLenInt = Convert.ToInt16(LenStr);
-                    // Only the growth is checked against the free space, so a shrink always fits.
-                    // Example: stored length 3, new selection 6 (index 5) gives delta 3; with
-                    // USED_OUT_LEN 10 and MAX_OUT_LEN 12, 3 + 10 = 13 > 12, so the edit is
-                    // rejected.
-                    int delta = PDO_Len - TmpLenInt;
-                    if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
-                    {
-                        LengthValid = false;
-                    }
-                }
-                else if (Data_Tab.SelectedIndex == 3)
-                {
-                    // get current SDO len
-                    int SDO_Len = 0;
-                    // This uses the same index-to-length table as the add branch. Keep the two
-                    // tables in step with the combo box item order.
-                    switch (RxS_Type_CBox.SelectedIndex)
-                    {
-                        case 0:
-                            SDO_Len = 1;
-                            break;
-                        case 1:
-                        case 2:
-                            SDO_Len = 2;
-                            break;
-                        case 3:
-                        case 4:
-                        case 5:
-                        case 6:
-                            SDO_Len = 4;
-                            break;
-                    }
-                    // get tube data len
-                    int TmpLenInt = GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr,1));
-                    // Same delta rule as the process-data branch. Example: stored type string maps
-                    // to a 2-byte length and the new selection is a DW type (4 bytes), so delta is
-                    // 2; the other way round it is -2.
-                    int delta = SDO_Len - TmpLenInt;
-                    if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
-                    {
-                        LengthValid = false;
-                    }
-                }
-            }
-            return LengthValid;
         }
 
     }

@@ -5,6 +5,114 @@ namespace PCPM_Tool
 {
     public partial class EditDevice : Form
     {
+        // check the data length is valid or not else return false, mode: 0 = Add, 1 = Modify
+        bool CheckProfiOutputLength(int mode, string LenStr)
+        {
+            // Defaults to valid; only the failing branches clear it.
+            bool LengthValid = true;
+            // Only tab 1 (RxP) and tab 3 (RxS) add to the output size. Any other tab, or a mode
+            // other than 0 or 1, returns true.
+            if (mode == 0)
+            {
+                if (Data_Tab.SelectedIndex == 1)
+                {
+                    // The length combo index is zero-based, so index 0 means 1 byte and index 7
+                    // means 8 bytes.
+                    int PDO_Len = RxP_Len_CBox.SelectedIndex + 1;
+                    // Adding is allowed only if the new bytes fit in what the gateway output has
+                    // left. Example: USED_OUT_LEN 20, MAX_OUT_LEN 24, length 5 gives 25 > 24, so
+                    // the add is rejected. Equality is still allowed.
+                    if ((PDO_Len + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
+                    {
+                        LengthValid = false;
+                    }
+                }
+                else if (Data_Tab.SelectedIndex == 3)
+                {
+                    int SDO_Len = 0;
+                    // This maps the type index to a byte count: index 0 is Byte (1 byte), indexes
+                    // 1 and 2 are words (2 bytes), indexes 3 to 6 are double words (4 bytes). An
+                    // index outside 0–6, including -1 for no selection, leaves 0, so the check
+                    // passes.
+                    switch (RxS_Type_CBox.SelectedIndex)
+                    {
+                        case 0:
+                            SDO_Len = 1;
+                            break;
+                        case 1:
+                        case 2:
+                            SDO_Len = 2;
+                            break;
+                        case 3:
+                        case 4:
+                        case 5:
+                        case 6:
+                            SDO_Len = 4;
+                            break;
+                    }
+                    if ((SDO_Len + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
+                    {
+                        LengthValid = false;
+                    }
+                }
+            }
+            else if (mode == 1)
+            {
+                if (Data_Tab.SelectedIndex == 1)
+                {
+                    // get current PDO len
+                    int PDO_Len = RxP_Len_CBox.SelectedIndex + 1;
+                    // LenStr is the entry's stored length as text. Convert.ToInt16 throws
+                    // FormatException on non-numeric text and OverflowException outside the Int16
+                    // range; nothing here catches either.
+                    int TmpLenInt = Convert.ToInt16(LenStr);
+                    // Only the growth is checked against the free space, so a shrink always fits.
+                    // Example: stored length 3, new selection 6 (index 5) gives delta 3; with
+                    // USED_OUT_LEN 10 and MAX_OUT_LEN 12, 3 + 10 = 13 > 12, so the edit is
+                    // rejected.
+                    int delta = PDO_Len - TmpLenInt;
+                    if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
+                    {
+                        LengthValid = false;
+                    }
+                }
+                else if (Data_Tab.SelectedIndex == 3)
+                {
+                    // get current SDO len
+                    int SDO_Len = 0;
+                    // This uses the same index-to-length table as the add branch. Keep the two
+                    // tables in step with the combo box item order.
+                    switch (RxS_Type_CBox.SelectedIndex)
+                    {
+                        case 0:
+                            SDO_Len = 1;
+                            break;
+                        case 1:
+                        case 2:
+                            SDO_Len = 2;
+                            break;
+                        case 3:
+                        case 4:
+                        case 5:
+                        case 6:
+                            SDO_Len = 4;
+                            break;
+                    }
+                    // get tube data len
+                    int TmpLenInt = GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr,1));
+                    // Same delta rule as the process-data branch. Example: stored type string maps
+                    // to a 2-byte length and the new selection is a DW type (4 bytes), so delta is
+                    // 2; the other way round it is -2.
+                    int delta = SDO_Len - TmpLenInt;
+                    if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
+                    {
+                        LengthValid = false;
+                    }
+                }
+            }
+            return LengthValid;
+        }
+
         /// <summary>
         /// Checks that a process- or service-data entry still fits in the module's input space.
         /// Mode 0 counts the full length of a new entry and mode 1 counts only the growth of an
