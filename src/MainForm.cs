@@ -662,5 +662,22 @@ namespace PCPM_Tool
             }
         }
 
+        private struct STRUCT_TREE_NODE
+        {
+            public Int32 DEV_Cnt;
+            public TreeNode SYS_Node;
+            public TreeNode[] PDO_Node;
+            public TreeNode[] SDO_Node;
+            public TreeNode[] DEV_Node;
+            public TreeNode[] DEV_TXPDO_Node;
+            public TreeNode[] DEV_RXPDO_Node;
+            public TreeNode[] DEV_TXSDO_Node;
+            public TreeNode[] DEV_RXSDO_Node;
+            public TreeNode[,] RXPDO_Node;
+            public TreeNode[,] TXPDO_Node;
+            public TreeNode[,] RXSDO_Node;
+            public TreeNode[,] TXSDO_Node;
+        }
+
     }
 }

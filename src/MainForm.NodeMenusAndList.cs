@@ -6,6 +6,89 @@ namespace PCPM_Tool
 {
 	public partial class MainForm : System.Windows.Forms.Form
 	{
+		#region "SysEdit"
+        //兩個Edit圈選起來
+        private void SysEdit_Item_Click(System.Object sender, System.EventArgs e)
+        {
+            //CPecialSetting對話方塊
+            Int32 i = 0;
+            // Fills the combo-box lists with "1".."127" for timeout and boot-up delay, and
+            // "1".."10" for device count. The lists are indexed from 0, so value v sits at index v
+            // - 1.
+            for (i = 1; i <= 127; i++)
+            {
+                module.CANopen_Timeout_name[i - 1] = i.ToString();
+                module.CANopen_BootUpDelay_name[i - 1] = i.ToString();
+            }
+            for (i = 1; i <= 10; i++)
+            {
+                module.CANopen_Dev_name[i - 1] = i.ToString();
+            }
+
+            STRUC_CANopenCommonParas Temp_SLAVE = new STRUC_CANopenCommonParas();
+            GetSysSetting(ref Temp_SLAVE);
+            // The old device count is passed to SetSysSetting, so that removing devices does not
+            // wipe data already set on the remaining ones.
+            byte Old_device_Cnt = Temp_SLAVE.device_Cnt;//先記著，以免若刪除了Device時，尚有設定過的資料亦被清除
+            CPSetting Temp = new CPSetting(ref Temp_SLAVE, this, true);
+
+            if (Temp.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                // The dialog's values are applied only when it returns OK. Cancel leaves the
+                // settings unchanged.
+                Temp.WriteSetting(ref Temp_SLAVE);
+                SetSysSetting(ref Temp_SLAVE, Old_device_Cnt);
+                //只要此mod是被包含再System裡的，都應該用M7000的方式顯示
+                ShowListviewOfSystem("GW-7553-CPM");
+                UpdateSetting();
+            }
+        }
+		#endregion
+
+		#region "DevEdit"
+        /// <summary>
+        /// Opens the device editor only when the selected tree node is one of the device nodes. Any
+        /// other node returns without doing anything.
+        /// </summary>
+        private void DevEdit_Item_Click(System.Object sender, System.EventArgs e)
+        {
+            //區分Device_1~Device_127雙擊情況
+            byte DEV_No = 0;
+            bool IsDevice = false;//查詢有無點Device，無則return
+            Int32 i = 0;
+            for (i = 1; i <= 127; i++)
+            {
+                module.CANopen_ID_name[i - 1] = i.ToString();
+            }
+            //CPecialSetting對話方塊
+            for (DEV_No = 0; DEV_No <= (127 - 1); DEV_No++)
+            {
+                if (SelectNode == tree_node.DEV_Node[DEV_No])
+                {
+                    IsDevice = true;
+                    break;
+                }
+            }
+            if (IsDevice == false)
+            {
+                return;
+            }
+
+            STRUC_CANopenDeviceParas Temp_DevNum = new STRUC_CANopenDeviceParas();
+            GetModSetting(ref Temp_DevNum, DEV_No);
+            EditDevice Temp = new EditDevice(ref Temp_DevNum, DEV_No, this);
+            if (Temp.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                // The edited values are read from the dialog before Close and are only committed
+                // through SetModSetting.
+                Temp.WriteSetting(ref Temp_DevNum);
+                Temp.Close();
+                SetModSetting(ref Temp_DevNum, DEV_No);
+                ShowListviewOfDevice(SelectNode.Text);
+            }
+        }
+        #endregion
+
         /// <summary>
         /// Writes the selected device's settings as one comma-separated line in UTF-16
         /// (Encoding.Unicode). The field order must stay in step with the offsets in

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -614,5 +615,258 @@ namespace PCPM_Tool
                 }
 			}
         }
+
+		/// <summary>
+		/// Builds six frames into the SendData_PartA..F buffers and copies them into the sDara_Part
+		/// lists. Every frame starts with the same 7 header bytes and ends with an XOR checksum.
+		/// DevNum must hold at least device_Cnt entries. Each buffer must hold its whole frame plus
+		/// the checksum byte, or an IndexOutOfRangeException is thrown.
+		/// </summary>
+		private void SendModuleConfigData()
+		{
+			int i = 0;
+			byte CheckSum = 0;
+			//********************************************** Send Initial Data to DIO **********************************************
+		    CheckSum = 0;
+			SendData_PartA[0] = 0x37;//ASCII:"7"
+			SendData_PartA[1] = 0x35;//ASCII:"5"
+			SendData_PartA[2] = 0x35;//ASCII:"5"
+			SendData_PartA[3] = 0x33;//ASCII:"3"
+			SendData_PartA[4] = 0x43;//ASCII:"C"
+			SendData_PartA[5] = 0x50;//ASCII:"P"
+			SendData_PartA[6] = 0x4D;//ASCII:"M"
+			SendData_PartA[7] = SLAVE.CommonParas.device_Cnt;
+			SendData_PartA[8] = GetCANopenBaudIndex();
+			SendData_PartA[9] = SLAVE.CommonParas.Timeoutval;
+			SendData_PartA[10] = SLAVE.CommonParas.BootUpDelayval;
+			SendData_PartA[11] = (byte)(module.IOSafeMode);
+			//*****************************計算共同參數的CheckSum*******************
+
+		    for (i = 0;i<12;i++)
+			{
+				// XOR of every byte before the checksum, header included. XOR of the whole frame
+				// with its checksum is therefore 0.
+				CheckSum = (byte)(CheckSum ^ SendData_PartA[i]);
+			}
+			SendData_PartA[12] = CheckSum;
+			// Part A is fixed at 13 bytes and copied from the whole buffer. Unlike B to F, it has
+			// no length prefix and its list is replaced rather than appended to.
+			sDara_PartA = new ArrayList(SendData_PartA);
+			//***************************Part_B*************************************
+
+			CheckSum = 0;
+			SendData_PartB[0] = 0x37;//ASCII:"7"
+			SendData_PartB[1] = 0x35;//ASCII:"5"
+			SendData_PartB[2] = 0x35;//ASCII:"5"
+			SendData_PartB[3] = 0x33;//ASCII:"3"
+			SendData_PartB[4] = 0x43;//ASCII:"C"
+			SendData_PartB[5] = 0x50;//ASCII:"P"
+			SendData_PartB[6] = 0x4D;//ASCII:"M"
+			i = 7;  
+		    // Each device takes 8 bytes, so the checksum lands at index 7 + 8*device_Cnt. With 2
+		    // devices that is index 23.
+		    for (int k=0;k<SLAVE.CommonParas.device_Cnt;k++)
+			{
+				SendData_PartB[i] = SLAVE.DevNum[k].Node;
+				SendData_PartB[i+1] = SLAVE.DevNum[k].Heart_Guard;
+				// Only the low 16 bits of GuardTime are sent, high byte first.
+				SendData_PartB[i+2] = (byte)((SLAVE.DevNum[k].GuardTime & 0xFF00) >> 8);
+				SendData_PartB[i+3] = (byte)(SLAVE.DevNum[k].GuardTime & 0x00FF);
+				SendData_PartB[i+4] = (byte)(SLAVE.DevNum[k].TxPDO_Cnt);
+				SendData_PartB[i+5] = (byte)(SLAVE.DevNum[k].RxPDO_Cnt);
+				SendData_PartB[i+6] = (byte)(SLAVE.DevNum[k].TxSDO_Cnt);
+				SendData_PartB[i+7] = (byte)(SLAVE.DevNum[k].RxSDO_Cnt);
+				i = i + 8;
+			}		
+			//*****************************計算共同參數的CheckSum*******************
+	        for (int j=0;j<SLAVE.CommonParas.device_Cnt*8+7;j++)
+			{
+				CheckSum = (byte)(CheckSum ^ SendData_PartB[j]);
+			}
+		    SendData_PartB[i] = CheckSum;
+			// The length prefix counts header, records and checksum; with 2 devices it is 24. It
+			// is appended before the whole buffer, so the list holds the prefix and then every
+			// buffer byte, even past the frame end. B to F are cleared first, so each holds a
+			// single frame.
+			sDara_PartB.Clear();
+			sDara_PartB.Add(SLAVE.CommonParas.device_Cnt*8+7+1);
+			sDara_PartB.AddRange(SendData_PartB);
+			//***************************Part_C*************************************
+			CheckSum = 0;
+			SendData_PartC[0] = 0x37;//ASCII:"7"
+			SendData_PartC[1] = 0x35;//ASCII:"5"
+			SendData_PartC[2] = 0x35;//ASCII:"5"
+			SendData_PartC[3] = 0x33;//ASCII:"3"
+			SendData_PartC[4] = 0x43;//ASCII:"C"
+			SendData_PartC[5] = 0x50;//ASCII:"P"
+			SendData_PartC[6] = 0x4D;//ASCII:"M"
+			i = 7; 
+		    for (int k=0;k<SLAVE.CommonParas.device_Cnt;k++)
+			{
+				if (SLAVE.DevNum[k].TxPDO_Cnt > 0)
+				{
+					for (int j=0;j<SLAVE.DevNum[k].TxPDO_Cnt;j++)
+					{
+						// Adding 10 before each record after the first, then 10 after the device's
+						// loop, moves i by exactly 10 per PDO. Devices with a count of 0 add
+						// nothing. With 2 and 1 TxPDOs, i ends at 7 + 30 = 37.
+						if (j > 0)
+						{
+							i = i + 10;
+						}
+					    SendData_PartC[i] = SLAVE.DevNum[k].TxPDO[j].Node;
+				    	SendData_PartC[i+1] = (byte)((SLAVE.DevNum[k].TxPDO[j].COBID & 0xFF00) >> 8);
+				    	SendData_PartC[i+2] = (byte)(SLAVE.DevNum[k].TxPDO[j].COBID & 0x00FF);
+				    	SendData_PartC[i+3] = (byte)(SLAVE.DevNum[k].TxPDO[j].DLen);
+				        SendData_PartC[i+4] = (byte)(SLAVE.DevNum[k].TxPDO[j].Cyc_Rtr);
+				        // Two Datatype entries share one byte, the odd index in the high nibble.
+				        // Each entry must fit in 4 bits: a larger low entry ORs into the high
+				        // nibble, and a larger high entry is cut off by the byte cast.
+				        SendData_PartC[i+5] = (byte)(SLAVE.DevNum[k].TxPDO[j].Datatype[1] << 4 | SLAVE.DevNum[k].TxPDO[j].Datatype[0]);
+				        SendData_PartC[i+6] = (byte)(SLAVE.DevNum[k].TxPDO[j].Datatype[3] << 4 | SLAVE.DevNum[k].TxPDO[j].Datatype[2]);
+				        SendData_PartC[i+7] = (byte)(SLAVE.DevNum[k].TxPDO[j].Datatype[5] << 4 | SLAVE.DevNum[k].TxPDO[j].Datatype[4]);
+				        SendData_PartC[i+8] = (byte)(SLAVE.DevNum[k].TxPDO[j].Datatype[7] << 4 | SLAVE.DevNum[k].TxPDO[j].Datatype[6]);
+				        SendData_PartC[i+9] = (byte)(SLAVE.DevNum[k].TxPDO[j].DataStartAddr);
+					}
+					i = i + 10;
+				}
+			}		
+			//*****************************計算共同參數的CheckSum*******************
+	        for (int j=0;j<i;j++)
+			{
+				CheckSum = (byte)(CheckSum ^ SendData_PartC[j]);
+			}
+		    // The checksum sits right after the last record, at index i, and the prefix is i+1.
+		    // For the 37 example that is 38.
+		    SendData_PartC[i] = CheckSum;
+			sDara_PartC.Clear();
+			sDara_PartC.Add(i+1);
+			sDara_PartC.AddRange(SendData_PartC);
+		    //***************************Part_D*************************************
+			CheckSum = 0;
+			SendData_PartD[0] = 0x37;//ASCII:"7"
+			SendData_PartD[1] = 0x35;//ASCII:"5"
+			SendData_PartD[2] = 0x35;//ASCII:"5"
+			SendData_PartD[3] = 0x33;//ASCII:"3"
+			SendData_PartD[4] = 0x43;//ASCII:"C"
+			SendData_PartD[5] = 0x50;//ASCII:"P"
+			SendData_PartD[6] = 0x4D;//ASCII:"M"
+			i = 7; 
+		    for (int k=0;k<SLAVE.CommonParas.device_Cnt;k++)
+			{
+				if (SLAVE.DevNum[k].RxPDO_Cnt > 0)
+				{
+					for (int j=0;j<SLAVE.DevNum[k].RxPDO_Cnt;j++)
+					{
+						if (j > 0)
+						{
+							i = i + 10;
+						}
+					    SendData_PartD[i] = SLAVE.DevNum[k].RxPDO[j].Node;
+				    	SendData_PartD[i+1] = (byte)((SLAVE.DevNum[k].RxPDO[j].COBID & 0xFF00) >> 8);
+				    	SendData_PartD[i+2] = (byte)(SLAVE.DevNum[k].RxPDO[j].COBID & 0x00FF);
+				    	SendData_PartD[i+3] = (byte)(SLAVE.DevNum[k].RxPDO[j].DLen);
+				        SendData_PartD[i+4] = (byte)(SLAVE.DevNum[k].RxPDO[j].Cyc_Rtr);
+				        SendData_PartD[i+5] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[1] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[0]);
+				        SendData_PartD[i+6] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[3] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[2]);
+				        SendData_PartD[i+7] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[5] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[4]);
+				        SendData_PartD[i+8] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[7] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[6]);
+				        SendData_PartD[i+9] = (byte)(SLAVE.DevNum[k].RxPDO[j].DataStartAddr);
+					}
+					i = i + 10;
+				}
+			}		
+			//*****************************計算共同參數的CheckSum*******************
+	        for (int j=0;j<i;j++)
+			{
+				CheckSum = (byte)(CheckSum ^ SendData_PartD[j]);
+			}
+		    SendData_PartD[i] = CheckSum;
+			sDara_PartD.Clear();
+			sDara_PartD.Add(i+1);
+			sDara_PartD.AddRange(SendData_PartD);
+			//***************************Part_E*************************************
+			CheckSum = 0;
+			SendData_PartE[0] = 0x37;//ASCII:"7"
+			SendData_PartE[1] = 0x35;//ASCII:"5"
+			SendData_PartE[2] = 0x35;//ASCII:"5"
+			SendData_PartE[3] = 0x33;//ASCII:"3"
+			SendData_PartE[4] = 0x43;//ASCII:"C"
+			SendData_PartE[5] = 0x50;//ASCII:"P"
+			SendData_PartE[6] = 0x4D;//ASCII:"M"
+			i = 7; 
+		    for (int k=0;k<SLAVE.CommonParas.device_Cnt;k++)
+			{
+				if (SLAVE.DevNum[k].TxSDO_Cnt > 0)
+				{
+					for (int j=0;j<SLAVE.DevNum[k].TxSDO_Cnt;j++)
+					{
+						if (j > 0)
+						{
+						    // SDO records are 7 bytes, so the checksum is at 7 + 7 * total SDO
+						    // count. Datatype is one whole byte here, not packed nibbles.
+						    i = i + 7;
+						}
+						SendData_PartE[i] = SLAVE.DevNum[k].TxSDO[j].Node;
+						SendData_PartE[i+1] = (byte)((SLAVE.DevNum[k].TxSDO[j].Index & 0xFF00) >> 8);
+						SendData_PartE[i+2] = (byte)(SLAVE.DevNum[k].TxSDO[j].Index & 0x00FF);						
+						SendData_PartE[i+3] = (byte)(SLAVE.DevNum[k].TxSDO[j].SubIndex);
+						SendData_PartE[i+4] = (byte)(SLAVE.DevNum[k].TxSDO[j].DLen);
+						SendData_PartE[i+5] = (byte)(SLAVE.DevNum[k].TxSDO[j].Datatype);
+						SendData_PartE[i+6] = (byte)(SLAVE.DevNum[k].TxSDO[j].DataStartAddr);
+					}
+					i = i + 7;
+				}
+			}		
+			//*****************************計算共同參數的CheckSum*******************
+	        for (int j=0;j<i;j++)
+			{
+				CheckSum = (byte)(CheckSum ^ SendData_PartE[j]);
+			}
+		    SendData_PartE[i] = CheckSum;
+			sDara_PartE.Clear();
+			sDara_PartE.Add(i+1);
+			sDara_PartE.AddRange(SendData_PartE);
+			//***************************Part_F*************************************
+			CheckSum = 0;
+			SendData_PartF[0] = 0x37;//ASCII:"7"
+			SendData_PartF[1] = 0x35;//ASCII:"5"
+			SendData_PartF[2] = 0x35;//ASCII:"5"
+			SendData_PartF[3] = 0x33;//ASCII:"3"
+			SendData_PartF[4] = 0x43;//ASCII:"C"
+			SendData_PartF[5] = 0x50;//ASCII:"P"
+			SendData_PartF[6] = 0x4D;//ASCII:"M"
+			i = 7; 
+		    for (int k=0;k<SLAVE.CommonParas.device_Cnt;k++)
+			{
+				if (SLAVE.DevNum[k].RxSDO_Cnt > 0)
+				{
+					for (int j=0;j<SLAVE.DevNum[k].RxSDO_Cnt;j++)
+					{
+						if (j > 0)
+						{
+						    i = i + 7;
+						}
+						SendData_PartF[i] = SLAVE.DevNum[k].RxSDO[j].Node;
+						SendData_PartF[i+1] = (byte)((SLAVE.DevNum[k].RxSDO[j].Index & 0xFF00) >> 8);
+						SendData_PartF[i+2] = (byte)(SLAVE.DevNum[k].RxSDO[j].Index & 0x00FF);						
+						SendData_PartF[i+3] = (byte)(SLAVE.DevNum[k].RxSDO[j].SubIndex);
+						SendData_PartF[i+4] = (byte)(SLAVE.DevNum[k].RxSDO[j].DLen);
+						SendData_PartF[i+5] = (byte)(SLAVE.DevNum[k].RxSDO[j].Datatype);
+						SendData_PartF[i+6] = (byte)(SLAVE.DevNum[k].RxSDO[j].DataStartAddr);
+					}
+					i = i + 7;
+				}
+			}		
+			//*****************************計算共同參數的CheckSum*******************
+	        for (int j=0;j<i;j++)
+			{
+				CheckSum = (byte)(CheckSum ^ SendData_PartF[j]);
+			}
+		    SendData_PartF[i] = CheckSum;
+			sDara_PartF.Clear();
+			sDara_PartF.Add(i+1);
+			sDara_PartF.AddRange(SendData_PartF);
+		}
     }
 }
