@@ -65,12 +65,12 @@ namespace PCPM_Tool
                     // LenStr is the entry's stored length as text. Convert.ToInt16 throws
                     // FormatException on non-numeric text and OverflowException outside the Int16
                     // range; nothing here catches either.
-                    int TmpLenInt = Convert.ToInt16(LenStr);
+                    int StoredLen = Convert.ToInt16(LenStr);
                     // Only the growth is checked against the free space, so a shrink always fits.
                     // Example: stored length 3, new selection 6 (index 5) gives delta 3; with
                     // USED_OUT_LEN 10 and MAX_OUT_LEN 12, 3 + 10 = 13 > 12, so the edit is
                     // rejected.
-                    int delta = PDO_Len - TmpLenInt;
+                    int delta = PDO_Len - StoredLen;
                     if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
                     {
                         LengthValid = false;
@@ -98,12 +98,12 @@ namespace PCPM_Tool
                             SDO_Len = 4;
                             break;
                     }
-                    // get tube data len
-                    int TmpLenInt = GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr,1));
+                    // get stored SDO len
+                    int StoredLen = GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr,1));
                     // Same delta rule as the process-data branch. Example: stored type string maps
                     // to a 2-byte length and the new selection is a DW type (4 bytes), so delta is
                     // 2; the other way round it is -2.
-                    int delta = SDO_Len - TmpLenInt;
+                    int delta = SDO_Len - StoredLen;
                     if ((delta + mainform.module.USED_OUT_LEN) > mainform.module.MAX_OUT_LEN)
                     {
                         LengthValid = false;
@@ -120,12 +120,12 @@ namespace PCPM_Tool
         /// </summary>
         private bool CheckProfiInputLength(int mode, string LenStr)
         {
-            bool done = true;
+            bool LengthValid = true;
             if (mode == 0) {
                 if (Data_Tab.SelectedIndex == 0) {
                     int len = TxP_Len_CBox.SelectedIndex + 1;
                     if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
-                        done = false;
+                        LengthValid = false;
                 }
                 else if (Data_Tab.SelectedIndex == 2) {
                     int len = 0;
@@ -148,46 +148,43 @@ namespace PCPM_Tool
                             break;
                     }
                     if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
-                        done = false;
+                        LengthValid = false;
                 }
             }
             else if (mode == 1) {
                 if (Data_Tab.SelectedIndex == 0) {
-                    // oldlen is the length picked now and newlen the one the row stores.
-                    int oldlen = TxP_Len_CBox.SelectedIndex + 1;
+                    int PDO_Len = TxP_Len_CBox.SelectedIndex + 1;
                     // Convert.ToInt16 throws FormatException when LenStr is not a decimal number.
-                    int newlen = Convert.ToInt16(LenStr);
+                    int StoredLen = Convert.ToInt16(LenStr);
                     // Changing a length from 2 to 4 adds 2; changing it from 4 to 2 adds -2.
-                    int len = oldlen - newlen;
-                    if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
-                        done = false;
+                    int delta = PDO_Len - StoredLen;
+                    if ((delta + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
+                        LengthValid = false;
                 }
                 else if (Data_Tab.SelectedIndex == 2) {
-                    int oldlen = 0;
+                    int SDO_Len = 0;
                     switch (TxS_Type_CBox.SelectedIndex) {
                         case 0:
-                            oldlen = 1;
+                            SDO_Len = 1;
                             break;
                         case 1:
                         case 2:
-                            oldlen = 2;
+                            SDO_Len = 2;
                             break;
                         case 3:
                         case 4:
                         case 5:
                         case 6:
-                            oldlen = 4;
+                            SDO_Len = 4;
                             break;
                     }
-                    int newlen = 0;
-                    newlen = this.GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr, 1));
-                    // As above, oldlen is the picked type's length and newlen the stored one's.
-                    int len = oldlen - newlen;
-                    if ((len + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
-                        done = false;
+                    int StoredLen = GetDataLenOfSDO(TransDataTypeStrtoNum(LenStr, 1));
+                    int delta = SDO_Len - StoredLen;
+                    if ((delta + mainform.module.USED_IN_LEN) > mainform.module.MAX_IN_LEN)
+                        LengthValid = false;
                 }
             }
-            return done;
+            return LengthValid;
         }
 
         /// <summary>

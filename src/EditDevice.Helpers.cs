@@ -508,11 +508,10 @@ namespace PCPM_Tool
 
         private void SetInitialTxPListView(int datanum)
         {
-            ListViewItem item = new ListViewItem();
             // Check boxes are switched off, so the Checked assignment below does not show a box in
             // the list.
             TxP_listView.CheckBoxes = false;
-            item = TxP_listView.Items.Add("");
+            ListViewItem item = TxP_listView.Items.Add("");
             // Cyc_Rtr 1 means unchecked on the TxPDO side and 0 checked, matching what
             // SaveTxPDOSetting writes.
             if (mod_setting.TxPDO[datanum].Cyc_Rtr == 1)
@@ -555,10 +554,9 @@ namespace PCPM_Tool
         //==============================
         void SetInitialRxPListView(int datanum)
         {
-            ListViewItem tempItem = new ListViewItem();
             // Checkboxes must be on before the Checked state is set.
             RxP_listView.CheckBoxes = true;
-            tempItem = RxP_listView.Items.Add("");
+            ListViewItem tempItem = RxP_listView.Items.Add("");
             // The Checked state is set by item position, so it only reaches the new item when
             // datanum equals the current item count. Rows must therefore be added in order,
             // starting from an empty list.
@@ -589,8 +587,7 @@ namespace PCPM_Tool
 
         void SetInitialTxSListView(int datanum)
         {
-            ListViewItem tempItem = new ListViewItem();
-            tempItem = TxS_listView.Items.Add((datanum + 1).ToString());
+            ListViewItem tempItem = TxS_listView.Items.Add((datanum + 1).ToString());
             tempItem.SubItems.Add(mod_setting.TxSDO[datanum].Index.ToString("X2"));
             tempItem.SubItems.Add(mod_setting.TxSDO[datanum].SubIndex.ToString("X2"));
             tempItem.SubItems.Add(TransDataTypetoStr(1, mod_setting.TxSDO[datanum].Datatype));
@@ -598,9 +595,7 @@ namespace PCPM_Tool
 
         void SetInitialRxSListView(int datanum)
         {
-            ListViewItem tempItem = new ListViewItem();
-
-            tempItem = RxS_listView.Items.Add((datanum + 1).ToString());
+            ListViewItem tempItem = RxS_listView.Items.Add((datanum + 1).ToString());
             tempItem.SubItems.Add(mod_setting.RxSDO[datanum].Index.ToString("X2"));
             tempItem.SubItems.Add(mod_setting.RxSDO[datanum].SubIndex.ToString("X2"));
             tempItem.SubItems.Add(TransDataTypetoStr(1, mod_setting.RxSDO[datanum].Datatype));
@@ -612,14 +607,14 @@ namespace PCPM_Tool
         /// <summary>
         /// ¨ú±o³ę¤@¸ę®Ć¨Ć¦â°Ï°ě¸ę®ĆȘșłŚżù¤j¤p¡C
         /// </summary>
-        /// <param name="owner">1=TPDO, 3=RPDO, 2=TSDO, 4=RSDO</param>
+        /// <param name="field">Byte index of the field being edited</param>
         /// <param name="datanum">­È¤©±qlistView1ȘșItemsȘș­ÓźÆ</param>
         /// <returns>0=¨S¦łŠhŸÆ, 1=byte´ú, 2=word´ú, 4=Double´ú </returns>
-        int CheckOtherDataField(int owner, int datanum)
+        int CheckOtherDataField(int field, int datanum)
         {
-            // The two arguments are summed, so the owner code shifts the lookup position within
-            // the control-length array. The caller must keep owner + datanum inside that array.
-            int TempIdx = owner + datanum;
+            // The byte looked up is datanum bytes past the field's first byte. The caller must keep
+            // field + datanum inside the control-length array.
+            int TempIdx = field + datanum;
             int ControlLen = 0;
             // Only the TxP (0) and RxP (1) tabs have per-byte control lengths. On the SDO tabs
             // this returns 0.
@@ -1244,12 +1239,11 @@ namespace PCPM_Tool
 
                 // Each item is removed and reinserted one slot higher. Selected items are visited
                 // in ascending index order, so a contiguous block shifts up as a whole.
-                foreach (ListViewItem list in Templistview.SelectedItems)
+                foreach (ListViewItem item in Templistview.SelectedItems)
                 {
-                    ListViewItem li = list;
-                    int liIdx = list.Index;
+                    int liIdx = item.Index;
                     Templistview.Items.RemoveAt(liIdx);
-                    Templistview.Items.Insert(liIdx - 1, li);
+                    Templistview.Items.Insert(liIdx - 1, item);
                 }
 
                 Templistview.EndUpdate();
@@ -1271,12 +1265,11 @@ namespace PCPM_Tool
                 // reinserted at 4, so the result has them at 3 and 4.
                 int m = Templistview.SelectedItems.Count;
 
-                foreach (ListViewItem list in Templistview.SelectedItems)
+                foreach (ListViewItem item in Templistview.SelectedItems)
                 {
-                    ListViewItem li = list;
-                    int liIdx = list.Index;
+                    int liIdx = item.Index;
                     Templistview.Items.RemoveAt(liIdx);
-                    Templistview.Items.Insert(liIdx + m, li);
+                    Templistview.Items.Insert(liIdx + m, item);
                 }
 
                 Templistview.EndUpdate();

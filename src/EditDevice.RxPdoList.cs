@@ -39,9 +39,9 @@ namespace PCPM_Tool
         /// </summary>
         private void RxP_Btn_Add_Click(object sender, EventArgs e)
         {
-            bool pass = false;
-            bool StationIdPass = false;
-            UInt32 u32Value = 0, ReadCanId = 0;
+            bool same_id = false;
+            bool other_node = false;
+            UInt32 cob_id = 0, node_cmp = 0;
             int i;
             // Total_RxPDO is used as the row count of RxP_listView, and column 2 of each row holds
             // its ID as hex text. An empty list skips both checks.
@@ -51,15 +51,15 @@ namespace PCPM_Tool
 
                 // The base-16 parse throws on text that is not hex. The low byte of the ID is the
                 // station number. Example: "18A" gives 0x18A, and 0x18A % 0x100 = 0x8A.
-                u32Value = Convert.ToUInt32(RxP_listView.Items[i].SubItems[2].Text, 16);
-                ReadCanId = (u32Value) % 0x100;
+                cob_id = Convert.ToUInt32(RxP_listView.Items[i].SubItems[2].Text, 16);
+                node_cmp = cob_id % 0x100;
 
                 // Station numbers are 1-based: combo index 0 means station 1. A single row with a
                 // different station is enough to block the add.
-                if ((ReadCanId) != ((UInt32)(CANID_CBox.SelectedIndex + 1)))
+                if (node_cmp != (CANID_CBox.SelectedIndex + 1))
                 {
                     // Set to true when a row with a different station is found.
-                    StationIdPass = true;
+                    other_node = true;
                     break;
                 }
 
@@ -71,15 +71,15 @@ namespace PCPM_Tool
             {
                 if (RxP_listView.Items[i].SubItems[2].Text == label46.Text)
                 {
-                    pass = true;
+                    same_id = true;
                     break;
                 }
             }
-            if (pass)
+            if (same_id)
             {
                 MessageBox.Show("The RxPDO ID is already exist", "Add RxPDO Error", MessageBoxButtons.OK);
             }
-            else if (StationIdPass)
+            else if (other_node)
             {
                 MessageBox.Show("The Station ID is different", "Add RxPDO Error", MessageBoxButtons.OK);
 
@@ -90,30 +90,29 @@ namespace PCPM_Tool
                 // maximum output lengths.
                 if (CheckProfiOutputLength(0, "0") == true)
                 {
-                    ListViewItem items = new ListViewItem();
                     // The counter is incremented first, so column 1 shows a 1-based entry number
                     // and index Total_RxPDO - 1 addresses the new row, as long as the counter
                     // matches the row count.
                     Total_RxPDO++;
                     this.RxP_listView.CheckBoxes = true;
                     // Column 0 stays empty; the row's check box sits there.
-                    items = RxP_listView.Items.Add("");
+                    ListViewItem items = RxP_listView.Items.Add("");
                     items.SubItems.Add(Total_RxPDO.ToString());
                     items.SubItems.Add(this.label46.Text.ToUpper());
                     // Row layout: empty, entry number, ID, byte count, then eight type columns.
                     // The byte count is the length combo's index plus 1. Example: index 2 gives 3
                     // bytes, three type names and five blanks.
-                    int no_of_SubItems = this.RxP_Len_CBox.SelectedIndex + 1;
-                    items.SubItems.Add(no_of_SubItems.ToString());
-                    for (i = 0; i < no_of_SubItems; i++)
+                    int PDO_Len = this.RxP_Len_CBox.SelectedIndex + 1;
+                    items.SubItems.Add(PDO_Len.ToString());
+                    for (i = 0; i < PDO_Len; i++)
                     {
                         // BackupRxPDataTypeIdx must hold at least as many entries as the byte
                         // count.
-                        items.SubItems.Add(TransDataTypetoStr(0, BackupRxPDataTypeIdx[i]).ToString());
+                        items.SubItems.Add(TransDataTypetoStr(0, BackupRxPDataTypeIdx[i]));
                     }
                     // Pads the type columns to eight so every row has the same column count. No
                     // padding is added if the count is already 8 or more.
-                    for (i = no_of_SubItems; i < 8; i++)
+                    for (i = PDO_Len; i < 8; i++)
                     {
                         items.SubItems.Add("");
                     }
@@ -169,8 +168,8 @@ namespace PCPM_Tool
                     return;
                 }
 
-                // The row's currently stored length (column 3) is passed here before line 53
-                // overwrites it. The check therefore sees the old length alongside whatever new
+                // The row's currently stored length (column 3) is passed here before the assignment
+                // below overwrites it. The check therefore sees the old length alongside whatever new
                 // value it reads itself.
                 if (CheckProfiOutputLength(1, RxP_listView.Items[RxP_listView.SelectedItems[0].Index].SubItems[3].Text) == true)
                 {
@@ -199,8 +198,7 @@ namespace PCPM_Tool
                 {
                     // The rejection message shows the module's used and maximum output lengths, so
                     // the user can see how much room is left.
-                    string str = "";
-                    str = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + Environment.NewLine + Environment.NewLine;
+                    string str = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + Environment.NewLine + Environment.NewLine;
                     str += "Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + Environment.NewLine + Environment.NewLine;
                     str += "Can't modify this RxPDO !!";
                     MessageBox.Show(str, "Modify RxPDO Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -215,9 +213,8 @@ namespace PCPM_Tool
         private void RxP_Btn_Up_Click(object sender, EventArgs e)
         {
             int index;
-            string dataidentifer;
-            string dataidentifer1;
-            string tempdataidentifer;
+            string curr_sel_num;
+            string pre_sel_num;
 
             if (RxP_listView.SelectedItems.Count > 0)
             {
@@ -225,15 +222,13 @@ namespace PCPM_Tool
                 if (RxP_listView.SelectedItems[0].Index != 0)
                 {
                     index = RxP_listView.SelectedItems[0].Index;
-                    tempdataidentifer = "";
                     // Column 1 texts of the two rows are swapped before the rows trade places. For
                     // example, rows "1" and "2" still read "1" and "2" from the top after the
                     // move.
-                    dataidentifer = RxP_listView.Items[index].SubItems[1].Text;
-                    dataidentifer1 = RxP_listView.Items[index-1].SubItems[1].Text;
-                    tempdataidentifer = dataidentifer;
-                    RxP_listView.Items[index].SubItems[1].Text = dataidentifer1;
-                    RxP_listView.Items[index-1].SubItems[1].Text = tempdataidentifer;
+                    curr_sel_num = RxP_listView.Items[index].SubItems[1].Text;
+                    pre_sel_num = RxP_listView.Items[index-1].SubItems[1].Text;
+                    RxP_listView.Items[index].SubItems[1].Text = pre_sel_num;
+                    RxP_listView.Items[index-1].SubItems[1].Text = curr_sel_num;
                     // ListViewMoveUp receives the list by ref and is expected to move the selected
                     // row. The swap above assumes the selection is still on index.
                     ListViewMoveUp(ref RxP_listView);
@@ -251,9 +246,8 @@ namespace PCPM_Tool
         private void RxP_Btn_Down_Click(object sender, EventArgs e)
         {
             int index;
-            string dataidentifer;
-            string dataidentifer1;
-            string tempdataidentifer;
+            string curr_sel_num;
+            string nxt_sel_num;
 
             if (RxP_listView.SelectedItems.Count > 0)
             {
@@ -261,12 +255,10 @@ namespace PCPM_Tool
                 if (RxP_listView.SelectedItems[0].Index != (RxP_listView.Items.Count - 1))
                 {
                     index = RxP_listView.SelectedItems[0].Index;
-                    tempdataidentifer = "";
-                    dataidentifer = RxP_listView.Items[index].SubItems[1].Text;
-                    dataidentifer1 = RxP_listView.Items[index + 1].SubItems[1].Text;
-                    tempdataidentifer = dataidentifer;
-                    RxP_listView.Items[index].SubItems[1].Text = dataidentifer1;
-                    RxP_listView.Items[index + 1].SubItems[1].Text = tempdataidentifer;
+                    curr_sel_num = RxP_listView.Items[index].SubItems[1].Text;
+                    nxt_sel_num = RxP_listView.Items[index + 1].SubItems[1].Text;
+                    RxP_listView.Items[index].SubItems[1].Text = nxt_sel_num;
+                    RxP_listView.Items[index + 1].SubItems[1].Text = curr_sel_num;
                     ListViewMoveDown(ref RxP_listView);
                     RxP_listView.SelectedItems[0].Selected = true;
                 }

@@ -52,11 +52,10 @@ namespace PCPM_Tool
             // the module's used and maximum input lengths instead.
             if (CheckProfiInputLength(0,"0"))
             {
-                ListViewItem tmpLvItem = new ListViewItem();
                 // The counter is incremented before use, so row numbers start at 1 and equal the
                 // row count after each add.
                 Total_TxSDO++;
-                tmpLvItem = TxS_listView.Items.Add(Total_TxSDO.ToString());
+                ListViewItem tmpLvItem = TxS_listView.Items.Add(Total_TxSDO.ToString());
                 // Index and subindex are stored upper-cased.
                 tmpLvItem.SubItems.Add(TxS_Idx_TxtBox.Text.ToUpper());
                 tmpLvItem.SubItems.Add(TxS_SIdx_TxtBox.Text.ToUpper());
@@ -67,9 +66,8 @@ namespace PCPM_Tool
             }
             else
             {
-                string ErrMsg = "";
                 // Tells the user why the add was refused, with the totals the check compares.
-                ErrMsg = "Total input length => " + mainform.module.USED_IN_LEN.ToString () + Environment.NewLine + Environment.NewLine;
+                string ErrMsg = "Total input length => " + mainform.module.USED_IN_LEN.ToString () + Environment.NewLine + Environment.NewLine;
                 ErrMsg += "Max. input length => " + mainform.module.MAX_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
                 ErrMsg += "Can't add this TxSDO !!";
                 System.Windows.Forms.MessageBox.Show(ErrMsg, "Add TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -81,7 +79,7 @@ namespace PCPM_Tool
             Boolean ExistIdx = false;
             Boolean ExistSIdx = false;
 
-            String inputlen;
+            String ErrMsg;
 
             // With no row selected there is nothing to modify.
             if (TxS_listView.SelectedItems.Count == 0)
@@ -138,10 +136,10 @@ namespace PCPM_Tool
                 }
                 else
                 {
-                    inputlen = "Total input length => " + mainform.module.USED_IN_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
-                    inputlen += "Max. input length => " + mainform.module.MAX_IN_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
-                    inputlen += "Can't modify this TxSDO !!" ;
-                    MessageBox.Show(inputlen, "Modify TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    ErrMsg = "Total input length => " + mainform.module.USED_IN_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    ErrMsg += "Max. input length => " + mainform.module.MAX_IN_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    ErrMsg += "Can't modify this TxSDO !!" ;
+                    MessageBox.Show(ErrMsg, "Modify TxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
 
             }
@@ -192,7 +190,6 @@ namespace PCPM_Tool
                 if (TxS_listView.SelectedItems[0].Index != 0)
                 {
                     selectitem = TxS_listView.SelectedItems[0].Index;
-                    itemstr = "";
 
                     // The number shown in column 0 is swapped between the two rows before the rows
                     // move, so the numbering stays 1, 2, 3 from top to bottom after the move.
@@ -220,7 +217,6 @@ namespace PCPM_Tool
                 if (TxS_listView.SelectedItems[0].Index != (TxS_listView.Items.Count - 1))
                 {
                     selectitem = TxS_listView.SelectedItems[0].Index;
-                    itemstr = "";
 
                     itemstr = TxS_listView.Items[selectitem].SubItems[0].Text;
                     backupitemstr = TxS_listView.Items[selectitem + 1].SubItems[0].Text;
@@ -303,7 +299,7 @@ namespace PCPM_Tool
             
             ListViewItem item;
 
-            String setting;
+            String ErrMsg;
 
             // With no selection to exclude, Add checks every existing row.
             for (int i = 0; i < Total_RxSDO; i++)
@@ -334,8 +330,6 @@ namespace PCPM_Tool
                 // with no old size to subtract.
                 if (CheckProfiOutputLength(0, "0") == true)
                 {
-                    // This new item is replaced at once by the one that Items.Add returns.
-                    item = new ListViewItem();
                     Total_RxSDO += 1;
                     // Column 0 gets the running count, so the new row is numbered one past the
                     // last.
@@ -349,10 +343,10 @@ namespace PCPM_Tool
                 }
                 else
                 {
-                    setting = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
-                    setting += "Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
-                    setting += "Can't add this RxSDO !!";
-                    MessageBox.Show(setting, "Add RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    ErrMsg = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    ErrMsg += "Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    ErrMsg += "Can't add this RxSDO !!";
+                    MessageBox.Show(ErrMsg, "Add RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }
@@ -362,7 +356,7 @@ namespace PCPM_Tool
             Boolean ExistIdx = false;
             Boolean ExistSIdx = false;
 
-            String setting;
+            String ErrMsg;
 
             if (RxS_listView.SelectedItems.Count == 0)
                 return;
@@ -407,10 +401,10 @@ namespace PCPM_Tool
                 }
                 else
                 {
-                    setting = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
-                    setting += "Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
-                    setting += "Can't modify this RxSDO !!";
-                    MessageBox.Show(setting, "Modify RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    ErrMsg = "Total output length => " + mainform.module.USED_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    ErrMsg += "Max. output length => " + mainform.module.MAX_OUT_LEN.ToString() + System.Environment.NewLine + System.Environment.NewLine;
+                    ErrMsg += "Can't modify this RxSDO !!";
+                    MessageBox.Show(ErrMsg, "Modify RxSDO Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }
@@ -453,7 +447,6 @@ namespace PCPM_Tool
                 if (RxS_listView.SelectedItems[0].Index != 0)
                 {
                     selectitem = RxS_listView.SelectedItems[0].Index;
-                    itemstr = "";
 
                     itemstr = RxS_listView.Items[selectitem].SubItems[0].Text;
                     backupitemstr = RxS_listView.Items[selectitem - 1].SubItems[0].Text;
@@ -477,7 +470,6 @@ namespace PCPM_Tool
                 if (RxS_listView.SelectedItems[0].Index != (RxS_listView.Items.Count - 1))
                 {
                     selectitem = RxS_listView.SelectedItems[0].Index;
-                    itemstr = "";
 
                     itemstr = RxS_listView.Items[selectitem].SubItems[0].Text;
                     backupitemstr = RxS_listView.Items[selectitem + 1].SubItems[0].Text;

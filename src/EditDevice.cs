@@ -560,22 +560,22 @@ namespace PCPM_Tool
         /// </summary>
         private void TxP_Btn_Add_Click(object sender, EventArgs e)
         {
-            bool same_id = false, same_node = false;
+            bool same_id = false, other_node = false;
             uint node_cmp = 0;
-            uint id_ver = 0;
+            uint cob_id = 0;
             // Takes the low byte of each hex ID and then modulo 0x80 to get the station; for
             // example ID 0x1A5 gives 0xA5, then 0x25, which is station 37.
             for (int i = 0; i < Total_TxPDO; i++)
             {
-                id_ver = Convert.ToUInt16(TxP_listView.Items[i].SubItems[2].Text, 16);
-                node_cmp = id_ver % 0x100;
+                cob_id = Convert.ToUInt16(TxP_listView.Items[i].SubItems[2].Text, 16);
+                node_cmp = cob_id % 0x100;
                 node_cmp %= 0x80;
 
                 // Every existing PDO must belong to the selected station, index + 1; the first
                 // mismatch blocks the add.
                 if (node_cmp != (CANID_CBox.SelectedIndex + 1))
                 {
-                    same_node = true;
+                    other_node = true;
                     break;
                 }
             }
@@ -594,7 +594,7 @@ namespace PCPM_Tool
             {
                 MessageBox.Show("The TxPDO ID is already exist", "Add TxPDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);
             }
-            else if (same_node == true)
+            else if (other_node == true)
             {
                 MessageBox.Show("The Station ID is different", "Add TxPDO Error", MessageBoxButtons.OK, MessageBoxIcon.None);
             }
@@ -603,12 +603,10 @@ namespace PCPM_Tool
                 // Checks that adding this entry stays within the gateway's maximum input length.
                 if (CheckProfiInputLength(0, "0") == true)
                 {
-                    ListViewItem lvitem = new ListViewItem();
-
                     // New a TxPDO data
                     Total_TxPDO += 1;
                     TxP_listView.CheckBoxes = false;
-                    lvitem = TxP_listView.Items.Add("");
+                    ListViewItem lvitem = TxP_listView.Items.Add("");
                     lvitem.SubItems.Add((Total_TxPDO).ToString());
                     lvitem.SubItems.Add(label45.Text.ToUpper());
                     // Length comes from the box index; index 7 means 8 bytes.
@@ -626,11 +624,9 @@ namespace PCPM_Tool
                 }
                 else
                 {
-                    string Error_Info = "";
-
                     // USED_IN_LEN is read after the failed check, so it shows whatever total that
                     // check left behind.
-                    Error_Info = "Total input length => " + mainform.module.USED_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
+                    string Error_Info = "Total input length => " + mainform.module.USED_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
                     Error_Info = Error_Info + "Max. input length => " + mainform.module.MAX_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
                     Error_Info += "Can't add this TxPDO !!";
 
@@ -681,9 +677,7 @@ namespace PCPM_Tool
                     }
                     else
                     {
-                        string Error_Info = "";
-
-                        Error_Info = "Total input length => " + mainform.module.USED_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
+                        string Error_Info = "Total input length => " + mainform.module.USED_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
                         Error_Info = Error_Info + "Max. input length => " + mainform.module.MAX_IN_LEN.ToString() + Environment.NewLine + Environment.NewLine;
                         Error_Info += "Can't modify this TxPDO !!";
 
@@ -703,13 +697,12 @@ namespace PCPM_Tool
                 if (TxP_listView.SelectedItems[0].Index != 0)
                 {
                     int curr_sel = TxP_listView.SelectedItems[0].Index;
-                    string backup = "", curr_sel_num = "", pre_sel_num = "";
+                    string curr_sel_num = "", pre_sel_num = "";
 
                     curr_sel_num = TxP_listView.Items[curr_sel].SubItems[1].Text;
                     pre_sel_num = TxP_listView.Items[curr_sel - 1].SubItems[1].Text;
-                    backup = curr_sel_num;
                     TxP_listView.Items[curr_sel].SubItems[1].Text = pre_sel_num;
-                    TxP_listView.Items[curr_sel - 1].SubItems[1].Text = backup;
+                    TxP_listView.Items[curr_sel - 1].SubItems[1].Text = curr_sel_num;
 
                     // ListViewMoveUp is expected to keep the moved row selected; the next line
                     // then selects it again.
@@ -729,13 +722,12 @@ namespace PCPM_Tool
                 if (TxP_listView.SelectedItems[0].Index != TxP_listView.Items.Count - 1)
                 {
                     int curr_sel = TxP_listView.SelectedItems[0].Index;
-                    string backup = "", curr_sel_num = "", nxt_sel_num = "";
+                    string curr_sel_num = "", nxt_sel_num = "";
 
                     curr_sel_num = TxP_listView.Items[curr_sel].SubItems[1].Text;
                     nxt_sel_num = TxP_listView.Items[curr_sel + 1].SubItems[1].Text;
-                    backup = curr_sel_num;
                     TxP_listView.Items[curr_sel].SubItems[1].Text = nxt_sel_num;
-                    TxP_listView.Items[curr_sel + 1].SubItems[1].Text = backup;
+                    TxP_listView.Items[curr_sel + 1].SubItems[1].Text = curr_sel_num;
 
                     ListViewMoveDown(ref TxP_listView);
                     TxP_listView.SelectedItems[0].Selected = true;
