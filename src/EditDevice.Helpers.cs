@@ -59,76 +59,76 @@ namespace PCPM_Tool
         /// </summary>
         private byte TransDataTypeStrtoNum(String datastr, int mode)
         {
-            byte num = (byte)(0xff);
+            byte num = 0xff;
 
             switch (mode)
             {
                 case 0:
                     if (datastr == "Byte")
                     {
-                        num = (byte)(0);
+                        num = 0;
                     }
                     else if (datastr == "Byte")
                     {
-                        num = (byte)(0);
+                        num = 0;
                     }
                     else if (datastr == "W_0")
                     {
-                        num = (byte)(1);
+                        num = 1;
                     }
                     else if (datastr == "W_1")
                     {
-                        num = (byte)(2);
+                        num = 2;
                     }
                     else if (datastr == "DW_0")
                     {
-                        num = (byte)(3);
+                        num = 3;
                     }
                     else if (datastr == "DW_1")
                     {
-                        num = (byte)(4);
+                        num = 4;
                     }
                     else if (datastr == "DW_2")
                     {
-                        num = (byte)(5);
+                        num = 5;
                     }
                     else if (datastr == "DW_3")
                     {
-                        num = (byte)(6);
+                        num = 6;
                     }
                     break;
                 case 1:
                     if (datastr == "Byte")
                     {
-                        num = (byte)(0);
+                        num = 0;
                     }
                     else if (datastr == "Byte")
                     {
-                        num = (byte)(0);
+                        num = 0;
                     }
                     else if (datastr == "W_01")
                     {
-                        num = (byte)(1);
+                        num = 1;
                     }
                     else if (datastr == "W_10")
                     {
-                        num = (byte)(2);
+                        num = 2;
                     }
                     else if (datastr == "DW_0123")
                     {
-                        num = (byte)(3);
+                        num = 3;
                     }
                     else if (datastr == "DW_1032")
                     {
-                        num = (byte)(4);
+                        num = 4;
                     }
                     else if (datastr == "DW_2301")
                     {
-                        num = (byte)(5);
+                        num = 5;
                     }
                     else if (datastr == "DW_3210")
                     {
-                        num = (byte)(6);
+                        num = 6;
                     }
                     break;
                 default:
@@ -297,7 +297,7 @@ namespace PCPM_Tool
                 }
                 else
                 {
-                    TxPDataControlLen[datanum] = (byte)(0xff);
+                    TxPDataControlLen[datanum] = 0xff;
                 }
                 switch (datanum)
                 {
@@ -335,7 +335,7 @@ namespace PCPM_Tool
                 }
                 else
                 {
-                    RxPDataControlLen[datanum] = (byte)(0xff);
+                    RxPDataControlLen[datanum] = 0xff;
                 }
                 switch (datanum)
                 {
@@ -396,7 +396,7 @@ namespace PCPM_Tool
                         TxPDataControlLen[datanum + 3] = 0;
                         break;
                     default:
-                        TxPDataControlLen[datanum] = (byte)(0xff);
+                        TxPDataControlLen[datanum] = 0xff;
                         break;
                 }
             }
@@ -422,7 +422,7 @@ namespace PCPM_Tool
                         RxPDataControlLen[datanum + 3] = 0;
                         break;
                     default:
-                        RxPDataControlLen[datanum] = (byte)(0xff);
+                        RxPDataControlLen[datanum] = 0xff;
                         break;
                 }
             }
@@ -440,28 +440,28 @@ namespace PCPM_Tool
                     switch (datanum)
                     {
                         case 0:
-                            TxP_D0_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D0_CBox.SelectedIndex = datatype;
                             break;
                         case 1:
-                            TxP_D1_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D1_CBox.SelectedIndex = datatype;
                             break;
                         case 2:
-                            TxP_D2_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D2_CBox.SelectedIndex = datatype;
                             break;
                         case 3:
-                            TxP_D3_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D3_CBox.SelectedIndex = datatype;
                             break;
                         case 4:
-                            TxP_D4_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D4_CBox.SelectedIndex = datatype;
                             break;
                         case 5:
-                            TxP_D5_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D5_CBox.SelectedIndex = datatype;
                             break;
                         case 6:
-                            TxP_D6_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D6_CBox.SelectedIndex = datatype;
                             break;
                         case 7:
-                            TxP_D7_CBox.SelectedIndex = (int)(datatype);
+                            TxP_D7_CBox.SelectedIndex = datatype;
                             break;
                     }
                     break;
@@ -469,37 +469,37 @@ namespace PCPM_Tool
                     switch (datanum)
                     {
                         case 0:
-                            RxP_D0_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D0_CBox.SelectedIndex = datatype;
                             break;
                         case 1:
-                            RxP_D1_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D1_CBox.SelectedIndex = datatype;
                             break;
                         case 2:
-                            RxP_D2_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D2_CBox.SelectedIndex = datatype;
                             break;
                         case 3:
-                            RxP_D3_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D3_CBox.SelectedIndex = datatype;
                             break;
                         case 4:
-                            RxP_D4_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D4_CBox.SelectedIndex = datatype;
                             break;
                         case 5:
-                            RxP_D5_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D5_CBox.SelectedIndex = datatype;
                             break;
                         case 6:
-                            RxP_D6_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D6_CBox.SelectedIndex = datatype;
                             break;
                         case 7:
-                            RxP_D7_CBox.SelectedIndex = (int)(datatype);
+                            RxP_D7_CBox.SelectedIndex = datatype;
                             break;
                     }
                     break;
                 case 2:
-                    TxS_Type_CBox.SelectedIndex = (int)(datatype);
+                    TxS_Type_CBox.SelectedIndex = datatype;
                     break;
 
                 case 3:
-                    RxS_Type_CBox.SelectedIndex = (int)(datatype);
+                    RxS_Type_CBox.SelectedIndex = datatype;
                     break;
                 default:
                     break;
@@ -526,9 +526,7 @@ namespace PCPM_Tool
             // The identifier is shown in hexadecimal so SaveTxPDOSetting can parse it back with
             // base 16.
             item.SubItems.Add(mod_setting.TxPDO[datanum].COBID.ToString("X2"));
-            //datalen.
-            int DataLen = new int();
-            DataLen = mod_setting.TxPDO[datanum].DLen;
+            int DataLen = mod_setting.TxPDO[datanum].DLen;
             item.SubItems.Add(DataLen.ToString());
             for (int j = 0; j < DataLen; j++)
             {

@@ -598,11 +598,11 @@ namespace PCPM_Tool
                 // checked row; the two lists use opposite encodings.
                 if (TxP_listView.Items[i].Checked)
                 {
-                    mod_setting.TxPDO[i].Cyc_Rtr = (byte)(0);
+                    mod_setting.TxPDO[i].Cyc_Rtr = 0;
                 }
                 else
                 {
-                    mod_setting.TxPDO[i].Cyc_Rtr = (byte)(1);
+                    mod_setting.TxPDO[i].Cyc_Rtr = 1;
                 }
                 // Column 2 holds the identifier in hexadecimal, matching the "X2" format used when
                 // the list is filled.
@@ -627,7 +627,7 @@ namespace PCPM_Tool
                 // for a string it does not know.
                 for(int j = mod_setting.TxPDO[i].DLen;j<8;j++)
                 {
-                    mod_setting.TxPDO[i].Datatype[j] = (byte)(0XFF);
+                    mod_setting.TxPDO[i].Datatype[j] = 0XFF;
                 }
             }
         }
@@ -641,11 +641,11 @@ namespace PCPM_Tool
                 mod_setting.RxPDO[i].Node = (byte)(CANID_CBox.SelectedIndex + 1);
                 if (RxP_listView.Items[i].Checked)
                 {
-                    mod_setting.RxPDO[i].Cyc_Rtr = (byte)(1);
+                    mod_setting.RxPDO[i].Cyc_Rtr = 1;
                 }
                 else
                 {
-                    mod_setting.RxPDO[i].Cyc_Rtr = (byte)(0);
+                    mod_setting.RxPDO[i].Cyc_Rtr = 0;
                 }
                 // The hexadecimal identifier parse is the same as for TxPDO.
                 mod_setting.RxPDO[i].COBID = Convert.ToUInt16((RxP_listView.Items[i].SubItems[2].Text), 16);
@@ -663,7 +663,7 @@ namespace PCPM_Tool
                 }
                 for (int j = mod_setting.RxPDO[i].DLen; j < 8; j++)
                 {
-                    mod_setting.RxPDO[i].Datatype[j] = (byte)(0XFF);
+                    mod_setting.RxPDO[i].Datatype[j] = 0XFF;
                 }
             }
         }

@@ -29,7 +29,7 @@ namespace PCPM_Tool
                 // therefore start no earlier than byte 1 (4 - 4 + 1).
                 int linkIdx = 0xff, linkOffset = 4;
                 int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
-                int i, j, k;
+                int i, j;
                 bool pass = true;
 
                 switch (TxP_D4_CBox.SelectedIndex)
@@ -69,9 +69,7 @@ namespace PCPM_Tool
                                 // because byte 4's length is 0 the reset loop below then runs zero
                                 // times.
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                     linkIdx < DeviceIdx;
                                     linkIdx++
                                     )
@@ -164,9 +162,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -237,9 +233,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -309,9 +303,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -389,9 +381,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -461,9 +451,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -533,9 +521,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -608,7 +594,7 @@ namespace PCPM_Tool
                 // With linkOffset 4, the covering-field search scans bytes 2 to 4.
                 int linkIdx = 0xff, linkOffset = 4;
                 int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
-                int i, j, k;
+                int i, j;
                 bool pass = true;
 
                 switch (TxP_D5_CBox.SelectedIndex)
@@ -631,9 +617,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -702,9 +686,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -771,9 +753,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -853,7 +833,7 @@ namespace PCPM_Tool
                 // With linkOffset 4, the covering-field search scans bytes 3 to 5.
                 int linkIdx = 0xff, linkOffset = 4;
                 int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
-                int i, j, k;
+                int i, j;
                 bool pass = true;
 
                 switch (TxP_D6_CBox.SelectedIndex)
@@ -875,9 +855,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -946,9 +924,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -1015,9 +991,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )
@@ -1096,7 +1070,7 @@ namespace PCPM_Tool
                 // With linkOffset 4, the covering-field search scans bytes 4 to 6.
                 int linkIdx = 0xff, linkOffset = 4;
                 int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
-                int i, j, k;
+                int i, j;
                 bool pass = true;
 
                 switch (TxP_D7_CBox.SelectedIndex)
@@ -1119,9 +1093,7 @@ namespace PCPM_Tool
                             if (TxPDataControlLen[DeviceIdx] == 0)
                             {
                                 for (
-#pragma warning disable CS1717
                                     linkIdx = DeviceIdx - linkOffset + 1;
-#pragma warning restore CS1717
                                      linkIdx < DeviceIdx;
                                      linkIdx++
                                      )

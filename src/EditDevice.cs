@@ -832,7 +832,7 @@ namespace PCPM_Tool
             {
                 // This loop has no increment of its own; i moves only by the entry span, so a zero
                 // span at index i with i < curr_sel would loop forever.
-                for (int i = 0; i < curr_sel; i += 0)
+                for (int i = 0; i < curr_sel; )
                 {
                     if (TxPDataControlLen[i] != 0)
                     {
