@@ -18,7 +18,7 @@ namespace PCPM_Tool
             int OldDataControlLen = 0;
             int idx;
             int data_len;
-            Boolean SetDataFieldLen;
+            Boolean fits;
 
             // Only changes made while this combo has focus are acted on. Index changes driven from
             // code while another control has focus, such as the refresh on row selection, pass
@@ -30,7 +30,7 @@ namespace PCPM_Tool
                 // 0xff serves as a not-yet-set marker until CheckOtherDataField returns a real
                 // count.
                 ModifydDataControl_Index = 0xff;
-                SetDataFieldLen = true;
+                fits = true;
 
                 switch (RxP_D0_CBox.SelectedIndex)
                 {
@@ -50,12 +50,12 @@ namespace PCPM_Tool
                         // combo returns to its backed-up index.
                         if ((idx + RxPDataControlLen[idx]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[idx] = OldDataControlLen;
                             RxP_D0_CBox.SelectedIndex = BackupRxPDataTypeIdx[idx];
                         }
                         //=============================
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             // The old length is put back briefly so that the next loop clears
                             // every continuation byte of the field being replaced, not just those
@@ -124,12 +124,12 @@ namespace PCPM_Tool
 
                         if ((idx + RxPDataControlLen[idx]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[idx] = OldDataControlLen;
                             RxP_D0_CBox.SelectedIndex = BackupRxPDataTypeIdx[idx];
                         }
                         //=============================
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[idx] = OldDataControlLen;
 
@@ -183,12 +183,12 @@ namespace PCPM_Tool
 
                         if ((idx + RxPDataControlLen[idx]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[idx] = OldDataControlLen;
                             RxP_D0_CBox.SelectedIndex = BackupRxPDataTypeIdx[idx];
                         }
                         //=============================
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[idx] = OldDataControlLen;
 
@@ -241,13 +241,13 @@ namespace PCPM_Tool
 
                         if ((idx + RxPDataControlLen[idx]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[idx] = OldDataControlLen;
                             RxP_D0_CBox.SelectedIndex = BackupRxPDataTypeIdx[idx];
                         }
                         //=============================
                         
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[idx] = OldDataControlLen;
 
@@ -308,13 +308,13 @@ namespace PCPM_Tool
 
                         if ((idx + RxPDataControlLen[idx]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[idx] = OldDataControlLen;
                             RxP_D0_CBox.SelectedIndex = BackupRxPDataTypeIdx[idx];
                         }
                         //=============================
 
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[idx] = OldDataControlLen;
 
@@ -371,13 +371,13 @@ namespace PCPM_Tool
 
                         if ((idx + RxPDataControlLen[idx]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[idx] = OldDataControlLen;
                             RxP_D0_CBox.SelectedIndex = BackupRxPDataTypeIdx[idx];
                         }
                         //=============================
 
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[idx] = OldDataControlLen;
 
@@ -434,13 +434,13 @@ namespace PCPM_Tool
 
                         if ((idx + RxPDataControlLen[idx]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[idx] = OldDataControlLen;
                             RxP_D0_CBox.SelectedIndex = BackupRxPDataTypeIdx[idx];
                         }
                         //=============================
 
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[idx] = OldDataControlLen;
 
@@ -503,22 +503,22 @@ namespace PCPM_Tool
             int ModifydDataControl_Index;
             int OldDataControlLen = 0;
             int StrIndex;
-            int BoolCnt;
-            int ReSet_max_index;
+            int lookBack;
+            int ownerIdx;
             int data_len;
-            Boolean SetDataFieldLen;
+            Boolean fits;
 
             if (RxP_D1_CBox.Focused == true && RestoringDataType == false)
             {
                 StrIndex = 1;
                 ModifydDataControl_Index = 0xff;
-                SetDataFieldLen = true;
-                // 255 means no earlier field needs clearing. The test at line 747 compares against
+                fits = true;
+                // 255 means no earlier field needs clearing. The test further down compares against
                 // 0xff, which is the same value.
-                ReSet_max_index = 255;
-                // BoolCnt is the number of positions from 0 up to this byte. The backward search
-                // therefore starts at index StrIndex - BoolCnt + 1, which is 0.
-                BoolCnt = 2;
+                ownerIdx = 255;
+                // lookBack is the number of positions from 0 up to this byte. The backward search
+                // therefore starts at index StrIndex - lookBack + 1, which is 0.
+                lookBack = 2;
                 data_len = 0;
 
                 switch (RxP_D1_CBox.SelectedIndex)
@@ -535,12 +535,12 @@ namespace PCPM_Tool
                         // two-byte field needs a length of at least 3, since 1+2 > 2 is rejected.
                         if ((StrIndex + RxPDataControlLen[StrIndex]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
                             RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
 
@@ -549,15 +549,15 @@ namespace PCPM_Tool
                             // 1.
                             if (RxPDataControlLen[StrIndex] == (int)DataControlCheck.Data_NULL)
                             {
-                                ReSet_max_index = StrIndex - BoolCnt + 1;
-                                while (ReSet_max_index < StrIndex)
+                                ownerIdx = StrIndex - lookBack + 1;
+                                while (ownerIdx < StrIndex)
                                 {
-                                    // A field at ReSet_max_index covers up to ReSet_max_index +
+                                    // A field at ownerIdx covers up to ownerIdx +
                                     // length - 1. If that stops before byte 1, the next position
                                     // is tried.
-                                    if ((ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1) < StrIndex)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) < StrIndex)
                                     {
-                                        ReSet_max_index++;
+                                        ownerIdx++;
                                     }
                                     else
                                     {
@@ -566,12 +566,12 @@ namespace PCPM_Tool
                                 }
                             }
 
-                            if (ReSet_max_index != 0xff)
+                            if (ownerIdx != 0xff)
                             {
                                 // The covering field is cleared from its last byte back to its
                                 // first, leaving out byte 1. For example, a word at byte 0
                                 // covering 0 and 1 has only byte 0 reset here.
-                                for (int j = (ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1); j >= ReSet_max_index; j--)
+                                for (int j = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); j >= ownerIdx; j--)
                                 {
                                     ReSetDataControl_Index[0] = j;
                                     if (ReSetDataControl_Index[0] != StrIndex)
@@ -640,23 +640,23 @@ namespace PCPM_Tool
 
                         if ((StrIndex + RxPDataControlLen[StrIndex]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
                             RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
 
                             if (RxPDataControlLen[StrIndex] == (int)DataControlCheck.Data_NULL)
                             {
-                                ReSet_max_index = StrIndex - BoolCnt + 1;
-                                while (ReSet_max_index < StrIndex)
+                                ownerIdx = StrIndex - lookBack + 1;
+                                while (ownerIdx < StrIndex)
                                 {
-                                    if ((ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1) < StrIndex)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) < StrIndex)
                                     {
-                                        ReSet_max_index++;
+                                        ownerIdx++;
                                     }
                                     else
                                     {
@@ -665,9 +665,9 @@ namespace PCPM_Tool
                                 }
                             }
 
-                            if (ReSet_max_index != 0xff)
+                            if (ownerIdx != 0xff)
                             {
-                                for (int j = (ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1); j >= ReSet_max_index; j--)
+                                for (int j = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); j >= ownerIdx; j--)
                                 {
                                     ReSetDataControl_Index[0] = j;
                                     if (ReSetDataControl_Index[0] != StrIndex)
@@ -725,23 +725,23 @@ namespace PCPM_Tool
 
                         if ((StrIndex + RxPDataControlLen[StrIndex]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
                             RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
 
                             if (RxPDataControlLen[StrIndex] == (int)DataControlCheck.Data_NULL)
                             {
-                                ReSet_max_index = StrIndex - BoolCnt + 1;
-                                while (ReSet_max_index < StrIndex)
+                                ownerIdx = StrIndex - lookBack + 1;
+                                while (ownerIdx < StrIndex)
                                 {
-                                    if ((ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1) < StrIndex)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) < StrIndex)
                                     {
-                                        ReSet_max_index++;
+                                        ownerIdx++;
                                     }
                                     else
                                     {
@@ -750,9 +750,9 @@ namespace PCPM_Tool
                                 }
                             }
 
-                            if (ReSet_max_index != 0xff)
+                            if (ownerIdx != 0xff)
                             {
-                                for (int j = (ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1); j >= ReSet_max_index; j--)
+                                for (int j = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); j >= ownerIdx; j--)
                                 {
                                     ReSetDataControl_Index[0] = j;
                                     if (ReSetDataControl_Index[0] != StrIndex)
@@ -812,24 +812,24 @@ namespace PCPM_Tool
 
                         if ((StrIndex + RxPDataControlLen[StrIndex]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
                             RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
 
                             if (RxPDataControlLen[StrIndex] == (int)DataControlCheck.Data_NULL)
                             {
-                                ReSet_max_index = StrIndex - BoolCnt + 1;
-                                while (ReSet_max_index < StrIndex)
+                                ownerIdx = StrIndex - lookBack + 1;
+                                while (ownerIdx < StrIndex)
                                 {
-                                    if ((ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1) < StrIndex)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) < StrIndex)
                                     {
-                                        ReSet_max_index++;
+                                        ownerIdx++;
                                     }
                                     else
                                     {
@@ -838,9 +838,9 @@ namespace PCPM_Tool
                                 }
                             }
 
-                            if (ReSet_max_index != 0xff)
+                            if (ownerIdx != 0xff)
                             {
-                                for (int j = (ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1); j >= ReSet_max_index; j--)
+                                for (int j = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); j >= ownerIdx; j--)
                                 {
                                     ReSetDataControl_Index[0] = j;
                                     if (ReSetDataControl_Index[0] != StrIndex)
@@ -905,24 +905,24 @@ namespace PCPM_Tool
 
                         if ((StrIndex + RxPDataControlLen[StrIndex]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
                             RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
 
                             if (RxPDataControlLen[StrIndex] == (int)DataControlCheck.Data_NULL)
                             {
-                                ReSet_max_index = StrIndex - BoolCnt + 1;
-                                while (ReSet_max_index < StrIndex)
+                                ownerIdx = StrIndex - lookBack + 1;
+                                while (ownerIdx < StrIndex)
                                 {
-                                    if ((ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1) < StrIndex)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) < StrIndex)
                                     {
-                                        ReSet_max_index++;
+                                        ownerIdx++;
                                     }
                                     else
                                     {
@@ -931,9 +931,9 @@ namespace PCPM_Tool
                                 }
                             }
 
-                            if (ReSet_max_index != 0xff)
+                            if (ownerIdx != 0xff)
                             {
-                                for (int j = (ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1); j >= ReSet_max_index; j--)
+                                for (int j = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); j >= ownerIdx; j--)
                                 {
                                     ReSetDataControl_Index[0] = j;
                                     if (ReSetDataControl_Index[0] != StrIndex)
@@ -995,24 +995,24 @@ namespace PCPM_Tool
 
                         if ((StrIndex + RxPDataControlLen[StrIndex]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
                             RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
 
                             if (RxPDataControlLen[StrIndex] == (int)DataControlCheck.Data_NULL)
                             {
-                                ReSet_max_index = StrIndex - BoolCnt + 1;
-                                while (ReSet_max_index < StrIndex)
+                                ownerIdx = StrIndex - lookBack + 1;
+                                while (ownerIdx < StrIndex)
                                 {
-                                    if ((ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1) < StrIndex)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) < StrIndex)
                                     {
-                                        ReSet_max_index++;
+                                        ownerIdx++;
                                     }
                                     else
                                     {
@@ -1021,9 +1021,9 @@ namespace PCPM_Tool
                                 }
                             }
 
-                            if (ReSet_max_index != 0xff)
+                            if (ownerIdx != 0xff)
                             {
-                                for (int j = (ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1); j >= ReSet_max_index; j--)
+                                for (int j = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); j >= ownerIdx; j--)
                                 {
                                     ReSetDataControl_Index[0] = j;
                                     if (ReSetDataControl_Index[0] != StrIndex)
@@ -1085,24 +1085,24 @@ namespace PCPM_Tool
 
                         if ((StrIndex + RxPDataControlLen[StrIndex]) > data_len)
                         {
-                            SetDataFieldLen = false;
+                            fits = false;
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
                             RestoreDataType(RxP_D1_CBox, BackupRxPDataTypeIdx[StrIndex]);
                         }
                         //=============================
 
-                        if (SetDataFieldLen == true)
+                        if (fits == true)
                         {
                             RxPDataControlLen[StrIndex] = OldDataControlLen;
 
                             if (RxPDataControlLen[StrIndex] == (int)DataControlCheck.Data_NULL)
                             {
-                                ReSet_max_index = StrIndex - BoolCnt + 1;
-                                while (ReSet_max_index < StrIndex)
+                                ownerIdx = StrIndex - lookBack + 1;
+                                while (ownerIdx < StrIndex)
                                 {
-                                    if ((ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1) < StrIndex)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) < StrIndex)
                                     {
-                                        ReSet_max_index++;
+                                        ownerIdx++;
                                     }
                                     else
                                     {
@@ -1111,9 +1111,9 @@ namespace PCPM_Tool
                                 }
                             }
 
-                            if (ReSet_max_index != 0xff)
+                            if (ownerIdx != 0xff)
                             {
-                                for (int j = (ReSet_max_index + RxPDataControlLen[ReSet_max_index] - 1); j >= ReSet_max_index; j--)
+                                for (int j = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); j >= ownerIdx; j--)
                                 {
                                     ReSetDataControl_Index[0] = j;
                                     if (ReSetDataControl_Index[0] != StrIndex)
@@ -1178,36 +1178,36 @@ namespace PCPM_Tool
             int[] TmpID = new int[4];
             int[] InputDataType = new int[4];
             int DataControlLenIdx = 2;
-            int TmpAIIdx;
+            int otherFieldLen;
             int z = 0;
             int y;
-            int EditStartIdx = 3;
+            int lookBack = 3;
             int SelectedStartIdx = 255;
-            int TotalDataControlLen = 0;
+            int packetLen = 0;
             int BackupDataControlLen = 0;
-            bool SameType = true;
+            bool fits = true;
             switch (RxP_D2_CBox.SelectedIndex)
             {
                 case 0:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 1;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1239,16 +1239,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 1;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1267,25 +1267,25 @@ namespace PCPM_Tool
                     break;
 
                 case 1:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 2;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1317,16 +1317,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 2;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1345,25 +1345,25 @@ namespace PCPM_Tool
                     break;
 
                 case 2:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 2;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1395,16 +1395,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 2;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1423,25 +1423,25 @@ namespace PCPM_Tool
                     break;
 
                 case 3:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1473,16 +1473,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1505,25 +1505,25 @@ namespace PCPM_Tool
                     break;
 
                 case 4:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1555,16 +1555,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1587,25 +1587,25 @@ namespace PCPM_Tool
                     break;
 
                 case 5:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1637,16 +1637,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1669,25 +1669,25 @@ namespace PCPM_Tool
                     break;
 
                 case 6:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D2_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1719,16 +1719,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1760,36 +1760,36 @@ namespace PCPM_Tool
             int[] TmpID = new int[4];
             int[] InputDataType = new int[4];
             int DataControlLenIdx = 3;
-            int TmpAIIdx;
+            int otherFieldLen;
             int z = 0;
             int y;
-            int EditStartIdx = 4;
+            int lookBack = 4;
             int SelectedStartIdx = 255;
-            int TotalDataControlLen = 0;
+            int packetLen = 0;
             int BackupDataControlLen = 0;
-            bool SameType = true;
+            bool fits = true;
             switch (RxP_D3_CBox.SelectedIndex)
             {
                 case 0:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 1;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1821,16 +1821,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 1;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1849,25 +1849,25 @@ namespace PCPM_Tool
                     break;
 
                 case 1:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 2;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1899,16 +1899,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 2;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -1927,25 +1927,25 @@ namespace PCPM_Tool
                     break;
 
                 case 2:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 2;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -1977,16 +1977,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 2;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -2005,25 +2005,25 @@ namespace PCPM_Tool
                     break;
 
                 case 3:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -2055,16 +2055,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -2087,25 +2087,25 @@ namespace PCPM_Tool
                     break;
 
                 case 4:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -2137,16 +2137,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -2169,25 +2169,25 @@ namespace PCPM_Tool
                     break;
 
                 case 5:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -2219,16 +2219,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 
@@ -2251,25 +2251,25 @@ namespace PCPM_Tool
                     break;
 
                 case 6:
-                    SameType = true;
+                    fits = true;
                     BackupDataControlLen = RxPDataControlLen[DataControlLenIdx];
                     RxPDataControlLen[DataControlLenIdx] = 4;
-                    TotalDataControlLen = Convert.ToInt16(RxP_Len_CBox.Text);
+                    packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                     GetTotalDataControlLen(DataControlLenIdx);
-                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > TotalDataControlLen)
+                    if (DataControlLenIdx + RxPDataControlLen[DataControlLenIdx] > packetLen)
                     {
-                        SameType = false;
+                        fits = false;
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         RestoreDataType(RxP_D3_CBox, BackupRxPDataTypeIdx[DataControlLenIdx]);
                     }
 
-                    if (SameType == true)
+                    if (fits == true)
                     {
                         // Change to DataControlLen as non-Blank Type for the first time
                         RxPDataControlLen[DataControlLenIdx] = BackupDataControlLen;
                         if (RxPDataControlLen[DataControlLenIdx] == 0)
                         {
-                            for (SelectedStartIdx = DataControlLenIdx - EditStartIdx + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
+                            for (SelectedStartIdx = DataControlLenIdx - lookBack + 1; SelectedStartIdx < DataControlLenIdx; SelectedStartIdx++)
                             {
                                 if (SelectedStartIdx + RxPDataControlLen[SelectedStartIdx] - 1 >= DataControlLenIdx)
                                     break;
@@ -2301,16 +2301,16 @@ namespace PCPM_Tool
                         RxPDataControlLen[DataControlLenIdx] = 4;
                         for (z = 1; z < RxPDataControlLen[DataControlLenIdx]; z++)
                         {
-                            TmpAIIdx = CheckOtherDataField(DataControlLenIdx, z);
-                            if (TmpAIIdx > 1)
+                            otherFieldLen = CheckOtherDataField(DataControlLenIdx, z);
+                            if (otherFieldLen > 1)
                             {
-                                for (y = 0; y < TmpAIIdx; y++)
+                                for (y = 0; y < otherFieldLen; y++)
                                 {
                                     TmpID[y] = DataControlLenIdx + z + y;
                                     ResetDataType(TmpID[y]);
                                 }
 
-                                z += TmpAIIdx - 1;
+                                z += otherFieldLen - 1;
                             }
                         }
 

@@ -27,14 +27,14 @@ namespace PCPM_Tool
                 // it is read.
                 int CheckOtherDataPacketLen = 0xFF;
                 const int Data_Packet_Num = 4;
-                // TmpNum keeps 0xFF unless the backward search for an enclosing group runs, and
+                // ownerIdx keeps 0xFF unless the backward search for an enclosing group runs, and
                 // the check further down relies on that.
-                int TmpNum = 0xFF;
+                int ownerIdx = 0xFF;
                 // Span of the longest type, which limits how far back the enclosing-group search
                 // reaches. Here it comes from Data_Packet_Num only because both are 4. The other
                 // bytes set it to 4 directly.
-                int InputPacketRange = Data_Packet_Num;
-                int TotalInLength = 0;
+                int lookBack = Data_Packet_Num;
+                int packetLen = 0;
                 int TmpPacketLen = 0;
                 bool Safe = true;
 
@@ -51,12 +51,12 @@ namespace PCPM_Tool
                         // at once. Convert.ToInt16 throws FormatException on empty or non-numeric
                         // text and OverflowException above Int16 range, and nothing in this
                         // handler catches them.
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
                         // Range check. A type of length n at byte 4 occupies bytes 4 .. 4 + n - 1,
                         // so it needs a configured length of at least 4 + n. Example: a 4-byte
                         // type here needs 8. With 6 configured it is refused.
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -76,32 +76,32 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             // A stored length of 0 is treated as this byte lying inside a group
                             // that starts at an earlier byte. The search looks back at most
-                            // InputPacketRange - 1 bytes, because no group spans more than four
+                            // lookBack - 1 bytes, because no group spans more than four
                             // bytes. For byte 4 that is bytes 1 to 3.
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
                                 // Scans upward and stops at the first earlier byte whose span
                                 // reaches this one. Example: byte 2 with length 4 covers bytes
-                                // 2..5, and 2 + 4 - 1 = 5 >= 4, so TmpNum becomes 2.
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                // 2..5, and 2 + 4 - 1 = 5 >= 4, so ownerIdx becomes 2.
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            // TmpNum keeps 0xFF when this byte had its own non-zero length, so
+                            // ownerIdx keeps 0xFF when this byte had its own non-zero length, so
                             // this block runs only after the backward search. If the search finds
-                            // nothing, TmpNum ends equal to this byte, whose length is 0. The loop
+                            // nothing, ownerIdx ends equal to this byte, whose length is 0. The loop
                             // below then starts at 3 and stops before 4, so it runs zero times.
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
                                 // Walks the enclosing group from its last byte down to its head
                                 // and resets every byte except this one, which receives its new
                                 // type afterwards. With a group at byte 2 of length 4, bytes 5, 3
                                 // and 2 are reset, in that order.
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -176,9 +176,9 @@ namespace PCPM_Tool
                     case 0x01:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 2;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -192,17 +192,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -253,9 +253,9 @@ namespace PCPM_Tool
                     case 0x02:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 2;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -269,17 +269,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -331,9 +331,9 @@ namespace PCPM_Tool
                     case 0x03:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 4;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -347,17 +347,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -420,9 +420,9 @@ namespace PCPM_Tool
                     case 0x04:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 4;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -436,17 +436,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -501,9 +501,9 @@ namespace PCPM_Tool
                     case 0x05:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 4;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -517,17 +517,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -582,9 +582,9 @@ namespace PCPM_Tool
                     case 0x06:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 4;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -598,17 +598,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -675,11 +675,11 @@ namespace PCPM_Tool
                 int[] RxPDataType = new int[4];
                 int CheckOtherDataPacketLen = 0xFF;
                 const int Data_Packet_Num = 5;
-                int TmpNum = 0xFF;
+                int ownerIdx = 0xFF;
                 // Fixed at 4, so the backward search covers bytes 2 to 4 (5 - 4 + 1 = 2). A
                 // four-byte group at byte 2 covers 2..5 and is found.
-                int InputPacketRange = 4;
-                int TotalInLength = 0;
+                int lookBack = 4;
+                int packetLen = 0;
                 int TmpPacketLen = 0;
                 bool Safe = true;
 
@@ -688,11 +688,11 @@ namespace PCPM_Tool
                     case 0x00:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 1;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
                         // A one-byte type at byte 5 needs a configured length of at least 6, and a
                         // two-byte type needs at least 7.
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -706,17 +706,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -766,9 +766,9 @@ namespace PCPM_Tool
                     case 0x01:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 2;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -782,17 +782,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -842,9 +842,9 @@ namespace PCPM_Tool
                     case 0x02:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 2;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -858,17 +858,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -941,10 +941,10 @@ namespace PCPM_Tool
                 int[] RxPDataType = new int[4];
                 int CheckOtherDataPacketLen = 0xFF;
                 const int Data_Packet_Num = 6;
-                int TmpNum = 0xFF;
+                int ownerIdx = 0xFF;
                 // The backward search covers bytes 3 to 5 (6 - 4 + 1 = 3).
-                int InputPacketRange = 4;
-                int TotalInLength = 0;
+                int lookBack = 4;
+                int packetLen = 0;
                 int TmpPacketLen = 0;
                 bool Safe = true;
 
@@ -953,9 +953,9 @@ namespace PCPM_Tool
                     case 0x00:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 1;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -969,17 +969,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -1029,9 +1029,9 @@ namespace PCPM_Tool
                     case 0x01:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 2;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -1045,17 +1045,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -1105,9 +1105,9 @@ namespace PCPM_Tool
                     case 0x02:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 2;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -1121,17 +1121,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)
@@ -1203,11 +1203,11 @@ namespace PCPM_Tool
                 int[] RxPDataType = new int[4];
                 int CheckOtherDataPacketLen = 0xFF;
                 const int Data_Packet_Num = 7;
-                int TmpNum = 0xFF;
+                int ownerIdx = 0xFF;
                 // The backward search covers bytes 4 to 6 (7 - 4 + 1 = 4). A two-byte group at 6
                 // or a four-byte group at 4 reaches this byte.
-                int InputPacketRange = 4;
-                int TotalInLength = 0;
+                int lookBack = 4;
+                int packetLen = 0;
                 int TmpPacketLen = 0;
                 bool Safe = true;
 
@@ -1216,9 +1216,9 @@ namespace PCPM_Tool
                     case 0x00:
                         TmpPacketLen = RxPDataControlLen[Data_Packet_Num];
                         RxPDataControlLen[Data_Packet_Num] = 1;
-                        TotalInLength = Convert.ToInt16(RxP_Len_CBox.Text);
+                        packetLen = Convert.ToInt16(RxP_Len_CBox.Text);
                         GetTotalDataControlLen(Data_Packet_Num);
-                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > TotalInLength)
+                        if ((Data_Packet_Num + RxPDataControlLen[Data_Packet_Num]) > packetLen)
                         {
                             Safe = false;
                             RxPDataControlLen[Data_Packet_Num] = TmpPacketLen;
@@ -1232,17 +1232,17 @@ namespace PCPM_Tool
                             #region Remove Group Item
                             if (RxPDataControlLen[Data_Packet_Num] == 0)
                             {
-                                TmpNum = (Data_Packet_Num - InputPacketRange) + 1;
-                                for (; TmpNum < Data_Packet_Num; TmpNum++)
+                                ownerIdx = (Data_Packet_Num - lookBack) + 1;
+                                for (; ownerIdx < Data_Packet_Num; ownerIdx++)
                                 {
-                                    if ((TmpNum + RxPDataControlLen[TmpNum] - 1) >= Data_Packet_Num)
+                                    if ((ownerIdx + RxPDataControlLen[ownerIdx] - 1) >= Data_Packet_Num)
                                         break;
                                 }
                             }
 
-                            if (TmpNum != 0xFF)
+                            if (ownerIdx != 0xFF)
                             {
-                                for (int i = (TmpNum + RxPDataControlLen[TmpNum] - 1); i >= TmpNum; i--)
+                                for (int i = (ownerIdx + RxPDataControlLen[ownerIdx] - 1); i >= ownerIdx; i--)
                                 {
                                     RemGroupNum[0] = i;
                                     if (i != Data_Packet_Num)

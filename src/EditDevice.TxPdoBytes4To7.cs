@@ -28,7 +28,7 @@ namespace PCPM_Tool
                 // linkOffset is the longest field length (4). A field that covers byte 4 must
                 // therefore start no earlier than byte 1 (4 - 4 + 1).
                 int linkIdx = 0xff, linkOffset = 4;
-                int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
+                int Input_Length = 0, BackUpDataLength = 0;
                 int i, j;
                 bool pass = true;
 
@@ -136,7 +136,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x00;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         // Runs on both paths, whether the choice was accepted or reverted.
@@ -209,7 +209,7 @@ namespace PCPM_Tool
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 // The trailing byte (byte 5) is marked with code 0x02.
                                 getdataType[j] = 0x02;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -279,7 +279,7 @@ namespace PCPM_Tool
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 // Analog's trailing byte gets code 0x01.
                                 getdataType[j] = 0x01;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -360,7 +360,7 @@ namespace PCPM_Tool
                             // The bound is length minus 1 (3), matching the three entries filled
                             // above.
                             for (j = 0; j < (TxPDataControlLen[DeviceIdx]) - 1; j++)
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                         }
                         BackupDataTypeIndex();
                         break;
@@ -430,7 +430,7 @@ namespace PCPM_Tool
                             getdataType[1] = 0x06;
                             getdataType[2] = 0x05;
                             for (j = 0; j < (TxPDataControlLen[DeviceIdx]) - 1; j++)
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                         }
                         BackupDataTypeIndex();
                         break;
@@ -500,7 +500,7 @@ namespace PCPM_Tool
                             getdataType[1] = 0x03;
                             getdataType[2] = 0x04;
                             for (j = 0; j < (TxPDataControlLen[DeviceIdx]) - 1; j++)
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                         }
                         BackupDataTypeIndex();
                         break;
@@ -570,7 +570,7 @@ namespace PCPM_Tool
                             getdataType[1] = 0x04;
                             getdataType[2] = 0x03;
                             for (j = 0; j < (TxPDataControlLen[DeviceIdx]) - 1; j++)
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                         }
                         BackupDataTypeIndex();
                         break;
@@ -593,7 +593,7 @@ namespace PCPM_Tool
                 int sameFirstOffset = 0xff, DeviceIdx = 5;
                 // With linkOffset 4, the covering-field search scans bytes 2 to 4.
                 int linkIdx = 0xff, linkOffset = 4;
-                int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
+                int Input_Length = 0, BackUpDataLength = 0;
                 int i, j;
                 bool pass = true;
 
@@ -664,7 +664,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x00;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -731,7 +731,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x02;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -798,7 +798,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x01;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -832,7 +832,7 @@ namespace PCPM_Tool
                 int sameFirstOffset = 0xff, DeviceIdx = 6;
                 // With linkOffset 4, the covering-field search scans bytes 3 to 5.
                 int linkIdx = 0xff, linkOffset = 4;
-                int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
+                int Input_Length = 0, BackUpDataLength = 0;
                 int i, j;
                 bool pass = true;
 
@@ -900,7 +900,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x00;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -969,7 +969,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x02;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -1036,7 +1036,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x01;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
@@ -1069,7 +1069,7 @@ namespace PCPM_Tool
                 int sameFirstOffset = 0xff, DeviceIdx = 7;
                 // With linkOffset 4, the covering-field search scans bytes 4 to 6.
                 int linkIdx = 0xff, linkOffset = 4;
-                int Input_Length = 0, BackUpDataLength = 0, InputErrorFlag = 0;
+                int Input_Length = 0, BackUpDataLength = 0;
                 int i, j;
                 bool pass = true;
 
@@ -1138,7 +1138,7 @@ namespace PCPM_Tool
                             {
                                 TxPDataIndex[j] = DeviceIdx + j;
                                 getdataType[j] = 0x00;
-                                SetDataType(TxPDataIndex[j], getdataType[j], InputErrorFlag);
+                                SetDataType(TxPDataIndex[j], getdataType[j], 0);
                             }
                         }
                         BackupDataTypeIndex();
