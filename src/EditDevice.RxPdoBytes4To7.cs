@@ -915,7 +915,7 @@ namespace PCPM_Tool
                         }
                         BackupDataTypeIndex();
                         break;
-                    // Indexes 3 to 6, which are four-byte types at byte 4, would need bytes 5 to
+                    // Indexes 3 to 6, which are four-byte types at byte 5, would need bytes 5 to
                     // 8. They are reverted to the saved index without any length check and without
                     // touching any span.
                     case 0x03:
@@ -1289,7 +1289,7 @@ namespace PCPM_Tool
                         }
                         BackupDataTypeIndex();
                         break;
-                    // Indexes 1 to 6, which take two or four bytes at byte 4, would run past byte
+                    // Indexes 1 to 6, which take two or four bytes at byte 7, would run past byte
                     // 7 here. They are always reverted to the saved index.
                     case 0x01:
                     case 0x02:

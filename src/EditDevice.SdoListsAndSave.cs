@@ -617,7 +617,7 @@ namespace PCPM_Tool
                 {
                     mod_setting.TxPDO[i].Datatype = new Byte[8];
                 }
-                // Data columns start at subitem 4, after the row number, index, identifier and
+                // Data columns start at subitem 4, after the check box, number, identifier and
                 // length columns; DLen above 8 would run past the 8-byte array.
                 for (int j = 0; j < mod_setting.TxPDO[i].DLen; j++)
                 {

@@ -72,8 +72,8 @@ namespace PCPM_Tool
 
                 // Find the field that currently covers this byte.
                 int owner = 255;
-                // A length of 0 marks a byte that is a part of an earlier field; 255 means no
-                // owner was found.
+                // A length of 0 marks a byte that is a part of an earlier field; 255 means the
+                // byte starts its own field, so no scan runs.
                 if (TxPDataControlLen[field] == 0)
                 {
                     // If no earlier field reaches this byte, the loop ends with owner equal to

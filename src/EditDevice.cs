@@ -870,7 +870,8 @@ namespace PCPM_Tool
                 for (int i = curr_sel; i < 8; i++)
                     SetDataType(i, 0, 1);
 
-                // Bytes from the new length onward get a new default type and a span of 1.
+                // Bytes from the new length onward are back at the first type and marked unused
+                // (control length 0xFF).
                 BackupDataTypeIndex();
             }
 
