@@ -96,7 +96,7 @@ namespace PCPM_Tool
                             STRUC_ProfiParas.DSW_State = 1;  // 1 is Nor
                             // The NoError result code doubles as the next state, so the sequence
                             // continues in the case with that number.
-                            module.iScanUserProcess = (int)module.myDic["NoError"]; //finished
+                            module.iScanUserProcess = module.myDic["NoError"]; //finished
                         }
                         else if (module.JobResult == module.myDic["DxState_OK_Set"])
                         {
@@ -106,7 +106,7 @@ namespace PCPM_Tool
                             error_count = 0;
                             DxState_ERROR = 1;
                             STRUC_ProfiParas.DSW_State = 2;  // 2 is Set
-                            module.iScanUserProcess = (int)module.myDic["NoError"]; //finished
+                            module.iScanUserProcess = module.myDic["NoError"]; //finished
                         }
                         else if (module.JobResult == module.myDic["DxState_ERROR_Nor"])
                         {
@@ -116,7 +116,7 @@ namespace PCPM_Tool
                             error_count = 0;
                             DxState_ERROR = 2;
                             STRUC_ProfiParas.DSW_State = 1;  // 1 is Nor
-                            module.iScanUserProcess = (int)module.myDic["NoError"]; //finished
+                            module.iScanUserProcess = module.myDic["NoError"]; //finished
                         }
                         else if (module.JobResult == module.myDic["DxState_ERROR_Set"])
                         {
@@ -126,7 +126,7 @@ namespace PCPM_Tool
                             error_count = 0;
                             DxState_ERROR = 2;
                             STRUC_ProfiParas.DSW_State = 2;  // 2 is Set
-                            module.iScanUserProcess = (int)module.myDic["NoError"]; //finished
+                            module.iScanUserProcess = module.myDic["NoError"]; //finished
                         }
                         else if (module.JobResult == module.myDic["Still_Recv_Data"])
                         {
@@ -148,7 +148,7 @@ namespace PCPM_Tool
                                 // empty receive count rather than after the bad bytes.
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["LANNOTRA--7553CPM"];
+                                module.iScanUserProcess = module.myDic["LANNOTRA--7553CPM"];
                             }
                             else
                             {
@@ -177,7 +177,7 @@ namespace PCPM_Tool
                                 module.bytecount = 0;
                                 // This is set even when the limit is reached; the error-limit
                                 // check after the switch then overrides it with 0.
-                                module.iScanUserProcess = (int)module.myDic["LANNOTRA--7553CPM"];
+                                module.iScanUserProcess = module.myDic["LANNOTRA--7553CPM"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -253,7 +253,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
                                 // Ready-poll retries go back to the RECV_PARA_PARTA send, case 10.
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTA"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTA"];
                             }
                             else
                             {
@@ -271,7 +271,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTA"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTA"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -324,7 +324,7 @@ namespace PCPM_Tool
 
                             // Success moves through the dictionary to the RECV_PARA_PARTB send
                             // (case 16), not to the next case number.
-                            module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTB"]; //finished
+                            module.iScanUserProcess = module.myDic["RECV_PARA_PARTB"]; //finished
                         }
                         else if (module.JobResult == module.myDic["ERROR_PART_A"])
                         {
@@ -335,7 +335,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTA"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTA"];
                             }
                             else
                             {
@@ -358,7 +358,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTA"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTA"];
                             }
                             else
                             {
@@ -376,7 +376,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTA"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTA"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -430,7 +430,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTB"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTB"];
                             }
                             else
                             {
@@ -448,7 +448,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTB"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTB"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -497,7 +497,7 @@ namespace PCPM_Tool
                             module.bytecount = 0;
                             error_count = 0;
                             Thread.Sleep(1000);
-                            module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTC"]; //finished
+                            module.iScanUserProcess = module.myDic["RECV_PARA_PARTC"]; //finished
                         }
                         else if (module.JobResult == module.myDic["ERROR_PART_B"])
                         {
@@ -506,7 +506,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTB"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTB"];
                             }
                             else
                             {
@@ -527,7 +527,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTB"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTB"];
                             }
                             else
                             {
@@ -545,7 +545,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTB"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTB"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -599,7 +599,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTC"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTC"];
                             }
                             else
                             {
@@ -617,7 +617,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTC"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTC"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -660,7 +660,7 @@ namespace PCPM_Tool
                             module.bytecount = 0;
                             error_count = 0;
                             Thread.Sleep(1000);
-                            module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTD"]; //finished
+                            module.iScanUserProcess = module.myDic["RECV_PARA_PARTD"]; //finished
                         }
                         else if (module.JobResult == module.myDic["ERROR_PART_C"])
                         {
@@ -669,7 +669,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTC"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTC"];
                             }
                             else
                             {
@@ -690,7 +690,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTC"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTC"];
                             }
                             else
                             {
@@ -708,7 +708,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTC"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTC"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -761,7 +761,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTD"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTD"];
                             }
                             else
                             {
@@ -779,7 +779,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTD"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTD"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -822,7 +822,7 @@ namespace PCPM_Tool
                             module.bytecount = 0;
                             error_count = 0;
                             Thread.Sleep(1000);
-                            module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTE"]; //finished
+                            module.iScanUserProcess = module.myDic["RECV_PARA_PARTE"]; //finished
                         }
                         else if (module.JobResult == module.myDic["ERROR_PART_D"])
                         {
@@ -831,7 +831,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTD"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTD"];
                             }
                             else
                             {
@@ -852,7 +852,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTD"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTD"];
                             }
                             else
                             {
@@ -870,7 +870,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTD"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTD"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -923,7 +923,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTE"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTE"];
                             }
                             else
                             {
@@ -941,7 +941,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTE"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTE"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -984,7 +984,7 @@ namespace PCPM_Tool
                             module.bytecount = 0;
                             error_count = 0;
                             Thread.Sleep(1000);
-                            module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTF"]; //finished
+                            module.iScanUserProcess = module.myDic["RECV_PARA_PARTF"]; //finished
                         }
                         else if (module.JobResult == module.myDic["ERROR_PART_E"])
                         {
@@ -993,7 +993,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTE"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTE"];
                             }
                             else
                             {
@@ -1014,7 +1014,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTE"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTE"];
                             }
                             else
                             {
@@ -1032,7 +1032,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTE"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTE"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1085,7 +1085,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTF"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTF"];
                             }
                             else
                             {
@@ -1103,7 +1103,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTF"];
+                                module.iScanUserProcess = module.myDic["RECV_PARA_PARTF"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1160,7 +1160,7 @@ namespace PCPM_Tool
                                 {
                                     module.Clear_ComData_from_com(hPort);
                                     module.bytecount = 0;
-                                    module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTF"];
+                                    module.iScanUserProcess = module.myDic["RECV_PARA_PARTF"];
                                 }
                                 else
                                 {
@@ -1181,7 +1181,7 @@ namespace PCPM_Tool
                                 {
                                     module.Clear_ComData_from_com(hPort);
                                     module.bytecount = 0;
-                                    module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTF"];
+                                    module.iScanUserProcess = module.myDic["RECV_PARA_PARTF"];
                                 }
                                 else
                                 {
@@ -1200,7 +1200,7 @@ namespace PCPM_Tool
                                     module.Clear_ComData_from_com(hPort);
                                     error_count += 1;
                                     module.bytecount = 0;
-                                    module.iScanUserProcess = (int)module.myDic["RECV_PARA_PARTF"];
+                                    module.iScanUserProcess = module.myDic["RECV_PARA_PARTF"];
                                     if (error_count >= Limit_error_count)
                                     {
                                         module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1389,7 +1389,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTA"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTA"];
                             }
                             else
                             {
@@ -1407,7 +1407,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTA"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTA"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1449,7 +1449,7 @@ namespace PCPM_Tool
                             module.IOSafeMode = 0;
                         }
                         // Next is the SEND_PARA_PARTB send, case 64.
-                        module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTB"]; //finished
+                        module.iScanUserProcess = module.myDic["SEND_PARA_PARTB"]; //finished
                         break;
                     case 64:
                         module.bytecount = 0;
@@ -1493,7 +1493,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTB"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTB"];
                             }
                             else
                             {
@@ -1511,7 +1511,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTB"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTB"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1531,7 +1531,7 @@ namespace PCPM_Tool
                         // from a failed or partial reply. Cases 71, 75, 79 and 83 do the same
                         // after blocks C-F.
                         SLAVE.DevNum = module.TMP_Device;
-                        module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTC"]; //finished
+                        module.iScanUserProcess = module.myDic["SEND_PARA_PARTC"]; //finished
                         break;
 
                     case 68:
@@ -1574,7 +1574,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTC"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTC"];
                             }
                             else
                             {
@@ -1592,7 +1592,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTC"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTC"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1609,7 +1609,7 @@ namespace PCPM_Tool
                         break;
                     case 71:
                         SLAVE.DevNum = module.TMP_Device;
-                        module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTD"]; //finished
+                        module.iScanUserProcess = module.myDic["SEND_PARA_PARTD"]; //finished
                         break;
 
                     case 72:
@@ -1652,7 +1652,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTD"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTD"];
                             }
                             else
                             {
@@ -1670,7 +1670,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTD"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTD"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1687,7 +1687,7 @@ namespace PCPM_Tool
                         break;
                     case 75:
                         SLAVE.DevNum = module.TMP_Device;
-                        module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTE"]; //finished
+                        module.iScanUserProcess = module.myDic["SEND_PARA_PARTE"]; //finished
                         break;
 
                     case 76:
@@ -1730,7 +1730,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTE"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTE"];
                             }
                             else
                             {
@@ -1748,7 +1748,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTE"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTE"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1765,7 +1765,7 @@ namespace PCPM_Tool
                         break;
                     case 79:
                         SLAVE.DevNum = module.TMP_Device;
-                        module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTF"]; //finished
+                        module.iScanUserProcess = module.myDic["SEND_PARA_PARTF"]; //finished
                         break;
 
                     case 80:
@@ -1808,7 +1808,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTF"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTF"];
                             }
                             else
                             {
@@ -1826,7 +1826,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SEND_PARA_PARTF"];
+                                module.iScanUserProcess = module.myDic["SEND_PARA_PARTF"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1851,7 +1851,7 @@ namespace PCPM_Tool
                             module.USED_OUT_LEN += SLAVE.DevNum[Device_count].Used_OLen;
                         }
                         // Next is the SendProfibusInf send, case 84.
-                        module.iScanUserProcess = (int)module.myDic["SendProfibusInf"]; //finished
+                        module.iScanUserProcess = module.myDic["SendProfibusInf"]; //finished
                         break;
                     case 84:
                         module.bytecount = 0;
@@ -1891,7 +1891,7 @@ namespace PCPM_Tool
                             {
                                 module.Clear_ComData_from_com(hPort);
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SendProfibusInf"];
+                                module.iScanUserProcess = module.myDic["SendProfibusInf"];
                             }
                             else
                             {
@@ -1909,7 +1909,7 @@ namespace PCPM_Tool
                                 module.Clear_ComData_from_com(hPort);
                                 error_count += 1;
                                 module.bytecount = 0;
-                                module.iScanUserProcess = (int)module.myDic["SendProfibusInf"];
+                                module.iScanUserProcess = module.myDic["SendProfibusInf"];
                                 if (error_count >= Limit_error_count)
                                 {
                                     module.Add_ErrStr(module.myDic["Err"], "ErrID " + module.myDic["Now_Case"].ToString() + " => TimeThrough=" + iThroughTime.ToString() + " timeout=" + iStartTime.ToString());
@@ -1927,7 +1927,7 @@ namespace PCPM_Tool
                     case 87:
                         // NoError doubles as the next state here as in case 3, and
                         // LoadFromDeviceOK = 2 is set as the download's last step.
-                        module.iScanUserProcess = (int)module.myDic["NoError"]; //finished
+                        module.iScanUserProcess = module.myDic["NoError"]; //finished
                         LoadFromDeviceOK = 2;
                         break;
 

@@ -46,7 +46,7 @@ namespace PCPM_Tool
             SendData_PartA[8] = GetCANopenBaudIndex();
             SendData_PartA[9] = SLAVE.CommonParas.Timeoutval;
             SendData_PartA[10] = SLAVE.CommonParas.BootUpDelayval;
-            SendData_PartA[11] = (byte)module.IOSafeMode;
+            SendData_PartA[11] = module.IOSafeMode;
             // XOR of bytes 0..11. For example, if bytes 0..11 XOR to 0x5A, byte 12 is 0x5A, and
             // XOR-ing all 13 bytes then gives zero.
             for (i = 0; i <= 11; i++)
@@ -365,7 +365,7 @@ namespace PCPM_Tool
             {
                 // Each part goes under a fixed section and key. The loader reads back exactly
                 // these section/key pairs.
-                Ini.IniFile ini = new Ini.IniFile(saveFileDialog1.FileName.ToString());
+                Ini.IniFile ini = new Ini.IniFile(saveFileDialog1.FileName);
                 ini.IniWriteValue("DeviceInfo", "PartA", strPartA);
                 ini.IniWriteValue("DeviceInfo", "PartB", strPartB);
                 ini.IniWriteValue("TxPDO", "PartC", strPartC);

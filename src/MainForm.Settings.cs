@@ -639,7 +639,7 @@ namespace PCPM_Tool
 			SendData_PartA[8] = GetCANopenBaudIndex();
 			SendData_PartA[9] = SLAVE.CommonParas.Timeoutval;
 			SendData_PartA[10] = SLAVE.CommonParas.BootUpDelayval;
-			SendData_PartA[11] = (byte)(module.IOSafeMode);
+			SendData_PartA[11] = module.IOSafeMode;
 			//*****************************計算共同參數的CheckSum*******************
 
 		    for (i = 0;i<12;i++)
@@ -672,10 +672,10 @@ namespace PCPM_Tool
 				// Only the low 16 bits of GuardTime are sent, high byte first.
 				SendData_PartB[i+2] = (byte)((SLAVE.DevNum[k].GuardTime & 0xFF00) >> 8);
 				SendData_PartB[i+3] = (byte)(SLAVE.DevNum[k].GuardTime & 0x00FF);
-				SendData_PartB[i+4] = (byte)(SLAVE.DevNum[k].TxPDO_Cnt);
-				SendData_PartB[i+5] = (byte)(SLAVE.DevNum[k].RxPDO_Cnt);
-				SendData_PartB[i+6] = (byte)(SLAVE.DevNum[k].TxSDO_Cnt);
-				SendData_PartB[i+7] = (byte)(SLAVE.DevNum[k].RxSDO_Cnt);
+				SendData_PartB[i+4] = SLAVE.DevNum[k].TxPDO_Cnt;
+				SendData_PartB[i+5] = SLAVE.DevNum[k].RxPDO_Cnt;
+				SendData_PartB[i+6] = SLAVE.DevNum[k].TxSDO_Cnt;
+				SendData_PartB[i+7] = SLAVE.DevNum[k].RxSDO_Cnt;
 				i = i + 8;
 			}		
 			//*****************************計算共同參數的CheckSum*******************
@@ -717,8 +717,8 @@ namespace PCPM_Tool
 					    SendData_PartC[i] = SLAVE.DevNum[k].TxPDO[j].Node;
 				    	SendData_PartC[i+1] = (byte)((SLAVE.DevNum[k].TxPDO[j].COBID & 0xFF00) >> 8);
 				    	SendData_PartC[i+2] = (byte)(SLAVE.DevNum[k].TxPDO[j].COBID & 0x00FF);
-				    	SendData_PartC[i+3] = (byte)(SLAVE.DevNum[k].TxPDO[j].DLen);
-				        SendData_PartC[i+4] = (byte)(SLAVE.DevNum[k].TxPDO[j].Cyc_Rtr);
+				    	SendData_PartC[i+3] = SLAVE.DevNum[k].TxPDO[j].DLen;
+				        SendData_PartC[i+4] = SLAVE.DevNum[k].TxPDO[j].Cyc_Rtr;
 				        // Two Datatype entries share one byte, the odd index in the high nibble.
 				        // Each entry must fit in 4 bits: a larger low entry ORs into the high
 				        // nibble, and a larger high entry is cut off by the byte cast.
@@ -726,7 +726,7 @@ namespace PCPM_Tool
 				        SendData_PartC[i+6] = (byte)(SLAVE.DevNum[k].TxPDO[j].Datatype[3] << 4 | SLAVE.DevNum[k].TxPDO[j].Datatype[2]);
 				        SendData_PartC[i+7] = (byte)(SLAVE.DevNum[k].TxPDO[j].Datatype[5] << 4 | SLAVE.DevNum[k].TxPDO[j].Datatype[4]);
 				        SendData_PartC[i+8] = (byte)(SLAVE.DevNum[k].TxPDO[j].Datatype[7] << 4 | SLAVE.DevNum[k].TxPDO[j].Datatype[6]);
-				        SendData_PartC[i+9] = (byte)(SLAVE.DevNum[k].TxPDO[j].DataStartAddr);
+				        SendData_PartC[i+9] = SLAVE.DevNum[k].TxPDO[j].DataStartAddr;
 					}
 					i = i + 10;
 				}
@@ -765,13 +765,13 @@ namespace PCPM_Tool
 					    SendData_PartD[i] = SLAVE.DevNum[k].RxPDO[j].Node;
 				    	SendData_PartD[i+1] = (byte)((SLAVE.DevNum[k].RxPDO[j].COBID & 0xFF00) >> 8);
 				    	SendData_PartD[i+2] = (byte)(SLAVE.DevNum[k].RxPDO[j].COBID & 0x00FF);
-				    	SendData_PartD[i+3] = (byte)(SLAVE.DevNum[k].RxPDO[j].DLen);
-				        SendData_PartD[i+4] = (byte)(SLAVE.DevNum[k].RxPDO[j].Cyc_Rtr);
+				    	SendData_PartD[i+3] = SLAVE.DevNum[k].RxPDO[j].DLen;
+				        SendData_PartD[i+4] = SLAVE.DevNum[k].RxPDO[j].Cyc_Rtr;
 				        SendData_PartD[i+5] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[1] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[0]);
 				        SendData_PartD[i+6] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[3] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[2]);
 				        SendData_PartD[i+7] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[5] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[4]);
 				        SendData_PartD[i+8] = (byte)(SLAVE.DevNum[k].RxPDO[j].Datatype[7] << 4 | SLAVE.DevNum[k].RxPDO[j].Datatype[6]);
-				        SendData_PartD[i+9] = (byte)(SLAVE.DevNum[k].RxPDO[j].DataStartAddr);
+				        SendData_PartD[i+9] = SLAVE.DevNum[k].RxPDO[j].DataStartAddr;
 					}
 					i = i + 10;
 				}
@@ -810,10 +810,10 @@ namespace PCPM_Tool
 						SendData_PartE[i] = SLAVE.DevNum[k].TxSDO[j].Node;
 						SendData_PartE[i+1] = (byte)((SLAVE.DevNum[k].TxSDO[j].Index & 0xFF00) >> 8);
 						SendData_PartE[i+2] = (byte)(SLAVE.DevNum[k].TxSDO[j].Index & 0x00FF);						
-						SendData_PartE[i+3] = (byte)(SLAVE.DevNum[k].TxSDO[j].SubIndex);
-						SendData_PartE[i+4] = (byte)(SLAVE.DevNum[k].TxSDO[j].DLen);
-						SendData_PartE[i+5] = (byte)(SLAVE.DevNum[k].TxSDO[j].Datatype);
-						SendData_PartE[i+6] = (byte)(SLAVE.DevNum[k].TxSDO[j].DataStartAddr);
+						SendData_PartE[i+3] = SLAVE.DevNum[k].TxSDO[j].SubIndex;
+						SendData_PartE[i+4] = SLAVE.DevNum[k].TxSDO[j].DLen;
+						SendData_PartE[i+5] = SLAVE.DevNum[k].TxSDO[j].Datatype;
+						SendData_PartE[i+6] = SLAVE.DevNum[k].TxSDO[j].DataStartAddr;
 					}
 					i = i + 7;
 				}
@@ -850,10 +850,10 @@ namespace PCPM_Tool
 						SendData_PartF[i] = SLAVE.DevNum[k].RxSDO[j].Node;
 						SendData_PartF[i+1] = (byte)((SLAVE.DevNum[k].RxSDO[j].Index & 0xFF00) >> 8);
 						SendData_PartF[i+2] = (byte)(SLAVE.DevNum[k].RxSDO[j].Index & 0x00FF);						
-						SendData_PartF[i+3] = (byte)(SLAVE.DevNum[k].RxSDO[j].SubIndex);
-						SendData_PartF[i+4] = (byte)(SLAVE.DevNum[k].RxSDO[j].DLen);
-						SendData_PartF[i+5] = (byte)(SLAVE.DevNum[k].RxSDO[j].Datatype);
-						SendData_PartF[i+6] = (byte)(SLAVE.DevNum[k].RxSDO[j].DataStartAddr);
+						SendData_PartF[i+3] = SLAVE.DevNum[k].RxSDO[j].SubIndex;
+						SendData_PartF[i+4] = SLAVE.DevNum[k].RxSDO[j].DLen;
+						SendData_PartF[i+5] = SLAVE.DevNum[k].RxSDO[j].Datatype;
+						SendData_PartF[i+6] = SLAVE.DevNum[k].RxSDO[j].DataStartAddr;
 					}
 					i = i + 7;
 				}

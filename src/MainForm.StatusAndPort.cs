@@ -131,7 +131,7 @@ namespace PCPM_Tool
     		// Bits per character are a start bit, data bits, stop bits and a parity bit if one is
     		// used. Integer division truncates, and the +1 rounds up to whole milliseconds.
     		// comport.baud must be non-zero.
-    		result = Duration * 1000/(long)module.comport.baud; 
+    		result = Duration * 1000/module.comport.baud; 
 			result += 1;
 			// Doubles the estimate as margin and never returns less than 200 ms. At 8N1 and
 			// 115200, 10000/115200 is 0, so each byte counts as 1 ms and 100 bytes give 200. At

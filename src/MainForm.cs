@@ -527,10 +527,10 @@ namespace PCPM_Tool
                     if ((node == tree_node.SYS_Node) && (data_edit_enable))
                     {
                         SelectNode = node;
-                        this.Sys_CMenu.Show((Control)this.treeView1, p);
+                        this.Sys_CMenu.Show(this.treeView1, p);
                     }
                     else if ((node.Parent != null) && (data_edit_enable))
-                        this.Device_CMenu.Show((Control)this.treeView1, p);
+                        this.Device_CMenu.Show(this.treeView1, p);
                 }
 
             }
