@@ -61,7 +61,7 @@ namespace PCPM_Tool
                 module.CANopen_ID_name[i - 1] = i.ToString();
             }
             //CPecialSetting對話方塊
-            for (DEV_No = 0; DEV_No <= (127 - 1); DEV_No++)
+            for (DEV_No = 0; DEV_No <= (module.MAX_DEVICE_AMOUNT - 1); DEV_No++)
             {
                 if (SelectNode == tree_node.DEV_Node[DEV_No])
                 {
@@ -101,7 +101,7 @@ namespace PCPM_Tool
             byte devsel = 0;
             // Finds the index of the selected tree node among the 127 device nodes; if the
             // selection is not a device node, nothing is saved.
-            for (; devsel < 127; devsel++)
+            for (; devsel < module.MAX_DEVICE_AMOUNT; devsel++)
             {
 
                 if (SelectNode == tree_node.DEV_Node[devsel])
@@ -187,7 +187,7 @@ namespace PCPM_Tool
             byte devsel = 0;
             // Same selected-node lookup as in the save; if no device node is selected, nothing is
             // loaded.
-            for (; devsel < 127; devsel++)
+            for (; devsel < module.MAX_DEVICE_AMOUNT; devsel++)
             {
 
                 if (SelectNode == tree_node.DEV_Node[devsel])

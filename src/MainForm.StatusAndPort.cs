@@ -174,13 +174,13 @@ namespace PCPM_Tool
 			ptr = FindWindow(null, ProcessName);    //找到messagebox狀態視窗
 			if (  ptr != IntPtr.Zero )
 			{
-				// 0x10 is WM_CLOSE. PostMessage returns without waiting for the box to close.
-				PostMessage(ptr, 0x10, IntPtr.Zero, IntPtr.Zero);
+				// PostMessage returns without waiting for the box to close.
+				PostMessage(ptr, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
 			}
 		}
 		private void timer2_Tick(object sender, EventArgs e)
 		{
-			if (IsComOpen && timer2_tri && module.iScanUserProcess == 0)
+			if (IsComOpen && timer2_tri && module.iScanUserProcess == module.myDic["Do_nothing"])
 			{
                 // The trigger is cleared first, so this fires once per trigger and only while no
                 // process is running.
@@ -267,7 +267,7 @@ namespace PCPM_Tool
 			        this.Cursor = Cursors.WaitCursor;
 			        // Menus, tree and cursor stay locked; nothing in this method re-enables them.
 			        Set_Control_Object(0);
-					module.iScanUserProcess = 10;	  
+					module.iScanUserProcess = module.myDic["RECV_PARA_PARTA"];	  
 				}
 				else 
 				{

@@ -312,7 +312,7 @@ namespace PCPM_Tool
                         com_enable();
                         // Setting iScanUserProcess hands control to the worker, which starts the
                         // gateway polling sequence from this state.
-                        module.iScanUserProcess = 1;
+                        module.iScanUserProcess = module.myDic["LANNOTRA--7553CPM"];
                     }
                     else
                     {
@@ -600,7 +600,7 @@ namespace PCPM_Tool
                             // 按鈕都暫且不能點選
                             Set_Control_Object(0);
 
-                            module.iScanUserProcess = 10;
+                            module.iScanUserProcess = module.myDic["RECV_PARA_PARTA"];
 
                         }
                         else
