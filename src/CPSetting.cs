@@ -27,9 +27,9 @@ namespace PCPM_Tool
                 label3.Text = "Message Interval";
                 label4.Text = "Boot-Up Delay";
                 comboBox1.Items.AddRange(m.CANopen_Dev_name);
-                // The eight CANopen rates in kbit/s, item i being SetCANopenBaud(i).
+                // The eight CANopen rates in kbit/s, item i being GetCANopenBaud(i).
                 for (byte i = 0; i < 8; i++)
-                    comboBox2.Items.Add(mainform.SetCANopenBaud(i).ToString());
+                    comboBox2.Items.Add(mainform.GetCANopenBaud(i).ToString());
                 comboBox3.Items.AddRange(m.CANopen_Timeout_name);
                 comboBox4.Items.AddRange(m.CANopen_BootUpDelay_name);
                 // Value v sits at index v - 1; 0 (unset) selects the first entry.
@@ -65,7 +65,7 @@ namespace PCPM_Tool
         public void WriteSetting(ref STRUC_CANopenCommonParas setting)
         {
             setting.device_Cnt = (byte)(comboBox1.SelectedIndex + 1);
-            setting.baud = mainform.SetCANopenBaud((byte)comboBox2.SelectedIndex);
+            setting.baud = mainform.GetCANopenBaud((byte)comboBox2.SelectedIndex);
             setting.Timeoutval = (byte)(comboBox3.SelectedIndex + 1);
             setting.BootUpDelayval = (byte)(comboBox4.SelectedIndex + 1);
         }

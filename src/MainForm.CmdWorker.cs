@@ -83,7 +83,7 @@ namespace PCPM_Tool
                         // module.bytecount carries the partial-reply progress from one pass to the
                         // next; every path that leaves this exchange sets it back to 0.
                         module.JobResult = module.Recv_CmdString_from_com(hPort, 0, module.bytecount);
-                        // The four switch-state replies differ only in two outputs. DxState_ERROR
+                        // The four switch-state replies differ only in two outputs. DxState
                         // is 1 for an OK reply and 2 for an ERROR reply. DSW_State is 1 for Nor
                         // and 2 for Set.
                         if (module.JobResult == module.myDic["DxState_OK_Nor"])
@@ -92,7 +92,7 @@ namespace PCPM_Tool
                             timer2_tri = true; // start the timeout check
                             module.bytecount = 0;
                             error_count = 0;
-                            DxState_ERROR = 1;
+                            DxState = 1;
                             STRUC_ProfiParas.DSW_State = 1;  // 1 is Nor
                             // The NoError result code doubles as the next state, so the sequence
                             // continues in the case with that number.
@@ -104,7 +104,7 @@ namespace PCPM_Tool
                             timer2_tri = true; // start the timeout check
                             module.bytecount = 0;
                             error_count = 0;
-                            DxState_ERROR = 1;
+                            DxState = 1;
                             STRUC_ProfiParas.DSW_State = 2;  // 2 is Set
                             module.iScanUserProcess = module.myDic["NoError"]; //finished
                         }
@@ -114,7 +114,7 @@ namespace PCPM_Tool
                             timer2_tri = true; // start the timeout check
                             module.bytecount = 0;
                             error_count = 0;
-                            DxState_ERROR = 2;
+                            DxState = 2;
                             STRUC_ProfiParas.DSW_State = 1;  // 1 is Nor
                             module.iScanUserProcess = module.myDic["NoError"]; //finished
                         }
@@ -124,7 +124,7 @@ namespace PCPM_Tool
                             timer2_tri = true; // start the timeout check
                             module.bytecount = 0;
                             error_count = 0;
-                            DxState_ERROR = 2;
+                            DxState = 2;
                             STRUC_ProfiParas.DSW_State = 2;  // 2 is Set
                             module.iScanUserProcess = module.myDic["NoError"]; //finished
                         }
@@ -1294,12 +1294,12 @@ namespace PCPM_Tool
                         {
                             if (SLAVE.DevNum[Device_count].RxPDO_Cnt > 0)
                             {
-                                for (int RXPDO_Count = 0; RXPDO_Count < SLAVE.DevNum[Device_count].RxPDO_Cnt; RXPDO_Count++)
+                                for (int RxPDO_Count = 0; RxPDO_Count < SLAVE.DevNum[Device_count].RxPDO_Cnt; RxPDO_Count++)
                                 {
                                     // PDO entries write only the type and COBID; Index and
                                     // SubIndex at these positions keep whatever they held before.
                                     STRUC_Test.CommmandType[Command_count] = (byte)STRUC_Test.Type.RxPDO;
-                                    STRUC_Test.COBID[Command_count] = SLAVE.DevNum[Device_count].RxPDO[RXPDO_Count].COBID;
+                                    STRUC_Test.COBID[Command_count] = SLAVE.DevNum[Device_count].RxPDO[RxPDO_Count].COBID;
                                     Command_count++;
                                 }
                             }
@@ -1431,7 +1431,7 @@ namespace PCPM_Tool
                             // The device_Cnt set here sizes the expected length of block B in case
                             // 65.
                             SLAVE.CommonParas.device_Cnt = module.CommParabuf[0];
-                            SLAVE.CommonParas.baud = SetCANopenBaud(module.CommParabuf[1]);
+                            SLAVE.CommonParas.baud = GetCANopenBaud(module.CommParabuf[1]);
                             SLAVE.CommonParas.Timeoutval = module.CommParabuf[2];
                             SLAVE.CommonParas.BootUpDelayval = module.CommParabuf[3];
                         }

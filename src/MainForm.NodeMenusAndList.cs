@@ -25,19 +25,19 @@ namespace PCPM_Tool
                 module.CANopen_Dev_name[i - 1] = i.ToString();
             }
 
-            STRUC_CANopenCommonParas Temp_SLAVE = new STRUC_CANopenCommonParas();
-            GetSysSetting(ref Temp_SLAVE);
+            STRUC_CANopenCommonParas Temp_CommonParas = new STRUC_CANopenCommonParas();
+            GetSysSetting(ref Temp_CommonParas);
             // The old device count is passed to SetSysSetting, so that removing devices does not
             // wipe data already set on the remaining ones.
-            byte Old_device_Cnt = Temp_SLAVE.device_Cnt;//先記著，以免若刪除了Device時，尚有設定過的資料亦被清除
-            CPSetting Temp = new CPSetting(ref Temp_SLAVE, this, true);
+            byte Old_device_Cnt = Temp_CommonParas.device_Cnt;//先記著，以免若刪除了Device時，尚有設定過的資料亦被清除
+            CPSetting Temp = new CPSetting(ref Temp_CommonParas, this, true);
 
             if (Temp.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // The dialog's values are applied only when it returns OK. Cancel leaves the
                 // settings unchanged.
-                Temp.WriteSetting(ref Temp_SLAVE);
-                SetSysSetting(ref Temp_SLAVE, Old_device_Cnt);
+                Temp.WriteSetting(ref Temp_CommonParas);
+                SetSysSetting(ref Temp_CommonParas, Old_device_Cnt);
                 //只要此mod是被包含再System裡的，都應該用M7000的方式顯示
                 ShowListviewOfSystem("GW-7553-CPM");
                 UpdateSetting();
@@ -123,13 +123,13 @@ namespace PCPM_Tool
                     // append is false, so an existing file is overwritten.
                     System.IO.StreamWriter sw = new System.IO.StreamWriter(saveFileDialog1.FileName, false, System.Text.Encoding.Unicode);
                     byte node = SLAVE.DevNum[devsel].Node;
-                    byte hget = SLAVE.DevNum[devsel].Heart_Guard;
-                    UInt16 Gt = (UInt16)SLAVE.DevNum[devsel].GuardTime;
+                    byte Heart_Guard = SLAVE.DevNum[devsel].Heart_Guard;
+                    UInt16 GuardTime = (UInt16)SLAVE.DevNum[devsel].GuardTime;
                     byte TxPDO_Cnt = SLAVE.DevNum[devsel].TxPDO_Cnt;
                     byte RxPDO_Cnt = SLAVE.DevNum[devsel].RxPDO_Cnt;
                     byte TxSDO_Cnt = SLAVE.DevNum[devsel].TxSDO_Cnt;
                     byte RxSDO_Cnt = SLAVE.DevNum[devsel].RxSDO_Cnt;
-                    sw.Write(node + "," + hget + "," + Gt + "," + TxPDO_Cnt + "," + RxPDO_Cnt + "," + TxSDO_Cnt + "," + RxSDO_Cnt);
+                    sw.Write(node + "," + Heart_Guard + "," + GuardTime + "," + TxPDO_Cnt + "," + RxPDO_Cnt + "," + TxSDO_Cnt + "," + RxSDO_Cnt);
                     // Each PDO is written as COBID, Cyc_Rtr, DLen and exactly 8 Datatype entries,
                     // giving the 11 fields per PDO that the loader assumes.
                     for (int pdo = 0; pdo < TxPDO_Cnt; pdo++)
@@ -237,17 +237,17 @@ namespace PCPM_Tool
                         NewDev.RxSDO = new STRUC_SDOParas[NewDev.RxSDO_Cnt];
 
                         #region "設定NewDev.TxPDO"
-                        int TxCnt, RxCnt, TxSDOCnt, RxSDOCnt;
+                        int TxPDOStart, RxPDOStart, TxSDOStart, RxSDOStart;
 
                         // File layout: 7 header fields, then 11 fields per TxPDO, 11 per RxPDO, 4 per
                         // TxSDO, 4 per RxSDO, in that order, matching what SaveFile_Item_Click writes.
                         // Each offset is the start of one block.
-                        TxCnt = 7;
+                        TxPDOStart = 7;
                         // Worked example: with 2 TxPDOs and 1 RxPDO, RxPDOs start at field 2*11+7 = 29
-                        // and TxSDOs at 1*11+29 = 40. The "- 1 + 1" cancels out.
-                        RxCnt = NewDev.TxPDO_Cnt * 11 + 7 - 1 + 1;
-                        TxSDOCnt = NewDev.RxPDO_Cnt * 11 + RxCnt - 1 + 1;
-                        RxSDOCnt = NewDev.TxSDO_Cnt * 4 + TxSDOCnt - 1 + 1;
+                        // and TxSDOs at 1*11+29 = 40.
+                        RxPDOStart = NewDev.TxPDO_Cnt * 11 + TxPDOStart;
+                        TxSDOStart = NewDev.RxPDO_Cnt * 11 + RxPDOStart;
+                        RxSDOStart = NewDev.TxSDO_Cnt * 4 + TxSDOStart;
                         //g取在input範圍
                         NewDev.Used_ILen = 0;
                         NewDev.Used_OLen = 0;
@@ -259,16 +259,16 @@ namespace PCPM_Tool
                             NewDev.TxPDO[i].Node = NewDev.Node;
                             // COBID is parsed as hex because the save writes it with ToString("X2"); a
                             // value above 0xFF still round-trips since X2 is only a minimum width.
-                            NewDev.TxPDO[i].COBID = System.Convert.ToUInt16(strArray[TxCnt + i * 11], 16);
-                            NewDev.TxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[TxCnt + 1 + i * 11]);
-                            NewDev.TxPDO[i].DLen = System.Convert.ToByte(strArray[TxCnt + 2 + i * 11]);
+                            NewDev.TxPDO[i].COBID = System.Convert.ToUInt16(strArray[TxPDOStart + i * 11], 16);
+                            NewDev.TxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[TxPDOStart + 1 + i * 11]);
+                            NewDev.TxPDO[i].DLen = System.Convert.ToByte(strArray[TxPDOStart + 2 + i * 11]);
                             // Used_ILen is the sum of TxPDO and TxSDO DLen values. The byte cast wraps
                             // silently if the total passes 255.
                             NewDev.Used_ILen = (byte)(NewDev.Used_ILen + NewDev.TxPDO[i].DLen);
 
                             for (int j = 0; j < 8; j++)
                             {
-                                NewDev.TxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[TxCnt + 3 + i * 11 + j]); ;
+                                NewDev.TxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[TxPDOStart + 3 + i * 11 + j]);
                             }
 
                         }
@@ -277,15 +277,15 @@ namespace PCPM_Tool
                         {
                             NewDev.RxPDO[i].Datatype = new byte[8];
                             NewDev.RxPDO[i].Node = NewDev.Node;
-                            NewDev.RxPDO[i].COBID = System.Convert.ToUInt16(strArray[RxCnt + i * 11], 16);
-                            NewDev.RxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[RxCnt + 1 + i * 11]);
-                            NewDev.RxPDO[i].DLen = System.Convert.ToByte(strArray[RxCnt + 2 + i * 11]);
+                            NewDev.RxPDO[i].COBID = System.Convert.ToUInt16(strArray[RxPDOStart + i * 11], 16);
+                            NewDev.RxPDO[i].Cyc_Rtr = System.Convert.ToByte(strArray[RxPDOStart + 1 + i * 11]);
+                            NewDev.RxPDO[i].DLen = System.Convert.ToByte(strArray[RxPDOStart + 2 + i * 11]);
                             // Used_OLen is the sum of RxPDO and RxSDO DLen values, with the same byte
                             // wraparound as Used_ILen.
                             NewDev.Used_OLen = (byte)(NewDev.Used_OLen + NewDev.RxPDO[i].DLen);
                             for (int j = 0; j < 8; j++)
                             {
-                                NewDev.RxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[RxCnt + 3 + i * 11 + j]); ;
+                                NewDev.RxPDO[i].Datatype[j] = System.Convert.ToByte(strArray[RxPDOStart + 3 + i * 11 + j]);
                             }
 
                         }
@@ -294,24 +294,24 @@ namespace PCPM_Tool
                         for (int i = 0; i < NewDev.TxSDO_Cnt; i++)
                         {
                             NewDev.TxSDO[i].Node = NewDev.Node;
-                            NewDev.TxSDO[i].Index = System.Convert.ToUInt16(strArray[TxSDOCnt + i * 4], 16);
+                            NewDev.TxSDO[i].Index = System.Convert.ToUInt16(strArray[TxSDOStart + i * 4], 16);
                             // SubIndex is parsed as hex and Index above as hex too, matching the
                             // "X4"/"X2" formats used when saving; DLen and Datatype stay decimal.
-                            NewDev.TxSDO[i].SubIndex = System.Convert.ToByte(strArray[TxSDOCnt + 1 + i * 4], 16);
-                            NewDev.TxSDO[i].DLen = System.Convert.ToByte(strArray[TxSDOCnt + 2 + i * 4]);
+                            NewDev.TxSDO[i].SubIndex = System.Convert.ToByte(strArray[TxSDOStart + 1 + i * 4], 16);
+                            NewDev.TxSDO[i].DLen = System.Convert.ToByte(strArray[TxSDOStart + 2 + i * 4]);
                             NewDev.Used_ILen = (byte)(NewDev.Used_ILen + NewDev.TxSDO[i].DLen);
-                            NewDev.TxSDO[i].Datatype = System.Convert.ToByte(strArray[TxSDOCnt + 3 + i * 4]);
+                            NewDev.TxSDO[i].Datatype = System.Convert.ToByte(strArray[TxSDOStart + 3 + i * 4]);
 
                         }
                         //g取在OUTput範圍
                         for (int i = 0; i < NewDev.RxSDO_Cnt; i++)
                         {
                             NewDev.RxSDO[i].Node = NewDev.Node;
-                            NewDev.RxSDO[i].Index = System.Convert.ToUInt16(strArray[RxSDOCnt + i * 4], 16);
-                            NewDev.RxSDO[i].SubIndex = System.Convert.ToByte(strArray[RxSDOCnt + 1 + i * 4], 16);
-                            NewDev.RxSDO[i].DLen = System.Convert.ToByte(strArray[RxSDOCnt + 2 + i * 4]);
+                            NewDev.RxSDO[i].Index = System.Convert.ToUInt16(strArray[RxSDOStart + i * 4], 16);
+                            NewDev.RxSDO[i].SubIndex = System.Convert.ToByte(strArray[RxSDOStart + 1 + i * 4], 16);
+                            NewDev.RxSDO[i].DLen = System.Convert.ToByte(strArray[RxSDOStart + 2 + i * 4]);
                             NewDev.Used_OLen = (byte)(NewDev.Used_OLen + NewDev.RxSDO[i].DLen);
-                            NewDev.RxSDO[i].Datatype = System.Convert.ToByte(strArray[RxSDOCnt + 3 + i * 4]);
+                            NewDev.RxSDO[i].Datatype = System.Convert.ToByte(strArray[RxSDOStart + 3 + i * 4]);
                         }
                         #endregion
                         // The current settings are captured before applying, so a rejected NewDev can
@@ -473,14 +473,14 @@ namespace PCPM_Tool
 
             // Throws if the text after character 7 is not a number, and Substring throws if the
             // name is shorter than 7 characters.
-            int getdev = System.Convert.ToInt16(staood);
-            getdev--;
+            int devsel = System.Convert.ToInt16(devname.Substring(7));
+            devsel--;
 
             // The list is filled only when the index is below device_Cnt; otherwise it stays empty
             // and the method returns false.
             for (int i = 0; i < SLAVE.CommonParas.device_Cnt; i++)
             {
-                if (getdev == i)
+                if (devsel == i)
                 {
                     Isok = true;
                     Litem = listView1.Items.Add("CANopen Device ID:");

@@ -437,7 +437,7 @@ namespace PCPM_Tool
                         // device_Cnt is set first, and every loop below depends on it. If it is 0,
                         // device_Cnt - 1 is -1 and no device is read.
                         SLAVE.CommonParas.device_Cnt = Convert.ToByte(words[7]);
-                        SLAVE.CommonParas.baud = SetCANopenBaud(Convert.ToByte(words[8]));
+                        SLAVE.CommonParas.baud = GetCANopenBaud(Convert.ToByte(words[8]));
                         SLAVE.CommonParas.Timeoutval = Convert.ToByte(words[9]);
                         SLAVE.CommonParas.BootUpDelayval = Convert.ToByte(words[10]);
                         module.IOSafeMode = Convert.ToByte(words[11]);

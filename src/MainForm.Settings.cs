@@ -55,7 +55,7 @@ namespace PCPM_Tool
         {
             Connection_state(0);
             module.FwVer = 0;
-            this.DxState_ERROR = 0;
+            this.DxState = 0;
             STRUC_ProfiParas.DSW_State = 0;
             Set_Control_Object(0);
             this.Cursor = Cursors.Default;

@@ -68,7 +68,7 @@ namespace PCPM_Tool
 			}
 			return result;
 		}		
-		internal uint SetCANopenBaud(byte Idx)
+		internal uint GetCANopenBaud(byte Idx)
 		{
 			uint result = 0;
 			// Inverse of GetCANopenBaudIndex. An unknown index gives 0.
@@ -120,18 +120,18 @@ namespace PCPM_Tool
 		private long GetTimeOutValue(uint bytecount)
 		{
 			long result;			
-			byte Duration;
-			Duration = 1;
-			Duration = (byte)(Duration + module.comport.databits);
-			Duration = (byte)(Duration + module.comport.stopbits);
+			byte BitsPerChar;
+			BitsPerChar = 1;
+			BitsPerChar = (byte)(BitsPerChar + module.comport.databits);
+			BitsPerChar = (byte)(BitsPerChar + module.comport.stopbits);
 			if (module.comport.parity != 0)  
 			{
-				Duration += 1;
+				BitsPerChar += 1;
 			}
     		// Bits per character are a start bit, data bits, stop bits and a parity bit if one is
     		// used. Integer division truncates, and the +1 rounds up to whole milliseconds.
     		// comport.baud must be non-zero.
-    		result = Duration * 1000/module.comport.baud; 
+    		result = BitsPerChar * 1000/module.comport.baud; 
 			result += 1;
 			// Doubles the estimate as margin and never returns less than 200 ms. At 8N1 and
 			// 115200, 10000/115200 is 0, so each byte counts as 1 ms and 100 bytes give 200. At
@@ -213,7 +213,7 @@ namespace PCPM_Tool
 				this.Cursor = Cursors.Default;
 			}
 			// The states the worker set from the last switch-state reply; 0 until the first one.
-			switch (DxState_ERROR)
+			switch (DxState)
 			{
 				case 1:
 					DXtoolStripStatusLabel.Text = "OK";

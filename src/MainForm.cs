@@ -39,7 +39,7 @@ namespace PCPM_Tool
         
         string Send_Command_String = "";
         
-        public int DxState_ERROR;
+        public int DxState;
         static bool ThreadRun;
         bool IsComOpen;
         int SelectDevice;
@@ -120,7 +120,7 @@ namespace PCPM_Tool
 
             SFilePath = System.IO.Directory.GetCurrentDirectory();
 
-            this.Closing += new System.ComponentModel.CancelEventHandler(Form1_Closing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(MainForm_Closing);
             init();
 
             /* module init paras */
@@ -133,7 +133,7 @@ namespace PCPM_Tool
 
         }
 
-        private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void MainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Closing the form always runs the disconnect sequence, which blocks the UI thread for
             // up to about 5 s while it waits on the worker.
@@ -338,7 +338,7 @@ namespace PCPM_Tool
         {
 
             bool boo_ConnClose = false;
-            bool boo_err = false;
+            bool boo_ComClosed = false;
             int count = 0;
 
             Port_CBox.Enabled = true;
@@ -372,8 +372,8 @@ namespace PCPM_Tool
                 // opened the port itself.
                 if ((boo_ConnClose == true) && (IsComOpen == true))
                 {
-                    boo_err = module.uart_Close(hPort);
-                    if (boo_err)
+                    boo_ComClosed = module.uart_Close(hPort);
+                    if (boo_ComClosed)
                     {
 
                         if (module.iodataupdate == true)

@@ -229,7 +229,7 @@ public class MainFormTests : IDisposable
         Set("LoadFromDeviceOK", 2);
         Set("Test_Function_Start", true);
         Get<TreeView>("treeView1").Enabled = false;
-        f.DxState_ERROR = 2;
+        f.DxState = 2;
         STRUC_ProfiParas.DSW_State = 2;
         f.module.FwVer = 105;
         Call("timer1_Tick", null, EventArgs.Empty);
