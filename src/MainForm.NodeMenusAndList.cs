@@ -217,8 +217,7 @@ namespace PCPM_Tool
                         // any parse error end in the error box of the catch below.
                         str = sr.ReadLine();
                         sr.Close();
-                        char[] charcomma = { ',' };
-                        string[] strArray = str.Split(charcomma);
+                        string[] strArray = str.Split(',');
 
                         //設定slave info
                         NewDev = new STRUC_CANopenDeviceParas();
@@ -323,8 +322,7 @@ namespace PCPM_Tool
                         // false the previous settings are written back. Parse errors above throw
                         // before this point, so the device is never touched when the file is
                         // malformed.
-                        bool setok = SetModSetting(ref NewDev, devsel);
-                        if (setok == false)
+                        if (SetModSetting(ref NewDev, devsel) == false)
                         {
                             SetModSetting(ref OldDev, devsel);
                         }
@@ -346,7 +344,7 @@ namespace PCPM_Tool
         /// </summary>
         private bool ShowListviewOfSystem(string sysname)
         {
-            System.Windows.Forms.ListViewItem  Litem =new System.Windows.Forms.ListViewItem();
+            System.Windows.Forms.ListViewItem Litem;
             listView1.Items.Clear();
             bool Isok = false;
 
@@ -465,11 +463,10 @@ namespace PCPM_Tool
         /// </summary>
         private bool ShowListviewOfDevice(string devname)
         {
-            System.Windows.Forms.ListViewItem  Litem =new System.Windows.Forms.ListViewItem();
+            System.Windows.Forms.ListViewItem Litem;
 
             listView1.Items.Clear();
             bool Isok = false;
-            string staood = devname.Substring(7);
 
             // Throws if the text after character 7 is not a number, and Substring throws if the
             // name is shorter than 7 characters.

@@ -392,19 +392,16 @@ namespace PCPM_Tool
             string strPartD = "";
             string strPartE = "";
             string strPartF = "";
-            // These arrays are replaced by the results of Split, so their initial sizes do not
-            // limit what can be read.
-            string[] words = new string[13];//part A
-            string[] words1 = new string[87];//partB
-            string[] words2 = new string[407];//partC
-            string[] words3 = new string[407];//part D
-            string[] words4 = new string[777];//part E
-            string[] words5 = new string[777];//part F
+            string[] words;//part A
+            string[] words1;//partB
+            string[] words2;//partC
+            string[] words3;//part D
+            string[] words4;//part E
+            string[] words5;//part F
             byte c1;
             UInt32 c2;
             Int32 k_sint;
             UInt32 k_uint;
-            string WriteFilePath = "";
 
             openFileDialog1.FileName = "Setting";
             openFileDialog1.DefaultExt = "ini";
@@ -413,8 +410,7 @@ namespace PCPM_Tool
             {
                 if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    WriteFilePath = openFileDialog1.FileName.ToString();
-                    Ini.IniFile ini = new Ini.IniFile(WriteFilePath);
+                    Ini.IniFile ini = new Ini.IniFile(openFileDialog1.FileName);
                     strPartA = ini.IniReadValue("DeviceInfo", "PartA");
                     strPartB = ini.IniReadValue("DeviceInfo", "PartB");
                     strPartC = ini.IniReadValue("TxPDO", "PartC");

@@ -14,7 +14,7 @@ namespace PCPM_Tool
         /// Only state 0 clears iScanUserProcess, and only states 0 and 1 touch the buttons. Codes
         /// above 3 change nothing.
         /// </summary>
-        private void Connection_state(byte state)   //The behavior of open CAN Interface
+        private void Connection_state(byte state)
         {
             switch (state)
             {
@@ -626,7 +626,7 @@ namespace PCPM_Tool
 		{
 			int i = 0;
 			byte CheckSum = 0;
-			//********************************************** Send Initial Data to DIO **********************************************
+			//***************************Part_A*************************************
 		    CheckSum = 0;
 			SendData_PartA[0] = 0x37;//ASCII:"7"
 			SendData_PartA[1] = 0x35;//ASCII:"5"

@@ -145,17 +145,13 @@ namespace PCPM_Tool
 		}
 		private long _GetTimeTicks()
 		{
-			long result;
 			// A tick is 100 ns, so dividing by 10000 gives milliseconds.
-			result = DateTime.Now.Ticks/10000;
-			return result;
+			return DateTime.Now.Ticks/10000;
 		}
 		private long _GetTimeThrough(long time)
 		{
-			long result;
 			// Elapsed milliseconds since a value taken from _GetTimeTicks.
-			result = DateTime.Now.Ticks/10000 - time;
-			return result;
+			return DateTime.Now.Ticks/10000 - time;
 		}	
 		private void KillMessageBox(int mode)
 		{		

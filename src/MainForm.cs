@@ -259,7 +259,6 @@ namespace PCPM_Tool
         private void Btn_CONN_Click(object sender, EventArgs e)
         {
 
-            int hComm;
             String PortStr;
 
             try
@@ -296,10 +295,9 @@ namespace PCPM_Tool
                     PortStr += module.comport.databits.ToString() + ",";
                     PortStr += module.comport.stopbits.ToString();
 
-                    hComm = module.uart_Open(ref hPort, PortStr);
                     // uart_Open reports success with 0; any other value means the port did not
                     // open.
-                    if (hComm == 0)
+                    if (module.uart_Open(ref hPort, PortStr) == 0)
                     {
                         module.uart_SetTimeOut(ref hPort, 10, 1);
 
@@ -633,7 +631,7 @@ namespace PCPM_Tool
             if ((IsComOpen == true) || (module.DebugMode == true))
             {
                 string showstr;
-                // Loading requires the worker to be in the NoError state, which differs from the
+                // Loading requires the worker to be idle: NoError has the same value, 0, as the
                 // Do_nothing state checked by save.
                 if (module.iScanUserProcess == module.myDic["NoError"])
                 {
