@@ -288,13 +288,13 @@ namespace PCPM_Tool
                         break;
 
                     case 13:
-                        // Block A goes out whole, one byte per entry of sDara_PartA. Blocks B-F
+                        // Block A goes out whole, one byte per entry of sData_PartA. Blocks B-F
                         // instead carry their length in entry 0 (see case 19). An empty list gives
                         // temp 0 and a zero-length array.
-                        temp = sDara_PartA.Count;
+                        temp = sData_PartA.Count;
                         byte[] SendData_PartA = new byte[temp];
                         for (int i = 0; i < temp; i++)
-                            SendData_PartA[i] = Convert.ToByte(sDara_PartA[i]);
+                            SendData_PartA[i] = Convert.ToByte(sData_PartA[i]);
                         module.JobResult = module.Send_data_to_com(hPort, ref SendData_PartA, temp);
                         // A failed send repeats this case and rebuilds the array from the list
                         // each time.
@@ -306,7 +306,7 @@ namespace PCPM_Tool
                         // Verdict budget: 12 plus the block length, with 5000 added to the result
                         // of GetTimeOutValue. Example: a 40-entry block gives GetTimeOutValue(52)
                         // + 5000.
-                        iStartTime = GetTimeOutValue(12 + (uint)sDara_PartA.Count) + 5000;
+                        iStartTime = GetTimeOutValue(12 + (uint)sData_PartA.Count) + 5000;
                         iNowTime = _GetTimeTicks();
                         module.iScanUserProcess++;
                         break;
@@ -469,10 +469,10 @@ namespace PCPM_Tool
                         // to count are sent. Example: entries {3, 10, 20, 30} send 10, 20, 30 with
                         // temp 3. The list must hold at least count + 1 entries, or the copy loop
                         // throws on the indexer.
-                        temp = Convert.ToInt16(sDara_PartB[0]);
+                        temp = Convert.ToInt16(sData_PartB[0]);
                         byte[] SendData_PartB = new byte[temp];
                         for (int i = 0; i < temp; i++)
-                            SendData_PartB[i] = Convert.ToByte(sDara_PartB[i + 1]);
+                            SendData_PartB[i] = Convert.ToByte(sData_PartB[i + 1]);
                         module.JobResult = module.Send_data_to_com(hPort, ref SendData_PartB, temp);
                         if (module.JobResult == module.myDic["NoError"])
                             module.iScanUserProcess++;
@@ -481,7 +481,7 @@ namespace PCPM_Tool
                     case 20:
                         // The budget uses the full list count, length entry included. Example: {3,
                         // 10, 20, 30} gives GetTimeOutValue(16) + 5000 for 3 sent bytes.
-                        iStartTime = GetTimeOutValue(12 + (uint)sDara_PartB.Count) + 5000;
+                        iStartTime = GetTimeOutValue(12 + (uint)sData_PartB.Count) + 5000;
                         iNowTime = _GetTimeTicks();
                         module.iScanUserProcess++;
                         break;
@@ -635,17 +635,17 @@ namespace PCPM_Tool
 
                     case 25:
                         // Same length-prefixed layout as block B.
-                        temp = Convert.ToInt16(sDara_PartC[0]);
+                        temp = Convert.ToInt16(sData_PartC[0]);
                         byte[] SendData_PartC = new byte[temp];
                         for (int i = 0; i < temp; i++)
-                            SendData_PartC[i] = Convert.ToByte(sDara_PartC[i + 1]);
+                            SendData_PartC[i] = Convert.ToByte(sData_PartC[i + 1]);
                         module.JobResult = module.Send_data_to_com(hPort, ref SendData_PartC, temp);
                         if (module.JobResult == module.myDic["NoError"])
                             module.iScanUserProcess++;
                         break;
 
                     case 26:
-                        iStartTime = GetTimeOutValue(12+(uint)sDara_PartC.Count) + 5000;
+                        iStartTime = GetTimeOutValue(12+(uint)sData_PartC.Count) + 5000;
                         iNowTime = _GetTimeTicks();
                         module.iScanUserProcess++;
                         break;
@@ -797,17 +797,17 @@ namespace PCPM_Tool
 
                     case 31:
                         // Same length-prefixed layout as block B.
-                        temp = Convert.ToInt16(sDara_PartD[0]);
+                        temp = Convert.ToInt16(sData_PartD[0]);
                         byte[] SendData_PartD = new byte[temp];
                         for (int i = 0; i < temp; i++)
-                            SendData_PartD[i] = Convert.ToByte(sDara_PartD[i + 1]);
+                            SendData_PartD[i] = Convert.ToByte(sData_PartD[i + 1]);
                         module.JobResult = module.Send_data_to_com(hPort, ref SendData_PartD, temp);
                         if (module.JobResult == module.myDic["NoError"])
                             module.iScanUserProcess++;
                         break;
 
                     case 32:
-                        iStartTime = GetTimeOutValue(12 + (uint)sDara_PartD.Count) + 5000;
+                        iStartTime = GetTimeOutValue(12 + (uint)sData_PartD.Count) + 5000;
                         iNowTime = _GetTimeTicks();
                         module.iScanUserProcess++;
                         break;
@@ -959,17 +959,17 @@ namespace PCPM_Tool
 
                     case 37:
                         // Same length-prefixed layout as block B.
-                        temp = Convert.ToInt16(sDara_PartE[0]);
+                        temp = Convert.ToInt16(sData_PartE[0]);
                         byte[] SendData_PartE = new byte[temp];
                         for (int i = 0; i < temp; i++)
-                            SendData_PartE[i] = Convert.ToByte(sDara_PartE[i + 1]);
+                            SendData_PartE[i] = Convert.ToByte(sData_PartE[i + 1]);
                         module.JobResult = module.Send_data_to_com(hPort, ref SendData_PartE, temp);
                         if (module.JobResult == module.myDic["NoError"])
                             module.iScanUserProcess++;
                         break;
 
                     case 38:
-                        iStartTime = GetTimeOutValue(12 + (uint)sDara_PartE.Count) + 5000;
+                        iStartTime = GetTimeOutValue(12 + (uint)sData_PartE.Count) + 5000;
                         iNowTime = _GetTimeTicks();
                         module.iScanUserProcess++;
                         break;
@@ -1121,17 +1121,17 @@ namespace PCPM_Tool
 
                     case 43:
                         // Same length-prefixed layout as block B.
-                        temp = Convert.ToInt16(sDara_PartF[0]);
+                        temp = Convert.ToInt16(sData_PartF[0]);
                         byte[] SendData_PartF = new byte[temp];
                         for (int i = 0; i < temp; i++)
-                            SendData_PartF[i] = Convert.ToByte(sDara_PartF[i + 1]);
+                            SendData_PartF[i] = Convert.ToByte(sData_PartF[i + 1]);
                         module.JobResult = module.Send_data_to_com(hPort, ref SendData_PartF, temp);
                         if (module.JobResult == module.myDic["NoError"])
                             module.iScanUserProcess++;
                         break;
 
                     case 44:
-                        iStartTime = GetTimeOutValue(12 + (uint)sDara_PartF.Count) + 5000;
+                        iStartTime = GetTimeOutValue(12 + (uint)sData_PartF.Count) + 5000;
                         iNowTime = _GetTimeTicks();
                         module.iScanUserProcess++;
                         break;

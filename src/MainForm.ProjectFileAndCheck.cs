@@ -57,17 +57,17 @@ namespace PCPM_Tool
             // The whole array goes into the list, so PartA always has the full length of
             // SendData_PartA. The loader relies on PartA starting at index 7 and reads nothing
             // past index 11.
-            sDara_PartA = new ArrayList(SendData_PartA);
-            j = sDara_PartA.Count;
+            sData_PartA = new ArrayList(SendData_PartA);
+            j = sData_PartA.Count;
             for (Int32 n = 0; n < j; n++)
             {
                 if (n < j - 1)
                 {
-                    strPartA = strPartA + Convert.ToByte(sDara_PartA[n]).ToString() + ",";
+                    strPartA = strPartA + Convert.ToByte(sData_PartA[n]).ToString() + ",";
                 }
                 else
                 {
-                    strPartA = strPartA + Convert.ToByte(sDara_PartA[n]).ToString();
+                    strPartA = strPartA + Convert.ToByte(sData_PartA[n]).ToString();
                 }
             }
 
@@ -106,21 +106,21 @@ namespace PCPM_Tool
             // After the loop, i equals device_Cnt * 8 + 7, the first index past the records. If
             // device_Cnt is 0 the loop body never runs and i stays 7.
             SendData_PartB[i] = sum;
-            sDara_PartB.Clear();
+            sData_PartB.Clear();
             // Element 0 holds the used length, header + records + checksum. Only that many bytes
             // of SendData_PartB are written, so stale bytes past it never reach the file.
-            sDara_PartB.Add(SLAVE.CommonParas.device_Cnt * 8 + 7 + 1);
-            sDara_PartB.AddRange(SendData_PartB);
-            j = Convert.ToInt16(sDara_PartB[0]);
+            sData_PartB.Add(SLAVE.CommonParas.device_Cnt * 8 + 7 + 1);
+            sData_PartB.AddRange(SendData_PartB);
+            j = Convert.ToInt16(sData_PartB[0]);
             for (Int32 n = 0; n < j; n++)
             {
                 if (n < j - 1)
                 {
-                    strPartB = strPartB + Convert.ToByte(sDara_PartB[n + 1]).ToString() + ",";
+                    strPartB = strPartB + Convert.ToByte(sData_PartB[n + 1]).ToString() + ",";
                 }
                 else
                 {
-                    strPartB = strPartB + Convert.ToByte(sDara_PartB[n + 1]).ToString();
+                    strPartB = strPartB + Convert.ToByte(sData_PartB[n + 1]).ToString();
                 }
             }
 
@@ -175,20 +175,20 @@ namespace PCPM_Tool
                 sum = (byte)(sum ^ SendData_PartC[j]);
             }
             SendData_PartC[i + 7] = sum;
-            sDara_PartC.Clear();
+            sData_PartC.Clear();
             // The length is i + 8, covering 7 header bytes, i record bytes and 1 checksum byte.
-            sDara_PartC.Add(i + 7 + 1);
-            sDara_PartC.AddRange(SendData_PartC);
-            j = Convert.ToInt16(sDara_PartC[0]);
+            sData_PartC.Add(i + 7 + 1);
+            sData_PartC.AddRange(SendData_PartC);
+            j = Convert.ToInt16(sData_PartC[0]);
             for (Int32 n = 0; n < j; n++)
             {
                 if (n < j - 1)
                 {
-                    strPartC = strPartC + Convert.ToByte(sDara_PartC[n + 1]).ToString() + ",";
+                    strPartC = strPartC + Convert.ToByte(sData_PartC[n + 1]).ToString() + ",";
                 }
                 else
                 {
-                    strPartC = strPartC + Convert.ToByte(sDara_PartC[n + 1]).ToString();
+                    strPartC = strPartC + Convert.ToByte(sData_PartC[n + 1]).ToString();
                 }
             }
 
@@ -233,19 +233,19 @@ namespace PCPM_Tool
                 sum = (byte)(sum ^ SendData_PartD[j]);
             }
             SendData_PartD[i + 7] = sum;
-            sDara_PartD.Clear();
-            sDara_PartD.Add(i + 7 + 1);
-            sDara_PartD.AddRange(SendData_PartD);
-            j = Convert.ToInt16(sDara_PartD[0]);
+            sData_PartD.Clear();
+            sData_PartD.Add(i + 7 + 1);
+            sData_PartD.AddRange(SendData_PartD);
+            j = Convert.ToInt16(sData_PartD[0]);
             for (Int32 n = 0; n < j; n++)
             {
                 if (n < j - 1)
                 {
-                    strPartD = strPartD + Convert.ToByte(sDara_PartD[n + 1]).ToString() + ",";
+                    strPartD = strPartD + Convert.ToByte(sData_PartD[n + 1]).ToString() + ",";
                 }
                 else
                 {
-                    strPartD = strPartD + Convert.ToByte(sDara_PartD[n + 1]).ToString();
+                    strPartD = strPartD + Convert.ToByte(sData_PartD[n + 1]).ToString();
                 }
             }
 
@@ -289,19 +289,19 @@ namespace PCPM_Tool
                 sum = (byte)(sum ^ SendData_PartE[j]);
             }
             SendData_PartE[i + 7] = sum;
-            sDara_PartE.Clear();
-            sDara_PartE.Add(i + 7 + 1);
-            sDara_PartE.AddRange(SendData_PartE);
-            j = Convert.ToInt16(sDara_PartE[0]);
+            sData_PartE.Clear();
+            sData_PartE.Add(i + 7 + 1);
+            sData_PartE.AddRange(SendData_PartE);
+            j = Convert.ToInt16(sData_PartE[0]);
             for (Int32 n = 0; n < j; n++)
             {
                 if (n < j - 1)
                 {
-                    strPartE = strPartE + Convert.ToByte(sDara_PartE[n + 1]).ToString() + ",";
+                    strPartE = strPartE + Convert.ToByte(sData_PartE[n + 1]).ToString() + ",";
                 }
                 else
                 {
-                    strPartE = strPartE + Convert.ToByte(sDara_PartE[n + 1]).ToString();
+                    strPartE = strPartE + Convert.ToByte(sData_PartE[n + 1]).ToString();
                 }
             }
 
@@ -342,19 +342,19 @@ namespace PCPM_Tool
                 sum = (byte)(sum ^ SendData_PartF[j]);
             }
             SendData_PartF[i + 7] = sum;
-            sDara_PartF.Clear();
-            sDara_PartF.Add(i + 7 + 1);
-            sDara_PartF.AddRange(SendData_PartF);
-            j = Convert.ToInt16(sDara_PartF[0]);
+            sData_PartF.Clear();
+            sData_PartF.Add(i + 7 + 1);
+            sData_PartF.AddRange(SendData_PartF);
+            j = Convert.ToInt16(sData_PartF[0]);
             for (Int32 n = 0; n < j; n++)
             {
                 if (n < j - 1)
                 {
-                    strPartF = strPartF + Convert.ToByte(sDara_PartF[n + 1]).ToString() + ",";
+                    strPartF = strPartF + Convert.ToByte(sData_PartF[n + 1]).ToString() + ",";
                 }
                 else
                 {
-                    strPartF = strPartF + Convert.ToByte(sDara_PartF[n + 1]).ToString();
+                    strPartF = strPartF + Convert.ToByte(sData_PartF[n + 1]).ToString();
                 }
             }
 

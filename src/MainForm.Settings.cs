@@ -617,7 +617,7 @@ namespace PCPM_Tool
         }
 
 		/// <summary>
-		/// Builds six frames into the SendData_PartA..F buffers and copies them into the sDara_Part
+		/// Builds six frames into the SendData_PartA..F buffers and copies them into the sData_Part
 		/// lists. Every frame starts with the same 7 header bytes and ends with an XOR checksum.
 		/// DevNum must hold at least device_Cnt entries. Each buffer must hold its whole frame plus
 		/// the checksum byte, or an IndexOutOfRangeException is thrown.
@@ -651,7 +651,7 @@ namespace PCPM_Tool
 			SendData_PartA[12] = CheckSum;
 			// Part A is fixed at 13 bytes and copied from the whole buffer. Unlike B to F, it has
 			// no length prefix and its list is replaced rather than appended to.
-			sDara_PartA = new ArrayList(SendData_PartA);
+			sData_PartA = new ArrayList(SendData_PartA);
 			//***************************Part_B*************************************
 
 			CheckSum = 0;
@@ -688,9 +688,9 @@ namespace PCPM_Tool
 			// is appended before the whole buffer, so the list holds the prefix and then every
 			// buffer byte, even past the frame end. B to F are cleared first, so each holds a
 			// single frame.
-			sDara_PartB.Clear();
-			sDara_PartB.Add(SLAVE.CommonParas.device_Cnt*8+7+1);
-			sDara_PartB.AddRange(SendData_PartB);
+			sData_PartB.Clear();
+			sData_PartB.Add(SLAVE.CommonParas.device_Cnt*8+7+1);
+			sData_PartB.AddRange(SendData_PartB);
 			//***************************Part_C*************************************
 			CheckSum = 0;
 			SendData_PartC[0] = 0x37;//ASCII:"7"
@@ -739,9 +739,9 @@ namespace PCPM_Tool
 		    // The checksum sits right after the last record, at index i, and the prefix is i+1.
 		    // For the 37 example that is 38.
 		    SendData_PartC[i] = CheckSum;
-			sDara_PartC.Clear();
-			sDara_PartC.Add(i+1);
-			sDara_PartC.AddRange(SendData_PartC);
+			sData_PartC.Clear();
+			sData_PartC.Add(i+1);
+			sData_PartC.AddRange(SendData_PartC);
 		    //***************************Part_D*************************************
 			CheckSum = 0;
 			SendData_PartD[0] = 0x37;//ASCII:"7"
@@ -782,9 +782,9 @@ namespace PCPM_Tool
 				CheckSum = (byte)(CheckSum ^ SendData_PartD[j]);
 			}
 		    SendData_PartD[i] = CheckSum;
-			sDara_PartD.Clear();
-			sDara_PartD.Add(i+1);
-			sDara_PartD.AddRange(SendData_PartD);
+			sData_PartD.Clear();
+			sData_PartD.Add(i+1);
+			sData_PartD.AddRange(SendData_PartD);
 			//***************************Part_E*************************************
 			CheckSum = 0;
 			SendData_PartE[0] = 0x37;//ASCII:"7"
@@ -824,9 +824,9 @@ namespace PCPM_Tool
 				CheckSum = (byte)(CheckSum ^ SendData_PartE[j]);
 			}
 		    SendData_PartE[i] = CheckSum;
-			sDara_PartE.Clear();
-			sDara_PartE.Add(i+1);
-			sDara_PartE.AddRange(SendData_PartE);
+			sData_PartE.Clear();
+			sData_PartE.Add(i+1);
+			sData_PartE.AddRange(SendData_PartE);
 			//***************************Part_F*************************************
 			CheckSum = 0;
 			SendData_PartF[0] = 0x37;//ASCII:"7"
@@ -864,9 +864,9 @@ namespace PCPM_Tool
 				CheckSum = (byte)(CheckSum ^ SendData_PartF[j]);
 			}
 		    SendData_PartF[i] = CheckSum;
-			sDara_PartF.Clear();
-			sDara_PartF.Add(i+1);
-			sDara_PartF.AddRange(SendData_PartF);
+			sData_PartF.Clear();
+			sData_PartF.Add(i+1);
+			sData_PartF.AddRange(SendData_PartF);
 		}
     }
 }

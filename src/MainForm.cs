@@ -53,12 +53,12 @@ namespace PCPM_Tool
         bool LoadMappingTableOK;
         bool Test_Function_Start;
         // INPUT is MASTER IN = DEVICE OUT
-        System.Collections.ArrayList sDara_PartA = new System.Collections.ArrayList();
-        System.Collections.ArrayList sDara_PartB = new System.Collections.ArrayList();
-        System.Collections.ArrayList sDara_PartC = new System.Collections.ArrayList();
-        System.Collections.ArrayList sDara_PartD = new System.Collections.ArrayList();
-        System.Collections.ArrayList sDara_PartE = new System.Collections.ArrayList();
-        System.Collections.ArrayList sDara_PartF = new System.Collections.ArrayList(); 
+        System.Collections.ArrayList sData_PartA = new System.Collections.ArrayList();
+        System.Collections.ArrayList sData_PartB = new System.Collections.ArrayList();
+        System.Collections.ArrayList sData_PartC = new System.Collections.ArrayList();
+        System.Collections.ArrayList sData_PartD = new System.Collections.ArrayList();
+        System.Collections.ArrayList sData_PartE = new System.Collections.ArrayList();
+        System.Collections.ArrayList sData_PartF = new System.Collections.ArrayList(); 
 
         // OUTPUT is MASTER OUT = DEVICE IN
         private byte[] SendData_PartA = new byte[13];
