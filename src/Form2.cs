@@ -14,7 +14,7 @@ namespace PCPM_Tool
             // arrays only show in a newly created Form2.
             for (int c = 0; c < STRUC_Test.CommandSum; c++)
             {
-                switch(STRUC_Test.CommmandType[c])
+                switch(STRUC_Test.CommandType[c])
                 {
                     case (byte)STRUC_Test.Type.TxPDO:
                         // The key "folder" + c is how the next lines find this row again, and the

@@ -1283,7 +1283,7 @@ namespace PCPM_Tool
                                 {
                                     // Each kind gets its own fixed type value: 48 for TxPDO, 3 for
                                     // RxPDO, 192 for TxSDO, 12 for RxSDO.
-                                    STRUC_Test.CommmandType[Command_count] = (byte)STRUC_Test.Type.TxPDO;
+                                    STRUC_Test.CommandType[Command_count] = (byte)STRUC_Test.Type.TxPDO;
                                     STRUC_Test.COBID[Command_count] = SLAVE.DevNum[Device_count].TxPDO[TxPDO_Count].COBID;
                                     Command_count++;
                                 }
@@ -1298,7 +1298,7 @@ namespace PCPM_Tool
                                 {
                                     // PDO entries write only the type and COBID; Index and
                                     // SubIndex at these positions keep whatever they held before.
-                                    STRUC_Test.CommmandType[Command_count] = (byte)STRUC_Test.Type.RxPDO;
+                                    STRUC_Test.CommandType[Command_count] = (byte)STRUC_Test.Type.RxPDO;
                                     STRUC_Test.COBID[Command_count] = SLAVE.DevNum[Device_count].RxPDO[RxPDO_Count].COBID;
                                     Command_count++;
                                 }
@@ -1311,7 +1311,7 @@ namespace PCPM_Tool
                             {
                                 for (int TxSDO_Count = 0; TxSDO_Count < SLAVE.DevNum[Device_count].TxSDO_Cnt; TxSDO_Count++)
                                 {
-                                    STRUC_Test.CommmandType[Command_count] = (byte)STRUC_Test.Type.TxSDO;
+                                    STRUC_Test.CommandType[Command_count] = (byte)STRUC_Test.Type.TxSDO;
                                     // COBID is 1408 plus the node. Example: node 5 gives 1413
                                     // (0x585). The RxSDO loop uses 1536, so node 5 there gives
                                     // 1541 (0x605).
@@ -1330,7 +1330,7 @@ namespace PCPM_Tool
                             {
                                 for (int RxSDO_Count = 0; RxSDO_Count < SLAVE.DevNum[Device_count].RxSDO_Cnt; RxSDO_Count++)
                                 {
-                                    STRUC_Test.CommmandType[Command_count] = (byte)STRUC_Test.Type.RxSDO;
+                                    STRUC_Test.CommandType[Command_count] = (byte)STRUC_Test.Type.RxSDO;
                                     STRUC_Test.COBID[Command_count] = 1536u + SLAVE.DevNum[Device_count].RxSDO[RxSDO_Count].Node;
                                     STRUC_Test.Index[Command_count] = SLAVE.DevNum[Device_count].RxSDO[RxSDO_Count].Index;
                                     STRUC_Test.SubIndex[Command_count] = SLAVE.DevNum[Device_count].RxSDO[RxSDO_Count].SubIndex;

@@ -78,7 +78,7 @@ namespace PCPM_Tool
         }
 
         public static int CommandSum;
-        public static byte[] CommmandType = new byte[256];
+        public static byte[] CommandType = new byte[256];
         public static uint[] COBID = new uint[256];
         public static uint[] Index = new uint[256];
         public static byte[] SubIndex = new byte[256];

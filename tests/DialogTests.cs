@@ -37,9 +37,9 @@ public class DialogTests
     public void Test_result_window_lists_a_row_per_known_command()
     {
         STRUC_Test.CommandSum = 3;
-        STRUC_Test.CommmandType[0] = (byte)STRUC_Test.Type.TxPDO; STRUC_Test.COBID[0] = 0x181; STRUC_Test.TestResult[0] = 'O';
-        STRUC_Test.CommmandType[1] = 0;
-        STRUC_Test.CommmandType[2] = (byte)STRUC_Test.Type.RxSDO; STRUC_Test.COBID[2] = 0x601;
+        STRUC_Test.CommandType[0] = (byte)STRUC_Test.Type.TxPDO; STRUC_Test.COBID[0] = 0x181; STRUC_Test.TestResult[0] = 'O';
+        STRUC_Test.CommandType[1] = 0;
+        STRUC_Test.CommandType[2] = (byte)STRUC_Test.Type.RxSDO; STRUC_Test.COBID[2] = 0x601;
         STRUC_Test.Index[2] = 0x1018; STRUC_Test.SubIndex[2] = 1; STRUC_Test.TestResult[2] = 'X';
         using (var f = new Form2())
         {
