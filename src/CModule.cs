@@ -214,7 +214,8 @@ namespace PCPM_Tool
         /// Reads what has arrived and returns the code of the complete reply, Still_Recv_Data when
         /// new bytes left it incomplete, -1 when nothing new came, Recv_Length_Error when the reply
         /// is too long, unknown or fails its checksum. Modes: 0 switch state, 1 ready, 2 verdict,
-        /// 3..8 blocks A..F, 9 Test_Finish or the test results, 10 log, 11 PROFIBUS info, 12 diagnosis.
+        /// 3..8 blocks A..F, 9 Test_Finish or the test results, 10 log (always OK, whatever came),
+        /// 11 PROFIBUS info, 12 diagnosis.
         /// bytecount is not needed: the part received so far is kept in RecvData.
         /// </summary>
         public int Recv_CmdString_from_com(SerialPort port, int mode, int bytecount)

@@ -29,7 +29,7 @@ namespace PCPM_Tool
             {
                 // Each record is four bytes and the loop steps by 4, so STRUC_Diag.len counts
                 // bytes, not records. Byte 0 picks the source, byte 1 the sub-code, and bytes 2
-                // and 3 carry the payload. Every case reads up to data[i + 3].
+                // and 3 carry the payload. No case reads past data[i + 3].
                 for (int i = 0; i < STRUC_Diag.len; i = i + 4)
                 {
                     // A first byte not listed here adds no lines at all, so that record is skipped
