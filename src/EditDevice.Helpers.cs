@@ -1034,7 +1034,7 @@ namespace PCPM_Tool
         #endregion
 
         // show data type combo box，¨Ï¥ÎŞ̀¶iĄś¤J­q˛ĐńÉŰĘĐŁ¬Ł­¡áłŚżù¤j¤pźĘ¨ă
-        void ShowDataTypeCombox()
+        void ShowDataTypeComboBoxes()
         {
             // Enables the first (length index + 1) byte-type combos and disables the rest. A
             // length index of -1 or above 7 changes nothing.

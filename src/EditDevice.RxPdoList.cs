@@ -314,7 +314,7 @@ namespace PCPM_Tool
                 // The data type combos are shown only when DSW_State is not Paramater.
                 if (STRUC_ProfiParas.DSW_State != (int)DeviceState.Paramater)
                 {
-                    ShowDataTypeCombox();
+                    ShowDataTypeComboBoxes();
                 }
 
                 // The ID label is filled from column 2, which is what the modify button later
@@ -379,7 +379,7 @@ namespace PCPM_Tool
 
             if (STRUC_ProfiParas.DSW_State != (int)DeviceState.Paramater)
             {
-                ShowDataTypeCombox();
+                ShowDataTypeComboBoxes();
             }
 
             // The combo text is the length itself, from 1 to 8.

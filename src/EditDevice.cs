@@ -766,7 +766,7 @@ namespace PCPM_Tool
             if (TxP_listView.SelectedItems.Count > 0)
             {
                 if (STRUC_ProfiParas.DSW_State != 1)
-                    ShowDataTypeCombox();
+                    ShowDataTypeComboBoxes();
 
                 label45.Text = TxP_listView.SelectedItems[0].SubItems[2].Text;
                 // Column 3 holds a length from 1 to 8; subtracting one gives the box index, and
@@ -814,7 +814,7 @@ namespace PCPM_Tool
         private void TxP_Len_CBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (STRUC_ProfiParas.DSW_State != 1)
-                ShowDataTypeCombox();
+                ShowDataTypeComboBoxes();
 
             //Modify the Data Type Settings
             int curr_sel = Convert.ToInt16(TxP_Len_CBox.Text);
