@@ -88,10 +88,11 @@ namespace PCPM_Tool
             Close();
         }
 
-        // Disconnect asks an open window to close through CPSettingClose.
+        // Disconnect asks an open COM window to close through CPSettingClose; the system dialog,
+        // modal and never disposed by its caller, leaves the flag to it.
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (mainform.module.CPSettingClose)
+            if (!IsSystem && mainform.module.CPSettingClose)
             {
                 mainform.module.CPSettingClose = false;
                 Close();

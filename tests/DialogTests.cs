@@ -93,7 +93,18 @@ public class DialogTests
         Assert.True(f.IsDisposed);
         Assert.Equal(0, mf.module.CPSettingOpenCnt);
 
-        // Disconnect sets CPSettingClose: an open window closes itself and clears the flag.
+        // SysEdit_Item_Click leaves its modal system dialog closed but not disposed, so its timer
+        // still ticks: it must leave CPSettingClose to the COM window.
+        mf.module.CANopen_Dev_name = mf.module.CANopen_Timeout_name = mf.module.CANopen_BootUpDelay_name
+            = Enumerable.Range(1, 127).Select(i => i.ToString()).ToArray();
+        var sys = new CPSetting(ref p, mf, true);
+        sys.Shown += (s, e) => sys.Close();
+        sys.ShowDialog();
+        mf.module.CPSettingClose = true;
+        for (int i = 0; i < 25; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        Assert.True(mf.module.CPSettingClose);
+
+        // Disconnect sets CPSettingClose: an open COM window closes itself and clears the flag.
         f = new CPSetting(ref p, mf, false);
         f.Show();
         mf.module.CPSettingOpenCnt = 1;
